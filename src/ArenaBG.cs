@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ArenaBG : PopFVUI {
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+}

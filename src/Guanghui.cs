@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds no members. All behaviour comes from MechServlet.
+/// </summary>
+public class Guanghui : MechServlet
+{
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using FluorineFx.AMF3;
+
+public class LoadingManager
+{
+
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class MarauderX : SoldierServlet {
+
+	/// <summary>
+	/// MarauderX lets a running attack clip finish before idle can replace it.
+	/// </summary>
+	public override void unitActionIdle(){
+		if (!m_animation.IsPlaying (GameConstants.ANI_LABEL_ATTACK))
+			base.unitActionIdle ();
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// MissileTurret adds nothing to BuildingServlet and takes all of its behaviour from there.
+/// </summary>
+public class MissileTurret : BuildingServlet{
+
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class SuperMechCannonServlet : WeaponServlet {
+
+	protected override void Awake(){
+		base.Awake ();
+	}
+	
+	/// <summary>
+	/// Pose opens the cannon once and waits 50 before the next pose; stopPose closes it.
+	/// </summary>
+	protected override void nextPose(){
+		if (!m_animation.IsPlaying ("open")) {
+			m_animation.Play ("open");
+		}
+		
+		nextPoseTime = 50f;
+	}
+	
+	public override void stopPose(){
+		if (!m_animation.IsPlaying ("close")) {
+			m_animation.Play ("close");
+		}
+		playingPose = false;
+		
+		nextPoseTime = 0;
+	}
+}

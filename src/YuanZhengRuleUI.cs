@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Rule popup; all of its behaviour comes from PopFVUI.
+/// </summary>
+public class YuanZhengRuleUI : PopFVUI
+{
+    
+}
