@@ -1,0 +1,10 @@
+// Stand-in for the Unity engine: hides a serialized field in the editor (it is still serialized).
+using System;
+
+namespace UnityEngine
+{
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class HideInInspector : Attribute
+	{
+	}
+}

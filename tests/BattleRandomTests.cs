@@ -1,0 +1,35 @@
+using System.Linq;
+using Xunit;
+
+public class BattleRandomTests
+{
+	private static string Series()
+	{
+		return string.Join(",", Enumerable.Range(0, 100).Select(i => (i * 7 + 3).ToString()));
+	}
+
+	[Fact]
+	public void ReplaysTheSeriesFromTheStartIndexAndWrapsAfterAHundred()
+	{
+		BattleRandomUtil.initRandom(Series(), 98);
+		Assert.Equal(98 * 7 + 3, BattleRandomUtil.getRandomValue());
+		Assert.Equal(99 * 7 + 3, BattleRandomUtil.getRandomValue());
+		Assert.Equal(3, BattleRandomUtil.getRandomValue());
+	}
+
+	[Fact]
+	public void TheSameSeriesAndIndexGiveTheSameValues()
+	{
+		BattleRandomUtil.initRandom(Series(), 17);
+		int[] first = Enumerable.Range(0, 150).Select(i => BattleRandomUtil.getRandomValue()).ToArray();
+		BattleRandomUtil.initRandom(Series(), 17);
+		int[] second = Enumerable.Range(0, 150).Select(i => BattleRandomUtil.getRandomValue()).ToArray();
+		Assert.Equal(first, second);
+	}
+
+	[Fact]
+	public void AShortSeriesIsRefused()
+	{
+		Assert.ThrowsAny<System.Exception>(() => BattleRandomUtil.initRandom("1,2,3", 0));
+	}
+}
