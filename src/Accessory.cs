@@ -1,5 +1,10 @@
 public class Accessory : Item
 {
+	/// <summary>
+	/// AccessoryConfig.type of the part that is the mech's body (the other parts are mounted on it).
+	/// </summary>
+	public enum AccessoryType{MAIN_BODY = 0};
+
 	public int level{get;set;}
 
 	public int position{get;set;}

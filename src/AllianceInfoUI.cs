@@ -113,7 +113,7 @@ public class AllianceInfoUI : PopFVUI
             // This is the fraction of the current level. For example, 300 of 1200 gives 0.25 and
             // the label reads "300/1200". If expNextLevel is 0, the integers divide as floats and
             // the result is not a finite value.
-            expSlider.value = (float)localAlliance.expCurLevel / localAlliance.expNextLevel;
+            expSlider.value = (float)(localAlliance.expCurLevel / localAlliance.expNextLevel);
             expLabel.text = localAlliance.expCurLevel + "/" + localAlliance.expNextLevel;
 
 
@@ -182,7 +182,7 @@ public class AllianceInfoUI : PopFVUI
             }
             grid.Reposition();
 
-            tokenIcon.setAmount(DataStore.currentPlayer.allianceToken);
+            tokenIcon.setAmount((float)DataStore.currentPlayer.allianceToken);
         }
 
         // The flag is used once. It opens the campaign tab after the first refresh, then clears

@@ -574,7 +574,7 @@ public class ArmyChoiceUI : PopFVUI
             {
                 foreach (Mech mech in selectedMechList.Values)
                 {
-                    long id = mech.getId();
+                    long id = (long)mech.getId();
                     tempAllMechStr += id + ",";
                 }
                 // tempMechStr drops the trailing comma from regular mech IDs only. tempAllMechStr

@@ -24,7 +24,7 @@ public class AttributeIcon : MonoBehaviour {
 	/// Types not listed leave iconName null, and the overloads below then return null instead of an
 	/// icon.
 	/// </summary>
-	public static AttributeIcon CreateAttributeIcon(float amount, PlayerAttribute attributeType, GameObject parent = null, float addAmount = 0)
+	public static AttributeIcon CreateAttributeIcon(double amount, PlayerAttribute attributeType, GameObject parent = null, float addAmount = 0)
 	{
 		string iconName = null;
 		switch (attributeType) {
@@ -100,9 +100,9 @@ public class AttributeIcon : MonoBehaviour {
 		// A positive addAmount selects the static "+n" display; zero or less uses the plain amount
 		// display.
 		if (addAmount > 0) {
-			return CreateAttributeIcon (amount, iconName, addAmount, parent);
+			return CreateAttributeIcon ((float)amount, iconName, addAmount, parent);
 		} else {
-			return CreateAttributeIcon(amount, iconName, parent);
+			return CreateAttributeIcon((float)amount, iconName, parent);
 		}
 	}
 

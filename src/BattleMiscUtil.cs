@@ -11,15 +11,15 @@ public class BattleMiscUtil {
 			return 0;
 		CampaignType ct = BattleManager.getInstance().getCampaignType();
 		if(ct == CampaignType.PVE_ATTACK)
-			return DataStore.gameConfiguration.pveAttackDamageRate;
+			return (float)DataStore.gameConfiguration.pveAttackDamageRate;
 		else if(ct == CampaignType.PVE_DEFEND)
-			return DataStore.gameConfiguration.pveDefDamageRate;
+			return (float)DataStore.gameConfiguration.pveDefDamageRate;
 		else if(ct == CampaignType.PVP_PLUNDER)
-			return DataStore.gameConfiguration.plunderDamageRate;
+			return (float)DataStore.gameConfiguration.plunderDamageRate;
 		else if(ct == CampaignType.PVP_DUEL_TOWER || ct == CampaignType.SOLAR_WAR)
-			return DataStore.gameConfiguration.duelTowerDamageRate;
+			return (float)DataStore.gameConfiguration.duelTowerDamageRate;
 		else if(ct == CampaignType.PVP_YUANZHEN)
-			return DataStore.gameConfiguration.burningExpeditionDamageRate;
+			return (float)DataStore.gameConfiguration.burningExpeditionDamageRate;
 		else
 			return 1;
 	}

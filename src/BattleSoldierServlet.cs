@@ -1,4 +1,3 @@
-using PriviRio.GlobalDefine;
 using UnityEngine;
 
 public class BattleSoldierServlet : BattleUnitServlet {

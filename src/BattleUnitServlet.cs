@@ -1810,11 +1810,11 @@ public class BattleUnitServlet : MonoBehaviour, BattleLogicFrameInterface
                 {
                     if (!BattleManager.getInstance().isReplay)
                     {
-						if (BattleManager.getInstance ().currentCampaign.type == CampaignType.MAIN || BattleManager.getInstance ().currentCampaign.type == CampaignType.ELITE) {
+						if (BattleManager.getInstance ().currentCampaign.campaignType == CampaignType.MAIN || BattleManager.getInstance ().currentCampaign.campaignType == CampaignType.ELITE) {
 							UIFlyItem.CreateFlyItem (PlayerAttribute.BATTLE_POINT, unitServlet.getHPBarPositionOnUI (), BattleManager.getInstance ().getBattleUI ().moneyWidget.transform.localPosition + BattleManager.getInstance ().getBattleUI ().moneyWidget.transform.parent.transform.localPosition, GameRoot.screen, BattleManager.getInstance ().getBattleUI ().moneyWidget.GetComponent<ZoomIcon> (), 1);
 
 							PopGatherItem pgi = PopGatherItem.CreatePopGatherItem ((int)moneyToAdd, PlayerAttribute.BATTLE_POINT, GameRoot.screen);
-							pgi.transform.localPosition = unitServlet.getHPBarPositionOnUI () + new Vector2 (-60, 10);
+							pgi.transform.localPosition = unitServlet.getHPBarPositionOnUI () + new Vector3 (-60, 10);
 						}
 
                     }

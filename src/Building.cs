@@ -159,12 +159,12 @@ public class Building : DataObject {
           PlayerAttributeReq paReq = req as PlayerAttributeReq;
           // A player-level shortfall blocks at once. Resource checks only yield ALLOW or
           // ALLOW_NO_RES.
-          if (paReq.paType == (int)PlayerAttribute.Level) {
+          if (paReq.paType == (int)PlayerAttribute.LEVEL) {
             if (manor.player.level < paReq.value) {
               return BuildingLevelUpStatus.DISALLOW;
             }
           } else {
-            long totalRes = manor.player.getResource((PlayerAttribute)paReq.paType);
+            long totalRes = (long)manor.player.getResource((PlayerAttribute)paReq.paType);
             if (totalRes < paReq.value) {
               // The last resource requirement checked decides the status, so an earlier shortfall
               // can be overwritten by a later ALLOW.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CpoMessage.JSON;
 
 public class BuyGoldUI : PopFVUI
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using com.nucleus.client.game.Client.Proto;
 
 public class CampaignMapUI : FVUI 
 {

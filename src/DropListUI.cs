@@ -40,7 +40,7 @@ public class DropListUI : MonoBehaviour {
 		// Each loot array is read for Length, so a null array throws here rather than being
 		// treated as empty.
 		if(lootResult.materialLootResult.Length>0){
-			foreach(Material material in lootResult.materialLootResult){
+			foreach(Material79 material in lootResult.materialLootResult){
 				ResourceIcon resourceIcon = ResourceIcon.CreateResourceIcon(dropItem.gameObject);
 				resourceIcon.SetData(null, material, 2);
 			}		

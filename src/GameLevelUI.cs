@@ -106,7 +106,7 @@ public class GameLevelUI : PopFVUI
 	}
 	
 	// from: 0--worldmap, 1--manor
-	public void init(int from) {
+	public void init(int from = 0) {
 		this.from = from;
 		if (from == 0) { // worldmap
 		}else {

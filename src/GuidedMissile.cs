@@ -1,6 +1,4 @@
 using UnityEngine;
-using Sampaguita;
-using laserTest;
 using System.Collections.Generic;
 
 /// <summary>
@@ -64,7 +62,7 @@ public class GuidedMissile : MonoBehaviour, BattleLogicFrameInterface
 			this.ds = ds;
 			timer = 0;
 
-			Sampaguita.BattleManager.getInstance().addBattleLogicFrameUnit(this);
+			BattleManager.getInstance().addBattleLogicFrameUnit(this);
 		}
 		/// <summary>
 		/// Same as the other init, but with a damage struct built by easyInit(0).

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Hero list screen. Heroes with status 0 fill grid, heroes with status 1 fill grid2 as material,

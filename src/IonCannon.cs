@@ -1,5 +1,4 @@
 using UnityEngine;
-using Sampaguita;
 
 /// <summary>
 /// Charge effect in steps. Step 0 waits 0.3 s. Step 1 pulls seven small beams to the centre, drops

@@ -34,7 +34,7 @@ public class ManorCrystalStationServlet : ManorBuildingServlet
 
         // No workers are spawned while the station is new, being placed as new, or still under
         // construction.
-        if (newBuilding || moveStatus == ManorBuildingMoveStatus.NEW || currentStatus == ManorBuildingStatus.BUILDING)
+        if (newBuilding || moveStatus == ManorBuildingMoveStatus.NEW || currentStatus == BuildingStatus.BUILDING)
         {
             return;
         }

@@ -384,7 +384,7 @@ public class ManorUI : FVUI {
         SCVIcon.setAmount(player.scvFree, player.scvNumber);
         staminaIcon.setAmount(player.stamina, player.staminaLimit);
         moneyIcon.setAmount(player.money);
-        expIcon.setAmount(player.exp, player.expCurrLevel, true);
+        expIcon.setAmount((float)player.exp, (float)player.expCurrLevel, true);
         playerAvatar.spriteName = player.prefab;
         cupLabel.text = player.plunderCup.ToString();
         playerName.text = player.name;

@@ -98,6 +98,11 @@ public class Mech : DataObject
 	/// </summary>
 	public enum MechFrameColor{WHITE, GREEN, BLUE, PURPLE, ORENGE, RED};
 
+	/// <summary>
+	/// mechType codes of the command ship (5) and the super mech (6).
+	/// </summary>
+	public enum MechTypeEnum{COMMAND = 5, SUPPORT = 6};
+
 	//是否是指挥舰
 	public bool isCommandShip(){
 		//5指挥舰

@@ -157,7 +157,7 @@ public class MilitaryStoreUI : PopFVUI
 			foreach (BaseRequirement req in lootTable.requirementList) {
 				if (req is PlayerAttributeReq) {
 					PlayerAttributeReq attribute = req as PlayerAttributeReq;
-					if (attribute.paType == PlayerAttribute.LEVEL) {
+					if (attribute.paType == (int)PlayerAttribute.LEVEL) {
 						level = (int)attribute.value;
                     }
                     else {

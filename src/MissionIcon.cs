@@ -230,7 +230,7 @@ public class MissionIcon : MonoBehaviour
                 {
                     this.missionUI.fanhui();
                     //防守领地
-                    ManorManager.getInstance().onClickViewDefendCampaign();
+                    ManorManager.getInstance().onClickViewDefendCampaign(null, null);
                 }
                 else if (req3.drType == 3)
                 {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Sampaguita;
-using laserTest;
 using System.Collections.Generic;
 
 /// <summary>
@@ -57,7 +55,7 @@ public class ParabolaItem : MonoBehaviour, BattleLogicFrameInterface
 			this.ds = ds;
 			timer = 0;
 			
-			Sampaguita.BattleManager.getInstance().addBattleLogicFrameUnit(this);
+			BattleManager.getInstance().addBattleLogicFrameUnit(this);
 		}
 		
 		protected virtual void ClearUp(){

@@ -5,5 +5,6 @@ public enum PerformenceLevel
 {
     GOOD = 0, //表现好
     NORMAL = 1, //表现一般
+    MEDIUM = NORMAL,
     BAD = 2, //表现差
 }

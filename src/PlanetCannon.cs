@@ -1,5 +1,4 @@
 using UnityEngine;
-using Sampaguita;
 
 /// <summary>
 /// Same charge sequence as IonCannon but with no sound.

@@ -82,6 +82,12 @@ public static class PlatformManager
 		return PlatformManager.callStaticMethodWithReturn<bool>("isTXWY", ref args);
 	}
 
+	public static bool isMELVOFEN()
+	{
+		object[] args = null;
+		return PlatformManager.callStaticMethodWithReturn<bool>("isMELVOFEN", ref args);
+	}
+
 	public static bool isElmetra()
 	{
 		object[] args = null;

@@ -28,6 +28,9 @@ public enum PlayerAttribute
     ALLIANCE_TOKEN = 21, //军团贡献(盟贡)
     PLUNDER_CUP = 22, //掠夺令
     STAR_WAR_TOKEN = 23, //星际战争
+    GOLD = CRYSTAL,
+    OIL = GAS,
+    ACCUMULATE_RECHARGE_AMOUNT = MONEY,
 
     /// <summary>
     /// Negative values mark extra attribute ids. They count down from -1 so they never overlap the

@@ -8,6 +8,8 @@ public enum ResourceType
     GAS = (int)PlayerAttribute.GAS, //氚气
     MONEY = (int)PlayerAttribute.MONEY, //钻石
     HONOR = (int)PlayerAttribute.HONOR, //法拉
+    VEHICLE_FUEL = GAS,
+    INGOT = CRYSTAL,
     /// <summary>
     /// -1 is also PlayerAttribute.BATTLE_POINT, so casting NONE to PlayerAttribute gives
     /// BATTLE_POINT.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using TNetSdk;
 
 public class ShowRushCampaignUI : PopFVUI
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Data;
 
 /// <summary>
 /// Soldier icon built from a config, optionally with a soldier instance.

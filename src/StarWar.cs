@@ -8,6 +8,11 @@ public class StarWar : DataObject
 	{
 	}
 
+	public const int PREPARE = (int)StarWarStatus.PREPARE;
+	public const int FIGHT = (int)StarWarStatus.FIGHTING;
+	public const int FIGHT_RESULT = (int)StarWarStatus.SETTLE;
+	public const int REWARD = (int)StarWarStatus.FINISH;
+
 	public int status { get; set; }
 
 	public double startTime { get; set; }

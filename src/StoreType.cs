@@ -5,6 +5,7 @@ public enum StoreType
 {
     SUPPLY_STORE = -1, //退役商店
     DUEL_TOWER_STORE = 0, //决斗塔商店
+    ARENA_STORE = DUEL_TOWER_STORE,
     ALLIANCE_STORE = 1, //军团商店
     BURNING_EXPEDITION_STORE = 2, //燃烧远征商店
     PLUNDER_STORE = 3, //掠夺商店

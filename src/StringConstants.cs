@@ -822,7 +822,7 @@ public class StringConstants
     public static readonly string ALLIANCE_NEW_TIPS = "So sorry to tell you that you have been kicked out the Guild.";
 
 
-    public static string replace(string str , string [] keys)
+    public static string replace(string str , params string [] keys)
     {
         if (keys != null) {
             for (int i = 0 ; i < keys.Length ;  i++){

@@ -22,7 +22,7 @@ public class TipUtil {
 		if (currTip != null) {
 			UIUtil.removeUI (currTip);
 		}
-		CommonTip tip = UIUtil.createComponentUI ("CommonTip", GameRoot.tipRoot, isAni : false) as CommonTip;
+		CommonTip tip = UIUtil.createComponentUI ("CommonTip", GameRoot.tipRoot, tween : false) as CommonTip;
 		tip._confirmCb = confirm;
 		tip._cancelCb = cancel;
 		// An empty or null button text keeps the prefab's default label.
@@ -44,7 +44,7 @@ public class TipUtil {
 		if (currTip != null) {
 			UIUtil.removeUI (currTip);
 		}
-		LoadingTip tip = UIUtil.createComponentUI ("LoadingTip", GameRoot.tipRoot, isAni : false) as LoadingTip;
+		LoadingTip tip = UIUtil.createComponentUI ("LoadingTip", GameRoot.tipRoot, tween : false) as LoadingTip;
 		tip._confirmCb = confirm;
 		tip._cb = cb;
 		if (!string.IsNullOrEmpty (conL)) {
@@ -59,7 +59,7 @@ public class TipUtil {
 		if (currTip != null) {
 			UIUtil.removeUI (currTip);
 		}
-		InfoTip tip = UIUtil.createComponentUI ("InfoTip", GameRoot.tipRoot, isAni : false) as InfoTip;
+		InfoTip tip = UIUtil.createComponentUI ("InfoTip", GameRoot.tipRoot, tween : false) as InfoTip;
 		tip.tcb = cb;
 		tip.GetComponentInChildren<UILabel> ().text = info;
 		currTip = tip.gameObject;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using UnityEngine;
-using Util;
-using CommandPacket;
 
 public partial class UIUtil
 {
@@ -93,6 +91,13 @@ public partial class UIUtil
 	/// <summary>
 	///设置背景点击后的操作。
 	/// </summary><param name="cb">回调函数.</param>
+	/// <summary>
+	/// A click on the background closes the window.
+	/// </summary>
+	public static void addBGCB(GameObject go){
+		addBGCB(go, () => removeUI(go, null, true));
+	}
+
 	public static void addBGCB(GameObject go,GameRoot.VVF cb){
 		int index = popUIList.IndexOf(go);
 		if(index >= 0)GameRoot.uibg.GetComponent<UIBG> ().OnClickBG [index] = cb;
@@ -460,6 +465,25 @@ public partial class UIUtil
 		Vector2 pivotOffset;
 		return  getItemRectOnRoot((UIRect)uiElement,out pivotOffset);
 	}
+
+	/// <summary>
+	/// The element's rect in the UI root's space; widgets are centred on their position, which
+	/// pivotOffset reports as (0.5, 0.5). An element that is not a widget has no size.
+	/// </summary>
+	public Rect getItemRectOnRoot(UIRect uiElement, out Vector2 pivotOffset){
+		pivotOffset = new Vector2(0.5f, 0.5f);
+		Transform root = GameRoot.uiRootComponent.transform;
+		Vector3 position = Vector3.zero;
+		Vector3 scale = Vector3.one;
+		for (Transform t = uiElement.transform; t != null && t != root; t = t.parent) {
+			position = t.localPosition + t.localRotation * new Vector3(position.x * t.localScale.x, position.y * t.localScale.y, position.z * t.localScale.z);
+			scale = new Vector3(scale.x * t.localScale.x, scale.y * t.localScale.y, scale.z * t.localScale.z);
+		}
+		UIWidget widget = uiElement as UIWidget;
+		float width = widget == null ? 0f : widget.width * scale.x;
+		float height = widget == null ? 0f : widget.height * scale.y;
+		return new Rect(position.x - width * pivotOffset.x, position.y - height * pivotOffset.y, width, height);
+	}
 	//----------------
 
 	public delegate void Confirm();
@@ -481,9 +505,9 @@ public partial class UIUtil
 		string content = string.Empty;
 		needToken = Util.calcResourceToGems(needValue);
 		//石油
-		if (type == PlayerAttribute.GAS){
+		if (type == (int)PlayerAttribute.GAS){
 			content = StringConstants.replace(StringConstants.CANT_BUILD_RESOURCE_NOT_ENOUGH,new string[]{needToken + string.Empty,needValue+StringConstants.PLAYER_ATTRIBUTE_NAME[type]});
-		}else if (type == PlayerAttribute.CRYSTAL) {//铀矿
+		}else if (type == (int)PlayerAttribute.CRYSTAL) {//铀矿
 			content = StringConstants.replace(StringConstants.CANT_BUILD_RESOURCE_NOT_ENOUGH,new string[]{needToken + string.Empty,needValue+StringConstants.PLAYER_ATTRIBUTE_NAME[type]});
 		}
 		TipUtil.createCommonTip(content,sureButtonOnClick,null,null,null);
@@ -643,82 +667,82 @@ public partial class UIUtil
 			//exp
 			if(localLootResult.expLoot != 0){
 				AttributeIcon ai =AttributeIcon.CreateAttributeIcon((float)localLootResult.expLoot,PlayerAttribute.EXP,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.EXP],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.EXP],null,"top");
 			}//gas
 			if(localLootResult.gasLoot != 0){
 				// Gas and crystal also pass their extra reward to the icon.
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.gasLoot,PlayerAttribute.GAS,attributeGrid.gameObject,(float)localLootResult.extraRewardGas);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.GAS],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.GAS],null,"top");
 			}//money
 			if(localLootResult.moneyLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.moneyLoot,PlayerAttribute.MONEY,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.MONEY],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.MONEY],null,"top");
 			}//stamina
 			if(localLootResult.staminaLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.staminaLoot,PlayerAttribute.STAMINA,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.STAMINA],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.STAMINA],null,"top");
 			}
 			
 			//burning expeditionToekn
 			if(localLootResult.burningExpeditionTokenLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.burningExpeditionTokenLoot,PlayerAttribute.BURNING_EXPEDITION_TOKEN,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.BURNING_EXPEDITION_TOKEN],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.BURNING_EXPEDITION_TOKEN],null,"top");
 			}//toekn
 			if(localLootResult.tokenLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.tokenLoot,PlayerAttribute.CREDIT,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.CREDIT],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.CREDIT],null,"top");
 			}
 			//科技值
 			//mech
 			if(localLootResult.mechTechPointLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.mechTechPointLoot,PlayerAttribute.MECH_TECH_POINT,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.MECH_TECH_POINT],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.MECH_TECH_POINT],null,"top");
 			}//soldier
 			if(localLootResult.soldierTechPointLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.soldierTechPointLoot,PlayerAttribute.SOLDIER_TECH_POINT,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.SOLDIER_TECH_POINT],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.SOLDIER_TECH_POINT],null,"top");
 			}//building
 			if(localLootResult.buildingTechPointLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.buildingTechPointLoot,PlayerAttribute.BUILDING_TECH_POINT,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.BUILDING_TECH_POINT],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.BUILDING_TECH_POINT],null,"top");
 			}//sweepTicket
 			if(localLootResult.sweepTicketLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.sweepTicketLoot,PlayerAttribute.SWEEP_TICKET,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.SWEEP_TICKET],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.SWEEP_TICKET],null,"top");
 			}//crystal
 			if(localLootResult.crystalLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.crystalLoot,PlayerAttribute.CRYSTAL,attributeGrid.gameObject,(float)localLootResult.extraRewardCrystal);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.CRYSTAL],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.CRYSTAL],null,"top");
 			}
 			//plunderToken
 			if(localLootResult.plunderTokenLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.plunderTokenLoot,PlayerAttribute.PLUNDER_TOKEN,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.PLUNDER_TOKEN],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.PLUNDER_TOKEN],null,"top");
 			}//plunderTimes
 			if(localLootResult.plunderTimesLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.plunderTimesLoot,PlayerAttribute.PLUNDER_TIMES,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.PLUNDER_TIMES],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.PLUNDER_TIMES],null,"top");
 			}//allianceToken
 			if(localLootResult.allianceTokenLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.allianceTokenLoot,PlayerAttribute.ALLIANCE_TOKEN,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.ALLIANCE_TOKEN],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.ALLIANCE_TOKEN],null,"top");
 			}//ionCannonTimes
 			if(localLootResult.ionCannonTimesLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.ionCannonTimesLoot,PlayerAttribute.IONCANNON_TIMES,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.IONCANNON_TIMES],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.IONCANNON_TIMES],null,"top");
 			}//missibleBombingTimes
 			if(localLootResult.missibleBombingTimesLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.missibleBombingTimesLoot,PlayerAttribute.MISSIBLEBOMBING_TIMES,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.MISSIBLEBOMBING_TIMES],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.MISSIBLEBOMBING_TIMES],null,"top");
 			}//massTreatmentTimes
 			if(localLootResult.massTreatmentTimesLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.massTreatmentTimesLoot,PlayerAttribute.MASSTREATMENT_TIMES,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.MASSTREATMENT_TIMES],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.MASSTREATMENT_TIMES],null,"top");
 			}//starWarToken
 
 			if (localLootResult.starWarTokenLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.starWarTokenLoot,PlayerAttribute.STAR_WAR_TOKEN,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.STAR_WAR_TOKEN],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.STAR_WAR_TOKEN],null,"top");
 			}
 			//dataObjectLoot
 			for (int i = 0; i < dataObjectLoot.Count; i++) {
@@ -795,60 +819,60 @@ public partial class UIUtil
 			}
 			//exp
 			if(localLootResult.expLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.EXP],localLootResult.expLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.EXP],localLootResult.expLoot+"", nameColor,numColor);
 			}//gas
 			if(localLootResult.gasLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.GAS],localLootResult.gasLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.GAS],localLootResult.gasLoot+"", nameColor,numColor);
 			}//money
 			if(localLootResult.moneyLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.MONEY],localLootResult.moneyLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.MONEY],localLootResult.moneyLoot+"", nameColor,numColor);
 			}//stamina
 			if(localLootResult.staminaLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.STAMINA],localLootResult.staminaLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.STAMINA],localLootResult.staminaLoot+"", nameColor,numColor);
 			}
 			
 			//burning expeditionToekn
 			if(localLootResult.burningExpeditionTokenLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.BURNING_EXPEDITION_TOKEN],localLootResult.burningExpeditionTokenLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.BURNING_EXPEDITION_TOKEN],localLootResult.burningExpeditionTokenLoot+"", nameColor,numColor);
 			}//toekn
 			if(localLootResult.tokenLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.CREDIT],localLootResult.tokenLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.CREDIT],localLootResult.tokenLoot+"", nameColor,numColor);
 			}
 			//科技值
 			//mech
 			if(localLootResult.mechTechPointLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.MECH_TECH_POINT],localLootResult.mechTechPointLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.MECH_TECH_POINT],localLootResult.mechTechPointLoot+"", nameColor,numColor);
 			}//soldier
 			if(localLootResult.soldierTechPointLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.SOLDIER_TECH_POINT],localLootResult.soldierTechPointLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.SOLDIER_TECH_POINT],localLootResult.soldierTechPointLoot+"", nameColor,numColor);
 			}//building
 			if(localLootResult.buildingTechPointLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.BUILDING_TECH_POINT],localLootResult.buildingTechPointLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.BUILDING_TECH_POINT],localLootResult.buildingTechPointLoot+"", nameColor,numColor);
 			}//sweepTicket
 			if(localLootResult.sweepTicketLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.SWEEP_TICKET],localLootResult.sweepTicketLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.SWEEP_TICKET],localLootResult.sweepTicketLoot+"", nameColor,numColor);
 			}//crystal
 			if(localLootResult.crystalLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.CRYSTAL],localLootResult.crystalLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.CRYSTAL],localLootResult.crystalLoot+"", nameColor,numColor);
 			}
 			//plunderToken
 			if(localLootResult.plunderTokenLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.PLUNDER_TOKEN],localLootResult.plunderTokenLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.PLUNDER_TOKEN],localLootResult.plunderTokenLoot+"", nameColor,numColor);
 			}//plunderTimes
 			if(localLootResult.plunderTimesLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.PLUNDER_TIMES],localLootResult.plunderTimesLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.PLUNDER_TIMES],localLootResult.plunderTimesLoot+"", nameColor,numColor);
 			}//allianceToken
 			if(localLootResult.allianceTokenLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.ALLIANCE_TOKEN],localLootResult.allianceTokenLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.ALLIANCE_TOKEN],localLootResult.allianceTokenLoot+"", nameColor,numColor);
 			}//ionCannonTimes
 			if(localLootResult.ionCannonTimesLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.IONCANNON_TIMES],localLootResult.ionCannonTimesLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.IONCANNON_TIMES],localLootResult.ionCannonTimesLoot+"", nameColor,numColor);
 			}//missibleBombingTimes
 			if(localLootResult.missibleBombingTimesLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.MISSIBLEBOMBING_TIMES],localLootResult.missibleBombingTimesLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.MISSIBLEBOMBING_TIMES],localLootResult.missibleBombingTimesLoot+"", nameColor,numColor);
 			}//massTreatmentTimes
 			if(localLootResult.massTreatmentTimesLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[PlayerAttribute.MASSTREATMENT_TIMES],localLootResult.massTreatmentTimesLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.MASSTREATMENT_TIMES],localLootResult.massTreatmentTimesLoot+"", nameColor,numColor);
 			}
 		}
 		return reList;

@@ -35,7 +35,7 @@ public class ViewModeManorUI : FVUI {
 	private Player oppo;
 
 	// Use this for initialization
-	public override void  Start () {
+	protected override void  Start () {
 		siegeLabel.text = StringConstants.MANOR_VIEW_MODEMAN_UI_SIEGE;
 		qiehuanLabel.text = StringConstants.MANOR_VIEW_MODEMAN_UI_CHANGE_OPPO;
 		returnLabel.text = StringConstants.MANOR_VIEW_MODEMAN_UI_RETURN;
@@ -64,7 +64,7 @@ public class ViewModeManorUI : FVUI {
 	}
 	
 	// Update is called once per frame
-	public override void  Update () {
+	protected override void  Update () {
 		base.Update();
 	}
 	

@@ -31,5 +31,10 @@ namespace UnityEngine
 		{
 			m_properties[propertyName] = vector;
 		}
+
+		public void SetVector(int nameID, Vector4 vector)
+		{
+			m_properties["#" + nameID] = vector;
+		}
 	}
 }

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: the blank prefab that stands for one the project does not have. When a
 // script type is named like the prefab, the placeholder holds that script, and its serialized reference
-// fields (GameObject or a component type) hold blank child objects of that type, as a prefab's wiring would;
+// fields (GameObject or a component type) hold blank child objects of that type, as a prefab's wiring would
+// (not the fields hidden from the editor, which the code sets);
 // arrays, lists and strings are never null, as the engine's serializer leaves them. Otherwise it is an empty object.
 using System;
 using System.Collections;
@@ -69,7 +70,7 @@ namespace UnityEngine
 			foreach (FieldInfo f in Cloner.SerializedFields(c.GetType(), typeof(MonoBehaviour)))
 			{
 				Type ft = f.FieldType;
-				if (f.GetValue(c) != null)
+				if (f.GetValue(c) != null || f.GetCustomAttribute<HideInInspector>() != null)
 					continue;
 				if (ft == typeof(string))
 					f.SetValue(c, "");

@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether a base building is the selected one (only a selected building can be dragged).
+/// </summary>
+public enum BuildingSelectStatus
+{
+	NONE,
+	SELECTED
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Look of a tutorial dialog.
+/// </summary>
+public enum GuideDialogStyle
+{
+	BASIC,
+	FRAMED
+}

@@ -1,0 +1,24 @@
+// Replacement for NGUI's TweenScale: tweens its object's local scale from `from` to `to`.
+using UnityEngine;
+
+public class TweenScale : UITweener
+{
+	public Vector3 from = Vector3.one;
+	public Vector3 to = Vector3.one;
+
+	protected override void OnUpdate(float factor, bool isFinished)
+	{
+		transform.localScale = Lerp(from, to, factor);
+	}
+
+	/// <summary>Scales the object from its current local scale to scale over duration seconds.</summary>
+	public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
+	{
+		TweenScale comp = Begin<TweenScale>(go, duration);
+		comp.from = go.transform.localScale;
+		comp.to = scale;
+		if (duration <= 0f)
+			comp.FinishAtOnce();
+		return comp;
+	}
+}
