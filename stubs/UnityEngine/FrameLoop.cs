@@ -162,6 +162,15 @@ namespace UnityEngine
 			Console.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
 		}
 
+		/// <summary>Destroys the root objects that are not kept through scene loads.</summary>
+		internal static void UnloadScene()
+		{
+			foreach (GameObject go in LiveObjects())
+				if (go.transform.parent == null && !go.m_keptOnLoad)
+					Object.Destroy(go);
+			Time.LevelLoaded();
+		}
+
 		// ---- activation ----
 
 		/// <summary>Brings the scripts of an object (and its children) in line with its active and enabled state.</summary>

@@ -8,6 +8,7 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> m_components = new List<Component>();
 		internal bool m_isAsset;
+		internal bool m_keptOnLoad;
 		internal bool m_activeSelf = true;
 		private Transform m_transform;
 

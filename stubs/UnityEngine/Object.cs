@@ -75,6 +75,14 @@ namespace UnityEngine
 			FrameLoop.ScheduleDestroy(obj, t);
 		}
 
+		/// <summary>Keeps the object (and its children) through scene loads.</summary>
+		public static void DontDestroyOnLoad(Object target)
+		{
+			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+			if (go != null)
+				go.m_keptOnLoad = true;
+		}
+
 		public static void DestroyObject(Object obj, float t = 0f)
 		{
 			Destroy(obj, t);

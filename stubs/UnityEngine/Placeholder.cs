@@ -3,10 +3,16 @@
 // fields (GameObject or a component type) hold blank child objects of that type, as a prefab's wiring would
 // (not the fields hidden from the editor, which the code sets);
 // arrays, lists and strings are never null, as the engine's serializer leaves them. Otherwise it is an empty object.
+// Where the project ships a prefab description, Resources/Prefabs/NAME.json, the placeholder also holds the
+// scripts it names and the named children it lists:
+// { "components": ["TypeName", ...], "children": { "child/path": ["TypeName", ...], ... } }
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
+using System.Runtime.Loader;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -26,9 +32,12 @@ namespace UnityEngine
 			try
 			{
 				prefab = new GameObject(name);
+				Describe(prefab, name);
 				Type type = ScriptType(name);
-				if (type != null)
-					Fill(prefab.AddComponent(type), 0, new List<Type> { type });
+				if (type != null && prefab.GetComponent(type) == null)
+					prefab.AddComponent(type);
+				foreach (MonoBehaviour mb in prefab.GetComponentsInChildren<MonoBehaviour>(true))
+					Fill(mb, 0, new List<Type> { mb.GetType() });
 			}
 			finally
 			{
@@ -44,7 +53,7 @@ namespace UnityEngine
 			Type found;
 			if (s_types.TryGetValue(name, out found))
 				return found;
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+			foreach (Assembly a in AssemblyLoadContext.GetLoadContext(typeof(Placeholder).Assembly).Assemblies)
 			{
 				Type t;
 				try
@@ -84,7 +93,8 @@ namespace UnityEngine
 					f.SetValue(c, Child(c, f.Name).transform);
 				else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract)
 				{
-					Component part = Child(c, f.Name).AddComponent(ft);
+					GameObject child = Child(c, f.Name);
+					Component part = child.GetComponent(ft) ?? child.AddComponent(ft);
 					f.SetValue(c, part);
 					if (part is MonoBehaviour && depth < MaxDepth && !chain.Contains(ft))
 					{
@@ -96,8 +106,66 @@ namespace UnityEngine
 			}
 		}
 
+		private static void Describe(GameObject prefab, string name)
+		{
+			string file = Path.Combine(FrameLoop.ResourcesFolder, "Prefabs", name + ".json");
+			if (!File.Exists(file))
+				return;
+			JsonElement root = JsonDocument.Parse(File.ReadAllText(file)).RootElement;
+			JsonElement list;
+			if (root.TryGetProperty("components", out list))
+				AddScripts(prefab, list);
+			if (!root.TryGetProperty("children", out list))
+				return;
+			foreach (JsonProperty child in list.EnumerateObject())
+			{
+				Transform t = prefab.transform;
+				foreach (string part in child.Name.Split('/'))
+				{
+					Transform next = t.Find(part);
+					if (next == null)
+					{
+						next = new GameObject(part).transform;
+						next.SetParent(t, false);
+					}
+					t = next;
+				}
+				AddScripts(t.gameObject, child.Value);
+			}
+		}
+
+		private static void AddScripts(GameObject go, JsonElement names)
+		{
+			foreach (JsonElement n in names.EnumerateArray())
+			{
+				Type t = ComponentType(n.GetString());
+				if (t == null)
+					throw new InvalidOperationException("prefab description names an unknown component: " + n.GetString());
+				if (go.GetComponent(t) == null)
+					go.AddComponent(t);
+			}
+		}
+
+		private static Type ComponentType(string name)
+		{
+			Type t = typeof(GameObject).Assembly.GetType("UnityEngine." + name);
+			if (t != null)
+				return t;
+			foreach (Assembly a in AssemblyLoadContext.GetLoadContext(typeof(Placeholder).Assembly).Assemblies)
+			{
+				t = a.GetType(name, false);
+				if (t != null && typeof(Component).IsAssignableFrom(t))
+					return t;
+			}
+			return null;
+		}
+
+		/// <summary>The owner's child of that name (a described one), or a new blank child.</summary>
 		private static GameObject Child(Component owner, string name)
 		{
+			Transform existing = owner.transform.Find(name);
+			if (existing != null)
+				return existing.gameObject;
 			GameObject child = new GameObject(name);
 			child.transform.SetParent(owner.transform, false);
 			return child;

@@ -1,0 +1,581 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Security;
+using LitJson;
+using Mono.Xml;
+using UnityEngine;
+
+/// <summary>
+/// The game-wide state and flow (IGameManager): entering the game after initData, the server
+/// clock, the listen loop that brings chat and notices, the notices themselves, logging out and in
+/// again, the campaign the player last looked at, and the start of each kind of battle with its
+/// report. It lives on GameRoot's object.
+/// </summary>
+public class GameManager : MonoBehaviour, IGameManager
+{
+	private static GameManager instance;
+
+	public static IGameManager getInstance()
+	{
+		return instance;
+	}
+
+	void Awake()
+	{
+		instance = this;
+	}
+
+	public int lastOpenCampaignBlock { get; set; } = -1;
+	public string lastOpenCampaignLabel { get; set; } = string.Empty;
+	public int lastDifficuty { get; set; }
+	public CampaignRecord campaignRecord { get; set; }
+	public string defPlayerIDDuelTower { get; set; }
+	public Player defendPlayerSiege { get; set; }
+	public Vector3 siegeStartPoint { get; set; }
+	public string defPlayerIDSiege { get; set; }
+	public string revengeCpgRecordID { get; set; }
+	public string yuanZhengOrder { get; set; }
+	public string rebelPlanetLabel { get; set; }
+	public string cargoId { get; set; }
+	public float listenDelta { get; set; }
+	public bool firstListen { get; set; } = true;
+	public List<ChatMessage> msgList { get; set; } = new List<ChatMessage>();
+	public bool isFirstRep { get; set; }
+	public GameRoot.VVF manorChangeFunc { get; set; }
+	public ViewModeManorManager.ViewModeManorStatus vmManorStatus { get; set; }
+	public double serverTime { get; set; }
+	public double goldBoxTime { get; set; }
+	public double listenTime { get; set; }
+	public double viewMsgTime { get; set; }
+	public bool waitListenCB { get; set; }
+	public List<GameRoot.VVF> listenCallback { get; set; } = new List<GameRoot.VVF>();
+	public List<SecurityElement> notifyItemList { get; set; } = new List<SecurityElement>();
+
+	/// <summary>
+	/// The campaign of the battle being started or fought.
+	/// </summary>
+	public Campaign currentCampaign;
+	/// <summary>
+	/// The orders of the battle being replayed, and its length in logic frames.
+	/// </summary>
+	public List<BattleOrderReplay> replayOrders;
+	public int replayTotalFrames;
+
+	private bool inGame;
+
+	void Update()
+	{
+		serverTime += RealTime.deltaTime * 1000.0;
+		if (!inGame || DataStore.currentPlayer == null)
+			return;
+		listenDelta -= RealTime.deltaTime;
+		if (listenDelta <= 0 && !waitListenCB)
+		{
+			waitListenCB = true;
+			PlayerAction.listen(((long)listenTime).ToString(), listenCB);
+		}
+		if (!GameRoot.loadingScene && notifyItemList.Count > 0)
+			processNotify();
+	}
+
+	/// <summary>
+	/// New chat messages go to msgList (the newest time is where the next listen goes on from), and
+	/// every registered listen callback runs.
+	/// </summary>
+	private void listenCB(Result r)
+	{
+		waitListenCB = false;
+		firstListen = false;
+		listenDelta = DataStore.gameConfiguration.gameListenInterval;
+		if (r.objects != null)
+		{
+			foreach (object o in r.objects)
+			{
+				ChatMessage msg = o as ChatMessage;
+				if (msg == null || msgList.Contains(msg))
+					continue;
+				msgList.Add(msg);
+				if (msg.createTime > listenTime)
+					listenTime = msg.createTime;
+				if (msg.type != 0 && ManorManager.getInstance() != null)
+					ManorManager.getInstance().addAnnounce(msg);
+			}
+		}
+		foreach (GameRoot.VVF cb in listenCallback.ToArray())
+			cb();
+	}
+
+	/// <summary>
+	/// A new account has no player yet: the login screen shows the create-commander form.
+	/// Otherwise the player is kept and the game entered.
+	/// </summary>
+	public void initDataCB(Result r)
+	{
+		if (r.objects == null || r.objects.Length == 0)
+		{
+			LoginUI login = UnityEngine.Object.FindObjectOfType<LoginUI>();
+			login.createPlayerUI();
+			return;
+		}
+		DataStore.currentPlayer = r.objects[0] as Player;
+		serverTime = r.getSystemTime();
+		enterGame();
+	}
+
+	public void enterGame()
+	{
+		inGame = true;
+		listenDelta = 0;
+		GameRoot.loadScene(GameConstants.MANOR_SCENE_NAME, ChangeSceneAction.MANAGE_MANOR);
+	}
+
+	/// <summary>
+	/// The session has expired: log in again with the same account, then reload the player.
+	/// </summary>
+	public void relogin()
+	{
+		HttpCommand.getInstance().loginRequest(PlayerPrefs.GetString(LoginUI.UN_FLAG), PlayerPrefs.GetString(LoginUI.PW_FLAG), reloginCB, onLogout);
+	}
+
+	public void reloginCB(Result r)
+	{
+		PlayerAction.initData(fcb);
+	}
+
+	/// <summary>
+	/// Takes the reloaded player without leaving the current screen.
+	/// </summary>
+	public void fcb()
+	{
+	}
+
+	private void fcb(Result r)
+	{
+		if (r.objects != null && r.objects.Length > 0)
+			DataStore.currentPlayer = r.objects[0] as Player;
+		fcb();
+	}
+
+	/// <summary>
+	/// Back to the login screen: the session's state is dropped.
+	/// </summary>
+	public void onLogout()
+	{
+		inGame = false;
+		DataStore.currentPlayer = null;
+		DataParse.clear();
+		msgList.Clear();
+		listenCallback.Clear();
+		clearNotifyList();
+		listenTime = 0;
+		firstListen = true;
+		ManorManager.destroyInstance();
+		UIUtil.removeAllUI();
+		Application.LoadLevel("Login");
+		LoginUI login = UIUtil.createComponentUI("LoginUI") as LoginUI;
+		login.Custom();
+	}
+
+	// ---- notices ----
+
+	/// <summary>
+	/// Notices are XML elements; they wait in notifyItemList until processNotify shows them (at
+	/// once when forced).
+	/// </summary>
+	public void pushNotice(string[] noticeList, bool forceProcess = false)
+	{
+		foreach (string notice in noticeList)
+		{
+			SecurityParser parser = new SecurityParser();
+			parser.LoadXml(notice);
+			notifyItemList.Add(parser.ToXml());
+		}
+		if (forceProcess)
+			processNotify();
+	}
+
+	/// <summary>
+	/// A finished building job goes to the base; a level-up opens the level-up pane; an announcement
+	/// goes to the chat.
+	/// </summary>
+	public void processNotify()
+	{
+		List<SecurityElement> items = new List<SecurityElement>(notifyItemList);
+		notifyItemList.Clear();
+		foreach (SecurityElement item in items)
+		{
+			switch (item.Tag)
+			{
+			case "WORK_COMPLETE":
+				if (ManorManager.getInstance() != null)
+					ManorManager.getInstance().workComplete(double.Parse(item.Attribute("buildingId")), int.Parse(item.Attribute("exp")), (BuildingStatus)int.Parse(item.Attribute("status")));
+				break;
+			case "PLAYER_LEVEL_UP":
+				LevelUpPane.createUI(int.Parse(item.Attribute("level")));
+				break;
+			case "ANNOUNCE":
+				ChatMessage msg = new ChatMessage();
+				msg.type = 1;
+				msg.talk = item.Attribute("talk");
+				msg.createTime = serverTime;
+				msgList.Add(msg);
+				break;
+			}
+		}
+	}
+
+	public void clearNotifyList()
+	{
+		notifyItemList.Clear();
+	}
+
+	/// <summary>
+	/// The main button panel shows a hint when any of the player's hint bits is set or a research
+	/// building stands idle.
+	/// </summary>
+	public bool getMainWidgetHint()
+	{
+		Player p = DataStore.currentPlayer;
+		return p != null && (p.hints != 0 || haveIdleTechBuilding());
+	}
+
+	public bool haveIdleTechBuilding()
+	{
+		Player p = DataStore.currentPlayer;
+		if (p == null || p.manor == null || p.manor.buildings == null)
+			return false;
+		foreach (Building b in p.manor.buildings)
+			if (b.techList != null && b.techList.Length > 0 && b.getBuildingStatus() == BuildingStatus.NORMAL)
+				return true;
+		return false;
+	}
+
+	public void viewRechargeInfoCallBack(Result res)
+	{
+		takePlayer(res);
+	}
+
+	public void viewVipCallBack(Result res)
+	{
+		takePlayer(res);
+	}
+
+	private static void takePlayer(Result res)
+	{
+		if (res.objects != null && res.objects.Length > 0 && res.objects[0] is Player)
+			DataStore.currentPlayer = res.objects[0] as Player;
+	}
+
+	// ---- scenes ----
+
+	/// <summary>
+	/// Builds the player's base once the manor scene is loaded, then runs what a returning screen
+	/// asked for (manorChangeFunc).
+	/// </summary>
+	public IEnumerator iEnumCreateManor(ILoadingManager lm)
+	{
+		ManorManager.destroyInstance();
+		yield return null;
+		ManorManager.createInstance();
+		ManorManager.getInstance().init();
+		yield return null;
+		if (manorChangeFunc != null)
+		{
+			GameRoot.VVF f = manorChangeFunc;
+			manorChangeFunc = null;
+			f();
+		}
+	}
+
+	// ---- battles ----
+
+	/// <summary>
+	/// Whether the battle being started is a replay of a fought one.
+	/// </summary>
+	public bool replaying;
+
+	private void startBattle(Result res, ChangeSceneAction action)
+	{
+		currentCampaign = res.objects[0] as Campaign;
+		replaying = false;
+		GameRoot.loadScene(currentCampaign.sceneName, action);
+	}
+
+	/// <summary>
+	/// Puts the battle manager (the hot-loaded DynBattleManager) in place; it reads the campaign
+	/// and the replay from here and runs the battle to its end.
+	/// </summary>
+	private IEnumerator createBattle()
+	{
+		GameObject go = new GameObject("BattleManager");
+		BattleManager.setInstance(go.AddComponent(AssetManager.findType("DynBattleManager")) as IBattleManager);
+		yield return null;
+	}
+
+	public IEnumerator iEnumSectorBattle(ILoadingManager lm, bool isReplay = false)
+	{
+		replaying = isReplay;
+		yield return createBattle();
+	}
+
+	public IEnumerator iEnumStartReplayBattle(ILoadingManager lm)
+	{
+		yield return iEnumSectorBattle(lm, true);
+	}
+
+	/// <summary>
+	/// A battle on another player's base (siege, revenge, rebel planet).
+	/// </summary>
+	public IEnumerator sbcb(ILoadingManager lm)
+	{
+		yield return iEnumSectorBattle(lm, false);
+	}
+
+	/// <summary>
+	/// Shows the base of the player to attack or visit (defendPlayerSiege) in the view mode.
+	/// </summary>
+	public IEnumerator iEnumCreateVMManor(ILoadingManager lm)
+	{
+		ManorManager.destroyInstance();
+		GameObject go = ResourceManager.createGameObjectFromPrefab("ViewModeManorManager");
+		yield return null;
+		go.GetComponent<ViewModeManorManager>().init(defendPlayerSiege);
+	}
+
+	public void startPVEBattle(string _cpgLabel, string _mechIDS, string _soldierCons, string _commandShipID, int difficlty)
+	{
+		lastDifficuty = difficlty;
+		CampaignAction.casCampaign(_cpgLabel, _mechIDS, _soldierCons, _commandShipID, difficlty.ToString(), casCampaignCallback);
+	}
+
+	public void casCampaignCallback(Result res)
+	{
+		startBattle(res, ChangeSceneAction.SECTOR_BATTLE);
+	}
+
+	public void startDuelTowerBattle(string _defendId, string _mechIDS, string _commandShipID, string _superMechID, string _seat)
+	{
+		defPlayerIDDuelTower = _defendId;
+		DuelTowerDataAction.casDTCampaign(_mechIDS, _defendId, _commandShipID, _superMechID, _seat, casCampaignCallback);
+	}
+
+	public void startSiegeBattle(string _mechIDS, string _commandShipID, string _soldierCons, Vector3 startPoint)
+	{
+		siegeStartPoint = startPoint;
+		PlayerAction.casPlunderCampaign(_mechIDS, _soldierCons, _commandShipID, defPlayerIDSiege, casSiegeCampaignCallback);
+	}
+
+	public void startRevengeBattle(string _mechIDS, string _commandShipID, string _soldierCons, Vector3 startPoint)
+	{
+		siegeStartPoint = startPoint;
+		PlayerAction.revenge(_mechIDS, _soldierCons, _commandShipID, revengeCpgRecordID, defPlayerIDSiege, casSiegeCampaignCallback);
+	}
+
+	public void startRebelPlanetBattle(string _mechIDS, string _commandShipID, string _soldierCons, Vector3 startPoint)
+	{
+		siegeStartPoint = startPoint;
+		StarWarAction.startPlanetRebelCampaign(rebelPlanetLabel, _mechIDS, _commandShipID, string.Empty, _soldierCons, casSiegeCampaignCallback);
+	}
+
+	public void casSiegeCampaignCallback(Result res)
+	{
+		startBattle(res, ChangeSceneAction.MANOR_BATTLE);
+	}
+
+	public void startYuanZhengBattle(string _mechIDS, string _commandShipID, string order)
+	{
+		yuanZhengOrder = order;
+		BurningExpeditionAction.challengeOpponent(_mechIDS, _commandShipID, order, casYuanZhengCallback);
+	}
+
+	public void casYuanZhengCallback(Result res)
+	{
+		startBattle(res, ChangeSceneAction.SECTOR_BATTLE);
+	}
+
+	public void startIndividualSolarBattle(string solarId, string _mechIDS, string _commandShipID, string _superMechID, string fromSolarId)
+	{
+		StarWarAction.startIndividualSolarCampaign(solarId, _mechIDS, _commandShipID, _superMechID, fromSolarId, casCampaignCallback);
+	}
+
+	public void startCargoShipBattle(string cargoId, string mechIds, string commandShipId, string superMechId)
+	{
+		this.cargoId = cargoId;
+		StarWarAction.startRobCargoShipCampaign(cargoId, mechIds, commandShipId, superMechId, casCampaignCallback);
+	}
+
+	private void viewManor(Result res, ViewModeManorManager.ViewModeManorStatus status)
+	{
+		defendPlayerSiege = res.objects[0] as Player;
+		defPlayerIDSiege = defendPlayerSiege.getStringId();
+		vmManorStatus = status;
+		GameRoot.loadScene(GameConstants.MANOR_SCENE_NAME, ChangeSceneAction.VIEW_MODE_MANOR);
+	}
+
+	public void viewSiegeTargetCallBack(Result res)
+	{
+		viewManor(res, ViewModeManorManager.ViewModeManorStatus.SIEGE);
+	}
+
+	public void viewRevengeTargetCallBack(Result res)
+	{
+		viewManor(res, ViewModeManorManager.ViewModeManorStatus.REVENGE);
+	}
+
+	public void viewOtherPlayerCallback(Result res)
+	{
+		viewManor(res, ViewModeManorManager.ViewModeManorStatus.VIEW);
+	}
+
+	public void viewRebelPlanet(Result res)
+	{
+		viewManor(res, ViewModeManorManager.ViewModeManorStatus.PLANET_REBEL);
+	}
+
+	/// <summary>
+	/// A fought battle's record (CampaignRecord, with its orders in battleOrderXml) is replayed.
+	/// </summary>
+	public void repCampaignCallback(Result res)
+	{
+		campaignRecord = res.objects[0] as CampaignRecord;
+		doReplayBattle();
+	}
+
+	public void doReplayBattle()
+	{
+		currentCampaign = campaignRecord.campaign;
+		int totalFrames;
+		replayOrders = genBOReplayListFromJsonString(campaignRecord.battleOrderXml, out totalFrames);
+		replayTotalFrames = totalFrames;
+		GameRoot.loadScene(currentCampaign.sceneName, ChangeSceneAction.REPLAY_BATTLE);
+	}
+
+	/// <summary>
+	/// The battle's result as the server takes it: the record's result, rank, loot and its orders.
+	/// </summary>
+	private static string cpgResult(CampaignRecord r)
+	{
+		JsonData d = new JsonData();
+		d["result"] = r.result;
+		d["rank"] = r.campaignRank;
+		d["robbedGas"] = r.robbedGas;
+		d["robbedCrystal"] = r.robbedCrystal;
+		d["battleOrder"] = r.battleOrderXml ?? string.Empty;
+		return d.ToJson();
+	}
+
+	public void reportCampaignResult(CampaignRecord cRecord, HttpCommand.success successCallback, HttpCommand.fail failCallback = null)
+	{
+		CampaignAction.reportCampaignResult(currentCampaign.label, cpgResult(cRecord), lastDifficuty.ToString(), null, successCallback, failCallback);
+	}
+
+	public void reportDTCampaignResult(CampaignRecord cRecord, HttpCommand.success successCallback, HttpCommand.fail failCallback = null)
+	{
+		DuelTowerDataAction.reportCampaignResult(defPlayerIDDuelTower, cpgResult(cRecord), successCallback, failCallback);
+	}
+
+	public void reportSiegeCampaignResult(CampaignRecord cRecord, HttpCommand.success successCallback, HttpCommand.fail failCallback = null)
+	{
+		PlayerAction.reportPlunderCampaignResult(defPlayerIDSiege, cpgResult(cRecord), cRecord.battleOrderXml, null, null, successCallback, failCallback);
+	}
+
+	public void reportYuanZhengCampaignResult(CampaignRecord cRecord, HttpCommand.success successCallback, HttpCommand.fail failCallback = null)
+	{
+		BurningExpeditionAction.reportChallengeResult(yuanZhengOrder, cpgResult(cRecord), string.Empty, string.Empty, successCallback, failCallback);
+	}
+
+	public void reportSolarWarCampaignResult(CampaignRecord cRecord, HttpCommand.success successCallback, HttpCommand.fail failCallback = null)
+	{
+		StarWarAction.reportIndividualSolarCampaignResult(cpgResult(cRecord), 0f, successCallback);
+	}
+
+	public void reportRebelPlanetCampaignResult(CampaignRecord cRecord, HttpCommand.success successCallback, HttpCommand.fail failCallback = null)
+	{
+		StarWarAction.reportPlanetRebelCampaignResult(rebelPlanetLabel, cpgResult(cRecord), null, successCallback);
+	}
+
+	public void reportCargoShipCampaignResult(CampaignRecord cRecord, HttpCommand.success successCallback, HttpCommand.fail failCallback = null)
+	{
+		StarWarAction.reportRobCargoShipCampaignResult(cargoId, cpgResult(cRecord), successCallback);
+	}
+
+	// ---- replays ----
+
+	/// <summary>
+	/// The replay orders and the battle's length as one JSON object: {"totalFrames": n, "orders": [...]}.
+	/// </summary>
+	public string genJsonStringFromBOReplayList(List<BattleOrderReplay> list, int totalFrames)
+	{
+		JsonData root = new JsonData();
+		root["totalFrames"] = totalFrames;
+		JsonData orders = new JsonData();
+		orders.SetJsonType(JsonType.Array);
+		foreach (BattleOrderReplay bo in list)
+		{
+			JsonData o = new JsonData();
+			o["frame"] = bo.frame;
+			o["type"] = bo.type;
+			o["x"] = (double)bo.positionX;
+			o["y"] = (double)bo.positionY;
+			o["z"] = (double)bo.positionZ;
+			o["soldierPrefab"] = bo.soldierPrefab ?? string.Empty;
+			o["soldierTeam"] = bo.soldierTeam ?? string.Empty;
+			o["soldierCount"] = bo.soldierCount;
+			o["shipSkillName"] = bo.shipSkillName ?? string.Empty;
+			o["mechID"] = bo.mechID;
+			o["faction"] = (int)bo.tfs.faction;
+			o["attackType"] = (int)bo.tfs.attackType;
+			o["catagory"] = (int)bo.tfs.catagory;
+			o["px"] = (double)bo.tfs.point.x;
+			o["py"] = (double)bo.tfs.point.y;
+			o["radius"] = (double)bo.tfs.radius;
+			o["tpx"] = (double)bo.tfs.tpPoint.x;
+			o["tpy"] = (double)bo.tfs.tpPoint.y;
+			o["tpRange"] = (double)bo.tfs.tpRange;
+			orders.Add(o);
+		}
+		root["orders"] = orders;
+		return root.ToJson();
+	}
+
+	public List<BattleOrderReplay> genBOReplayListFromJsonString(string jString, out int totalFrames)
+	{
+		List<BattleOrderReplay> list = new List<BattleOrderReplay>();
+		totalFrames = 0;
+		if (string.IsNullOrEmpty(jString))
+			return list;
+		JsonData root;
+		try
+		{
+			root = JsonMapper.ToObject(jString);
+		}
+		catch (JsonException)
+		{
+			return list;
+		}
+		totalFrames = (int)root["totalFrames"];
+		JsonData orders = root["orders"];
+		for (int i = 0; i < orders.Count; i++)
+		{
+			JsonData o = orders[i];
+			BattleOrderReplay bo = new BattleOrderReplay();
+			bo.frame = (int)o["frame"];
+			bo.type = (int)o["type"];
+			bo.positionX = (float)(double)o["x"];
+			bo.positionY = (float)(double)o["y"];
+			bo.positionZ = (float)(double)o["z"];
+			bo.soldierPrefab = (string)o["soldierPrefab"];
+			bo.soldierTeam = (string)o["soldierTeam"];
+			bo.soldierCount = (int)o["soldierCount"];
+			bo.shipSkillName = (string)o["shipSkillName"];
+			bo.mechID = o["mechID"].IsLong ? (long)o["mechID"] : (int)o["mechID"];
+			bo.tfs = new TargetFindingStruct((UnitTeamFaction)(int)o["faction"], (AttackType)(int)o["attackType"],
+				new Vector2((float)(double)o["px"], (float)(double)o["py"]), (float)(double)o["radius"],
+				new Vector2((float)(double)o["tpx"], (float)(double)o["tpy"]), (float)(double)o["tpRange"]);
+			bo.tfs.catagory = (UnitCatagory)(int)o["catagory"];
+			list.Add(bo);
+		}
+		return list;
+	}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays the intro movie (the drop-pod CG of Movie1Manager) from the login screen and removes it
+/// when it ends.
+/// </summary>
+public class LoginManager : MonoBehaviour
+{
+	private GameObject movie;
+
+	public static void playCG()
+	{
+		new GameObject("LoginManager").AddComponent<LoginManager>();
+	}
+
+	void Start()
+	{
+		movie = ResourceManager.createGameObjectFromPrefab("Movie1Manager");
+	}
+
+	void Update()
+	{
+		if (Movie1Manager.instance != null && Movie1Manager.instance.end)
+		{
+			Destroy(movie);
+			Destroy(gameObject);
+		}
+	}
+}
