@@ -16,6 +16,7 @@ namespace Start
 	{
 		public const string Help =
 			"commands: frames N | seconds S | show [OBJECT] | click OBJECT | call TYPE.METHOD [ARG...] | type OBJECT TEXT | tap OBJECT | quit\n" +
+			"type sets an input's text, or the text of an input's label where a screen reads the label.\n" +
 			"OBJECT is a name (the newest active object of that name) or a path of names separated by '/'.";
 
 		/// <summary>
@@ -60,8 +61,13 @@ namespace Start
 				break;
 			case "type":
 				string[] parts = rest.Split(' ', 2);
-				UIInput input = Find(parts[0]).GetComponent<UIInput>();
-				input.value = parts.Length > 1 ? parts[1] : "";
+				GameObject field = Find(parts[0]);
+				string text = parts.Length > 1 ? parts[1] : "";
+				UIInput input = field.GetComponent<UIInput>();
+				if (input != null)
+					input.value = text;
+				else
+					field.GetComponent<UILabel>().text = text;
 				output = Step();
 				break;
 			case "tap":

@@ -1468,7 +1468,8 @@ public class BattleUnitServlet : MonoBehaviour, BattleLogicFrameInterface
 
     protected virtual void doAttack()
     {
-
+        unitServlet.unitActionAttack();
+        castNormalAttack();
     }
 
 	protected virtual void processBattleEffect()

@@ -1,16 +1,17 @@
 /// <summary>
-/// Actions a selected building offers in its widget.
+/// Actions a selected building offers in its widget, in the order of their names in
+/// StringConstants.BUILDING_FUNCTION_NAME.
 /// </summary>
 public enum BuildingFunction
 {
-	INFO,
 	UPGRADE,
-	BUILDING_ADVANCE,
-	CANCEL,
 	COMPLETE,
+	INFO,
+	CANCEL,
 	HARVEST,
-	REMOVE,
 	RESERCH,
 	SET_DEFEND_MECH,
-	SOLDIER
+	BUILDING_ADVANCE,
+	SOLDIER,
+	REMOVE
 }

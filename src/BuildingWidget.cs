@@ -370,7 +370,7 @@ public class BuildingWidget : MonoBehaviour
         if (fun == BuildingFunction.UPGRADE)
         {
             BuildingInfoPanel bip = UIUtil.createComponentUI("BuildingInfoPanel") as BuildingInfoPanel;
-            bip.init(building);
+            bip.init(building, true);
             UIUtil.addBGCB(bip.gameObject, bip.onRemove);
         }
         else if (fun == BuildingFunction.INFO)

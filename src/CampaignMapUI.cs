@@ -342,6 +342,7 @@ public class CampaignMapUI : FVUI
 		MissionAwardUI missionAwardUI = UIUtil.createComponentUI("MissionAwardUI") as MissionAwardUI;
 		missionAwardUI.setShowChestData(r,StringConstants.PERFECT_CLEARANCE_AWARD,"huo_de_jiang_li");
 		UIUtil.addBGCB(missionAwardUI.gameObject, missionAwardUI.fanhui);
+		currBlock.prizeGotten = true;
 		refreshBox();
 	}
 

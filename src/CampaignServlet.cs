@@ -62,8 +62,20 @@ public class CampaignServlet : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// The type the result rules go by: a campaign of the campaign map (MAIN, ELITE, CAMPAIGN,
+	/// PVE_ATTACK) is won, lost and scored as a NORMAL one.
+	/// </summary>
 	public CampaignType getCampaignType(){
-		return m_campaign.campaignType;
+		switch (m_campaign.campaignType) {
+		case CampaignType.MAIN:
+		case CampaignType.ELITE:
+		case CampaignType.CAMPAIGN:
+		case CampaignType.PVE_ATTACK:
+			return CampaignType.NORMAL;
+		default:
+			return m_campaign.campaignType;
+		}
 	}
 
 	public bool isZergAtk(){

@@ -16,9 +16,15 @@ public static class DataParse
 	private const string CLASS_KEY = "_explicitType";
 
 	private static Dictionary<string, DataObject> known = new Dictionary<string, DataObject>();
+	/// <summary>
+	/// The objects made from this reply's dictionaries: an object the reply refers to again (an
+	/// AMF3 reference) is the same object, as the screens that compare configs expect.
+	/// </summary>
+	private static Dictionary<object, object> parsed = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 
 	public static Result parseAmfData(object data)
 	{
+		parsed.Clear();
 		return parseValue(data, typeof(Result)) as Result;
 	}
 
@@ -75,7 +81,10 @@ public static class DataParse
 		}
 		if (actual == typeof(object) || actual.IsAbstract || actual.IsInterface)
 			return dict;
-		object target = null;
+		object target;
+		if (parsed.TryGetValue(dict, out target))
+			return target;
+		target = null;
 		string key = null;
 		object idValue;
 		if (typeof(DataObject).IsAssignableFrom(actual) && dict.TryGetValue("id", out idValue) && Convert.ToDouble(idValue) != 0)
@@ -89,6 +98,7 @@ public static class DataParse
 			target = Activator.CreateInstance(actual);
 		if (key != null)
 			known[key] = (DataObject)target;
+		parsed[dict] = target;
 		foreach (KeyValuePair<string, object> member in dict)
 		{
 			if (member.Key == CLASS_KEY)

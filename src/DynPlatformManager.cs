@@ -1,11 +1,13 @@
 using System.Collections.Generic;
+using LitJson;
 using UnityEngine;
 
 /// <summary>
 /// The platform manager of the hot-loaded side (IPlatformManager, and the static members that
 /// PlatformManager reads). It is the plain stand-in for the platform SDK, which is not here: there
 /// is no SDK sign-in (account login, GameRoot.ClientMode 1, needs none), and a purchase always
-/// answers unpaid, so nothing is credited.
+/// answers unpaid, so nothing is credited. The products on sale are the entries of the settings'
+/// product list (GameConfiguration.iapProductList).
 /// </summary>
 public class DynPlatformManager : MonoBehaviour, IPlatformManager
 {
@@ -21,6 +23,12 @@ public class DynPlatformManager : MonoBehaviour, IPlatformManager
 	public static bool showAD { get; set; }
 	public static bool allowPlatformCenter { get; set; }
 
+	/// <summary>
+	/// The products read from the settings; null until first asked for, and again whenever the
+	/// settings' product list is set.
+	/// </summary>
+	private static List<IProduct> products;
+
 	public static bool isElmetra() { return PlatformManager.platType == PlatformType.Elmetra; }
 	public static bool isTXWY() { return PlatformManager.platType == "TXWY"; }
 	public static bool isMELVOFEN() { return PlatformManager.platType == "MELVOFEN"; }
@@ -31,6 +39,41 @@ public class DynPlatformManager : MonoBehaviour, IPlatformManager
 	public static bool isPPS() { return PlatformManager.platType == PlatformType.PPS || PlatformManager.platType == PlatformType.PPSTest; }
 	public static bool isQihoo() { return PlatformManager.platType == PlatformType.QIHOO || PlatformManager.platType == PlatformType.QIHOO_TEST; }
 	public static bool isXiaomi() { return PlatformManager.platType == PlatformType.XIAOMI || PlatformManager.platType == PlatformType.XIAOMI_TEST; }
+
+	public static List<IProduct> getProductList()
+	{
+		if (products == null)
+		{
+			if (DataStore.gameConfiguration == null)
+				return new List<IProduct>();
+			products = new List<IProduct>();
+			List<JsonData> entries = DataStore.gameConfiguration.getIAPProductJSONList();
+			if (entries != null)
+			{
+				foreach (JsonData entry in entries)
+					products.Add(new IAPProduct(entry));
+			}
+		}
+		return products;
+	}
+
+	public static IProduct getProduct(string prodID)
+	{
+		foreach (IProduct product in getProductList())
+		{
+			if (product.identifier == prodID)
+				return product;
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// Sent when the settings' product list is set: the products are read from it again on next use.
+	/// </summary>
+	public void onGame79ProductsReceived()
+	{
+		products = null;
+	}
 
 	public void initSDK()
 	{

@@ -304,7 +304,8 @@ public class GameManager : MonoBehaviour, IGameManager
 
 	/// <summary>
 	/// Puts the battle manager (the hot-loaded DynBattleManager) in place; it reads the campaign
-	/// and the replay from here and runs the battle to its end.
+	/// (currentCampaign) and for a replay the orders (replaying, replayOrders, replayTotalFrames)
+	/// from here, runs the battle to its end, reports it and keeps its record in campaignRecord.
 	/// </summary>
 	private IEnumerator createBattle()
 	{
@@ -452,7 +453,10 @@ public class GameManager : MonoBehaviour, IGameManager
 	}
 
 	/// <summary>
-	/// The battle's result as the server takes it: the record's result, rank, loot and its orders.
+	/// The battle's result as the server takes it (cpgResult), a JSON object: "result" 1 won or 2
+	/// lost; "rank" the stars, 1 to 3 when won, 0 when lost; "robbedGas" and "robbedCrystal" what
+	/// was taken (0 in a campaign); "battleOrder" the battle's replay, the JSON string of
+	/// genJsonStringFromBOReplayList, which the server keeps as the record's battleOrderXml.
 	/// </summary>
 	private static string cpgResult(CampaignRecord r)
 	{

@@ -1,8 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// The tutorial guide (IGuideManager): the guide item showing now (an arrow pointing at what to
-/// tap next, or a dialog), which checkGuidItems puts up when the player has one due.
+/// The tutorial guide (IGuideManager): the guide item showing now, which checkGuidItems puts up
+/// when the player has one due. A guide item sits on the UI root's GuidePanel: a mask that dims
+/// everything but what to tap next, an arrow pointing at it and a dialog telling why. Tapping it
+/// ends the guide item.
 /// </summary>
 public class GuideManager : IGuideManager
 {
@@ -25,7 +27,7 @@ public class GuideManager : IGuideManager
 
 	public bool isGuideArrowPlaying()
 	{
-		return guideItem != null && guideItem.GetComponent<GuideArrow>() != null;
+		return guideItem != null && guideItem.GetComponentInChildren<GuideArrow>() != null;
 	}
 
 	/// <summary>
@@ -40,8 +42,32 @@ public class GuideManager : IGuideManager
 		ManorUI mui = ManorManager.getInstance().getManorUI();
 		if (mui == null)
 			return;
-		GuideArrow arrow = UIUtil.createComponentUI("GuideArrow", GameRoot.tipRoot) as GuideArrow;
-		arrow.init(mui.campaignButton.transform.localPosition);
-		guideItem = arrow.gameObject;
+		GameObject guideTarget = mui.campaignButton.gameObject;
+		Vector3 pos = guideTarget.transform.localPosition;
+		UIWidget widget = guideTarget.GetComponent<UIWidget>();
+		float width = widget != null ? widget.width : 100;
+		float height = widget != null ? widget.height : 100;
+
+		guideItem = new GameObject("GuideItem");
+		guideItem.transform.parent = GameRoot.uiRootComponent.transform.FindChild("GuidePanel");
+		guideItem.transform.localPosition = Vector3.zero;
+		guideItem.transform.localScale = Vector3.one;
+		GuideMask mask = UIUtil.createComponentUI("GuideMask", guideItem) as GuideMask;
+		mask.init(new Rect(pos.x - width / 2, pos.y - height / 2, width, height));
+		GuideArrow arrow = UIUtil.createComponentUI("GuideArrow", guideItem) as GuideArrow;
+		arrow.init(pos);
+		GuideDialog dialog = GuideDialog.createDialog(GuideDialogStyle.FRAMED, guideItem.transform);
+		dialog.init(new Vector2(pos.x, pos.y + height), StringConstants.GUIDE_ITEM1_NOW_ACTIVE_ATTACK);
+		UIEventListener.Get(guideTarget).onClick += onGuideTargetClick;
+	}
+
+	/// <summary>
+	/// The player tapped what the guide pointed at: the guide item goes.
+	/// </summary>
+	private void onGuideTargetClick(GameObject go)
+	{
+		UIEventListener.Get(go).onClick -= onGuideTargetClick;
+		Object.Destroy(guideItem);
+		guideItem = null;
 	}
 }

@@ -117,7 +117,7 @@ public class MoneyUI : MonoBehaviour
             todayMoney += m.moneyServer.todayMoney;
         }
 
-        label.text = string.Format(StringConstants.TOTALUSER_ONLINE_MONEY_TODAYMONEY, online,totalMoney,todayMoney);
+        label.text = string.Format(StringConstants.TOTALUSER_ONLINE_MONEY_TODAYMONEY, totalUser, online,totalMoney,todayMoney);
     }
 
 

@@ -52,9 +52,10 @@ public class UnitServlet : MonoBehaviour {
 	/// </summary>
 	public int countPerAttack;
 	/// <summary>
-	/// Length of the HP bar in HP_BAR_TOTAL_WIDTH units; 0 shows no bar.
+	/// Length of the HP bar in HP_BAR_TOTAL_WIDTH units; 0 shows no bar. A prefab that does not set
+	/// it shows a bar of the full width.
 	/// </summary>
-	public float HPBarLength;
+	public float HPBarLength = 1f;
 	public float shadowRadius;
 	public Animation m_animation;
 	/// <summary>

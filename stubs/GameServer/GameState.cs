@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace GameServer
 {
@@ -9,7 +10,8 @@ namespace GameServer
     /// Everything one running server holds: accounts (with their players), the shared configs by
     /// label, the new-player template, the chat, the sessions and the id counter. Loaded from a data
     /// folder at start; changes stay in memory (the files are not written back).
-    /// <para>Data files: accounts.json (array of {userName, password, player?}), newPlayer.json
+    /// <para>Data files: accounts.json (array of {userName, password, player?}), player.*.json (parts
+    /// every player gets, key by key), newPlayer.json
     /// (the "Player" tree a new commander starts with) and every *Configs.json (arrays of config
     /// objects, each with a unique "label"). Inside players and configs, a "config" key whose value
     /// is a string names a config by label and is replaced by that (shared) config object.</para>
@@ -40,6 +42,18 @@ namespace GameServer
             foreach (Dictionary<string, object> config in state.Configs.Values) state.ResolveConfigs(config);
 
             state.NewPlayerTemplate = (Dictionary<string, object>)Json.ReadFile(Path.Combine(dataFolder, "newPlayer.json"));
+            // player.*.json: parts of a player (keys such as mechs or heroes) that every player has,
+            // the new-player template and the accounts' players alike; a part's key replaces the player's.
+            List<Dictionary<string, object>> parts = new List<Dictionary<string, object>>();
+            foreach (string file in Directory.GetFiles(dataFolder, "player.*.json").OrderBy(f => f, StringComparer.Ordinal))
+                parts.Add((Dictionary<string, object>)Json.ReadFile(file));
+            Action<Dictionary<string, object>> addParts = player =>
+            {
+                foreach (Dictionary<string, object> part in parts)
+                    foreach (KeyValuePair<string, object> entry in part)
+                        player[entry.Key] = Obj.DeepCopy(entry.Value);
+            };
+            addParts(state.NewPlayerTemplate);
             foreach (object item in (List<object>)Json.ReadFile(Path.Combine(dataFolder, "accounts.json")))
             {
                 Dictionary<string, object> a = (Dictionary<string, object>)item;
@@ -47,6 +61,7 @@ namespace GameServer
                 account.UserName = Obj.GetString(a, "userName");
                 account.Password = Obj.GetString(a, "password");
                 account.Player = Obj.GetObj(a, "player");
+                if (account.Player != null) addParts(account.Player);
                 if (account.Player != null) state.ResolveConfigs(account.Player);
                 state.Accounts.Add(account);
             }

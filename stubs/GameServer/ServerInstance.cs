@@ -1,6 +1,7 @@
 // Part of the game-server stand-in: one running server (HTTP on loopback, the login and action protocol).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -137,6 +138,8 @@ namespace GameServer
                     body = LoginOrRegister(parameters);
                 else if (path == "/m")
                     body = Action(parameters, sessionId);
+                else if (path == "/money")
+                    body = Money(parameters);
                 else
                     body = null;
             }
@@ -150,7 +153,7 @@ namespace GameServer
             }
             else
             {
-                response.ContentType = "application/x-amf";
+                response.ContentType = path == "/money" ? "text/plain" : "application/x-amf";
             }
             response.ContentLength64 = body.Length;
             response.OutputStream.Write(body, 0, body.Length);
@@ -232,6 +235,31 @@ namespace GameServer
             return body.ToArray();
         }
 
+        /// <summary>
+        /// /money (id): the staff revenue report, one figure a line as the client's MoneyUI reads it:
+        /// the server id, the total money recharged (the players' totalRMB), then label and value
+        /// pairs: online (accounts with a session), users (players), payers, today (no day-by-day
+        /// record is kept: "null") and accounts.
+        /// </summary>
+        private byte[] Money(Dictionary<string, string> parameters)
+        {
+            string id;
+            parameters.TryGetValue("id", out id);
+            List<Dictionary<string, object>> players = State.Accounts.Where(a => a.Player != null).Select(a => a.Player).ToList();
+            string[] lines =
+            {
+                id ?? string.Empty,
+                players.Sum(p => Obj.GetInt(p, "totalRMB")).ToString(CultureInfo.InvariantCulture),
+                "online", State.Sessions.Values.Distinct().Count().ToString(CultureInfo.InvariantCulture),
+                "users", players.Count.ToString(CultureInfo.InvariantCulture),
+                "payers", players.Count(p => Obj.GetInt(p, "totalRMB") > 0).ToString(CultureInfo.InvariantCulture),
+                "today", "null",
+                "accounts", State.Accounts.Count.ToString(CultureInfo.InvariantCulture),
+            };
+            Log("  -> money report");
+            return Encoding.UTF8.GetBytes(string.Join("\n", lines));
+        }
+
         /// <summary>/m: runs the command of a handler class for the session's account.</summary>
         private byte[] Action(Dictionary<string, string> parameters, string sessionId)
         {
@@ -246,6 +274,7 @@ namespace GameServer
                 Request request = new Request(State, account, parameters);
                 try
                 {
+                    ManorRules.Update(request);
                     MethodInfo command = FindCommand(request.Get("action", string.Empty), request.Get("command", string.Empty));
                     object handler = Activator.CreateInstance(command.DeclaringType);
                     object[] objects;

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
 	public sealed class LineRenderer : Renderer
 	{
-		[SerializeField] private Vector3[] m_Positions = new Vector3[0];
+		[SerializeField] private Vector3[] m_Positions = new Vector3[2];
 		[SerializeField] private bool m_UseWorldSpace = true;
 		[SerializeField] private Color m_StartColor = Color.white;
 		[SerializeField] private Color m_EndColor = Color.white;

@@ -5,11 +5,16 @@
 // arrays, lists and strings are never null, as the engine's serializer leaves them. Otherwise it is an empty object.
 // Where the project ships a prefab description, Resources/Prefabs/NAME.json, the placeholder also holds the
 // scripts it names and the named children it lists:
-// { "components": ["TypeName", ...], "children": { "child/path": ["TypeName", ...], ... } }
+// { "components": ["TypeName", ...], "children": { "child/path": ["TypeName", ...], ... },
+//   "fields": { "field.subField": "child/path", "arrayField": ["child/a", "child/b"], "field": null } }
+// where "fields" points a serialized reference field (reached from the prefab's script through its
+// fields) at a child or children, as the prefab's wiring would, or leaves it empty (null) where the
+// code sets it. Blank renderers hold one blank material.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
 using System.Text.Json;
@@ -38,6 +43,10 @@ namespace UnityEngine
 					prefab.AddComponent(type);
 				foreach (MonoBehaviour mb in prefab.GetComponentsInChildren<MonoBehaviour>(true))
 					Fill(mb, 0, new List<Type> { mb.GetType() });
+				foreach (Renderer r in prefab.GetComponentsInChildren<Renderer>(true))
+					if (r.sharedMaterial == null)
+						r.sharedMaterial = new Material();
+				Wire(prefab, name, type);
 			}
 			finally
 			{
@@ -132,6 +141,51 @@ namespace UnityEngine
 				}
 				AddScripts(t.gameObject, child.Value);
 			}
+		}
+
+		private static void Wire(GameObject prefab, string name, Type type)
+		{
+			string file = Path.Combine(FrameLoop.ResourcesFolder, "Prefabs", name + ".json");
+			JsonElement fields;
+			if (type == null || !File.Exists(file) || !JsonDocument.Parse(File.ReadAllText(file)).RootElement.TryGetProperty("fields", out fields))
+				return;
+			foreach (JsonProperty wire in fields.EnumerateObject())
+			{
+				object owner = prefab.GetComponent(type);
+				string[] path = wire.Name.Split('.');
+				for (int i = 0; i < path.Length - 1; i++)
+					owner = owner.GetType().GetField(path[i]).GetValue(owner);
+				FieldInfo f = owner.GetType().GetField(path[path.Length - 1]);
+				if (wire.Value.ValueKind == JsonValueKind.Null)
+				{
+					Transform blank = ((Component)owner).transform.Find(f.Name);
+					if (blank != null)
+						FrameLoop.DestroyNow(blank.gameObject);
+					f.SetValue(owner, null);
+				}
+				else if (wire.Value.ValueKind == JsonValueKind.Array)
+				{
+					Type element = f.FieldType.GetElementType();
+					JsonElement[] items = wire.Value.EnumerateArray().ToArray();
+					Array array = Array.CreateInstance(element, items.Length);
+					for (int i = 0; i < items.Length; i++)
+						array.SetValue(Part(prefab, items[i].GetString(), element), i);
+					f.SetValue(owner, array);
+				}
+				else
+					f.SetValue(owner, Part(prefab, wire.Value.GetString(), f.FieldType));
+			}
+		}
+
+		/// <summary>The child at that path, as the GameObject, Transform or component a field of that type holds.</summary>
+		private static object Part(GameObject prefab, string childPath, Type type)
+		{
+			GameObject target = prefab.transform.Find(childPath).gameObject;
+			if (type == typeof(GameObject))
+				return target;
+			if (type == typeof(Transform))
+				return target.transform;
+			return target.GetComponent(type);
 		}
 
 		private static void AddScripts(GameObject go, JsonElement names)

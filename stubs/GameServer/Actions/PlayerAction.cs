@@ -6,7 +6,7 @@ using System.Globalization;
 namespace GameServer
 {
     /// <summary>PlayerAction: the account's player and the chat.</summary>
-    public class PlayerAction : ActionHandler
+    public partial class PlayerAction : ActionHandler
     {
         /// <summary>Chat channels as the client numbers them (ChatWindow.ChatChannel).</summary>
         private const int ChannelSystem = 0, ChannelWorld = 1, ChannelCamp = 2, ChannelGuild = 3;

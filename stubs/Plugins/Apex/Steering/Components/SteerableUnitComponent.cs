@@ -1,4 +1,4 @@
-// Replacement for Apex Path's SteerableUnitComponent (with the game's onBattleLogicFrame and updateInput79): each battle logic frame it moves the unit straight toward its SteerForPathComponent's destination at the unit's speed, stopping there.
+// Replacement for Apex Path's SteerableUnitComponent (with the game's onBattleLogicFrame and updateInput79): each battle logic frame it moves the unit straight toward its SteerForPathComponent's destination at the unit's speed for the length of the logic frame, stopping there.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -9,12 +9,15 @@ namespace Apex.Steering.Components
     /// <summary>
     /// Moves the unit. The speed is the float field or property named moveSpeed of a component on the same
     /// object (the game's SpeedComponent79). Each onBattleLogicFrame moves the unit over the XZ plane (its
-    /// height is kept) by speed x Time.deltaTime toward the destination, and turns it to face the move
+    /// height is kept) by speed x logicFrameDeltaTime toward the destination, and turns it to face the move
     /// (SteerToAlignWithVelocity); on reaching the destination it stops there.
     /// </summary>
     public class SteerableUnitComponent : ExtendedMonoBehaviour
     {
         private static readonly Dictionary<Type, MemberInfo> s_speedMembers = new Dictionary<Type, MemberInfo>();
+
+        /// <summary>Seconds of battle time one logic frame lasts; the battle's loop sets it.</summary>
+        public static float logicFrameDeltaTime;
 
         private float speed;
         private Vector3 velocity;
@@ -47,7 +50,7 @@ namespace Apex.Steering.Components
             if (path == null || !path.enabled || !path.HasDestination)
                 return;
             speed = ReadSpeed();
-            float dt = Time.deltaTime;
+            float dt = logicFrameDeltaTime;
             Vector3 from = transform.position;
             Vector3 to = path.Destination;
             to.y = from.y;

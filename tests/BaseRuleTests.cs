@@ -1,0 +1,113 @@
+using UnityEngine;
+using Xunit;
+
+public class BaseRuleTests
+{
+	private static BuildingConfig Config(string label, int size)
+	{
+		BuildingConfig config = new BuildingConfig();
+		config.setLabel(label);
+		config.buildingSizeX = size;
+		config.buildingSizeY = size;
+		config.buildingSizeZ = size;
+		return config;
+	}
+
+	private static Building Building(BuildingConfig config, int level, int x = 0, int y = 0)
+	{
+		Building b = new Building();
+		b.config = config;
+		b.level = level;
+		b.x = x;
+		b.y = y;
+		return b;
+	}
+
+	private static PlayerAttributeReq Req(PlayerAttribute type, double value)
+	{
+		PlayerAttributeReq req = new PlayerAttributeReq();
+		req.paType = (int)type;
+		req.value = value;
+		return req;
+	}
+
+	[Fact]
+	public void ABuildingCoversItsCellsFromItsCornerAndStandsOnTheirCentre()
+	{
+		Building b = Building(Config("BC_RESEARCH_INSTITUTE", 3), 1, 12, 14);
+		Assert.Equal(new Rect(12, 14, 3, 3), b.calRect());
+		Assert.Equal(new Vector3(13.5f * GameConstants.MANOR_GRID_SIZE, 0, 15.5f * GameConstants.MANOR_GRID_SIZE), b.calPos());
+		// The rect's height is the config's buildingSizeY, the centre's depth its buildingSizeZ.
+		b.config.buildingSizeZ = 5;
+		Assert.Equal(new Rect(12, 14, 3, 3), b.calRect());
+		Assert.Equal(16.5f * GameConstants.MANOR_GRID_SIZE, b.calPos().z);
+		Assert.Equal(0, Manor.getCrystalStationIndexByPos(28, 17));
+		Assert.Equal(-1, Manor.getCrystalStationIndexByPos(28, 18));
+	}
+
+	[Fact]
+	public void ABuildingMayLevelUpWhenTheCommandCenterAndThePlayerAreHighEnough()
+	{
+		Player player = new Player();
+		player.level = 3;
+		player.crystal = 500;
+		Building cc = Building(Config("BC_COMMAND_CENTER", 4), 3);
+		Building tower = Building(Config("BC_LASER_TOWER", 2), 2);
+		Manor manor = new Manor();
+		manor.buildings = new[] { cc, tower };
+		player.manor = manor;
+
+		BuildingLevelReq ccReq = new BuildingLevelReq();
+		ccReq.config = cc.config;
+		ccReq.value = 3;
+		tower.levelUpRequirementList = new BaseRequirement[] { ccReq, Req(PlayerAttribute.CRYSTAL, 500) };
+		Assert.Equal(BuildingLevelUpStatus.ALLOW, tower.getLevelUpStatus());
+		player.crystal = 499;
+		Assert.Equal(BuildingLevelUpStatus.ALLOW_NO_RES, tower.getLevelUpStatus());
+		ccReq.value = 4;
+		Assert.Equal(BuildingLevelUpStatus.DISALLOW, tower.getLevelUpStatus());
+
+		cc.levelUpRequirementList = new BaseRequirement[] { Req(PlayerAttribute.LEVEL, 4), Req(PlayerAttribute.CRYSTAL, 100) };
+		Assert.Equal(BuildingLevelUpStatus.DISALLOW, cc.getLevelUpStatus());
+		player.level = 4;
+		Assert.Equal(BuildingLevelUpStatus.ALLOW, cc.getLevelUpStatus());
+	}
+
+	[Fact]
+	public void MissingResourcesCostAGemAHundredRoundedUp()
+	{
+		Assert.Equal(0, Util.calcResourceToGems(0));
+		Assert.Equal(0, Util.calcResourceToGems(-50));
+		Assert.Equal(1, Util.calcResourceToGems(1));
+		Assert.Equal(1, Util.calcResourceToGems(100));
+		Assert.Equal(2, Util.calcResourceToGems(100.5));
+		Assert.Equal(18, Util.calcResourceToGems(1800));
+	}
+
+	[Fact]
+	public void TheResourceTipSumsTheRefineriesOfItsResource()
+	{
+		FrameLoop.Reset();
+		BuildingConfig crystal = Config("BC_CRYSTAL_REFINERY_STATION", 3);
+		Building first = Building(crystal, 1);
+		first.resourceProduceSpeed = 300;
+		Building second = Building(crystal, 2);
+		second.resourceProduceSpeed = 600;
+		Building gas = Building(Config("BC_GAS_REFINERY_STATION", 3), 2);
+		gas.resourceProduceSpeed = 600;
+		Player player = new Player();
+		player.crystal = 3200;
+		player.crystalCapacity = 8000;
+		Manor manor = new Manor();
+		manor.buildings = new[] { first, second, gas, Building(Config("BC_COMMAND_CENTER", 4), 3) };
+		player.manor = manor;
+		DataStore.currentPlayer = player;
+
+		ResourceInfoTip tip = ((GameObject)Object.Instantiate(Resources.Load("ResourceInfoTip"))).GetComponent<ResourceInfoTip>();
+		tip.playerAttribute = PlayerAttribute.CRYSTAL;
+		FrameLoop.RunFrames(1);
+		Assert.Equal("900" + StringConstants.HOUR, tip.resouceSpeed.text);
+		Assert.Equal("3200/8000", tip.resouceCapacity.text);
+		Assert.Equal(StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.CRYSTAL], tip.resouceTypeLabel.text);
+	}
+}
