@@ -149,6 +149,11 @@ public class RewardJobTests
 			Assert.Contains("LogDisplay", s.Run("show setLogWindowActive(Clone)"));
 			s.Script(Login);
 			Assert.Contains("cheatButton", s.Run("show ManorUI(Clone)"));
+			System.Collections.Generic.List<object> mechs = (System.Collections.Generic.List<object>)s.Server.State.FindAccount("demo").Player["mechs"];
+			int before = mechs.Count;
+			s.Script("call ManorUI.onTestGetClick\nframes 5");
+			Assert.True(mechs.Count > before);
+			Assert.DoesNotContain("UNKNOWN_COMMAND", s.Run("show tip"));
 		}
 	}
 }

@@ -275,6 +275,7 @@ namespace GameServer
                 try
                 {
                     ManorRules.Update(request);
+                    if (account.Player != null) Armory.Derive(State, account.Player);
                     MethodInfo command = FindCommand(request.Get("action", string.Empty), request.Get("command", string.Empty));
                     object handler = Activator.CreateInstance(command.DeclaringType);
                     object[] objects;

@@ -8,8 +8,8 @@
 // { "components": ["TypeName", ...], "children": { "child/path": ["TypeName", ...], ... },
 //   "fields": { "field.subField": "child/path", "arrayField": ["child/a", "child/b"], "field": null } }
 // where "fields" points a serialized reference field (reached from the prefab's script through its
-// fields) at a child or children, as the prefab's wiring would, or leaves it empty (null) where the
-// code sets it. Blank renderers hold one blank material.
+// fields) at a child or children (for an asset field: a blank asset of that name), as the prefab's
+// wiring would, or leaves it empty (null) where the code sets it. Blank renderers hold one blank material.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -177,9 +177,16 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The child at that path, as the GameObject, Transform or component a field of that type holds.</summary>
+		/// <summary>The child at that path, as the GameObject, Transform or component a field of that type holds;
+		/// for an asset field (a clip, a material), a blank asset of that name.</summary>
 		private static object Part(GameObject prefab, string childPath, Type type)
 		{
+			if (!typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject))
+			{
+				Object blank = (Object)Activator.CreateInstance(type, true);
+				blank.name = childPath;
+				return blank;
+			}
 			GameObject target = prefab.transform.Find(childPath).gameObject;
 			if (type == typeof(GameObject))
 				return target;

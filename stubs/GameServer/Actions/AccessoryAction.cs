@@ -13,6 +13,15 @@ namespace GameServer
     /// </summary>
     public class AccessoryAction : ActionHandler
     {
+        /// <summary>getTestAccessorys, the test platform's tool: one of every part in the warehouse.</summary>
+        public object[] getTestAccessorys(Request request)
+        {
+            foreach (Dictionary<string, object> config in request.State.Configs.Values.Where(c => Obj.ClassOf(c) == "AccessoryConfig" && Obj.GetInt(c, "type") != 0).ToList())
+                Armory.Give(request.State, request.Player, "accessorys", Obj.GetString(config, "label"), 1);
+            Armory.Derive(request.State, request.Player);
+            return new object[] { request.Player };
+        }
+
         /// <summary>viewPlayerSkillAccessoryList: the player (with its warehouse parts), then every part config one can fuse.</summary>
         public object[] viewPlayerSkillAccessoryList(Request request)
         {

@@ -6,7 +6,7 @@ namespace GameServer
     public partial class BuildingAction : ActionHandler
     {
         /// <summary>
-        /// appointDefenceMech(buildingId, mechId): the mecha (none when mechId is empty) defends the
+        /// appointDefenceMech(id, mechId): the mecha (none when mechId is left out) defends the
         /// building, leaving any other building it defended. Keys: BUILDING_NOT_FOUND,
         /// BUILDING_NO_DEFENCE_MECH (its config has no place for one), MECH_NOT_FOUND,
         /// COMMAND_SHIP_NOT_DEFENDER. Answers the building, then the player.
@@ -14,9 +14,9 @@ namespace GameServer
         public object[] appointDefenceMech(Request request)
         {
             Dictionary<string, object> player = request.Player;
-            Dictionary<string, object> building = ManorRules.Building(player, request.GetDouble("buildingId"));
+            Dictionary<string, object> building = ManorRules.Building(player, request.GetDouble("id"));
             if (!Obj.GetBool(ManorRules.ConfigOf(request.State, building), "hasDefenceMech")) throw new GameException("BUILDING_NO_DEFENCE_MECH");
-            string mechId = request.Get("mechId");
+            string mechId = request.Get("mechId", "");
             Dictionary<string, object> mech = null;
             if (mechId.Length > 0)
             {

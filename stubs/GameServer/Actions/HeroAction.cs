@@ -11,6 +11,15 @@ namespace GameServer
     /// </summary>
     public class HeroAction : ActionHandler
     {
+        /// <summary>getTestHeroes, the test platform's tool: every hero the player knows of joins.</summary>
+        public object[] getTestHeroes(Request request)
+        {
+            foreach (Dictionary<string, object> hero in Obj.Items(request.Player, "heroes"))
+                hero["status"] = Armory.HeroOwned;
+            Armory.Derive(request.State, request.Player);
+            return new object[] { request.Player };
+        }
+
         /// <summary>viewHeroList: the player, with its heroes.</summary>
         public object[] viewHeroList(Request request)
         {

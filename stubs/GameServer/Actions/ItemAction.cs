@@ -7,6 +7,15 @@ namespace GameServer
     /// <summary>ItemAction: the materials of the player's warehouse. A change answers the player.</summary>
     public class ItemAction : ActionHandler
     {
+        /// <summary>getTestItems, the test platform's tool: ten of every material in the warehouse.</summary>
+        public object[] getTestItems(Request request)
+        {
+            foreach (Dictionary<string, object> config in request.State.Configs.Values.Where(c => Obj.ClassOf(c) == "MaterialConfig").ToList())
+                Armory.Give(request.State, request.Player, "materials", Obj.GetString(config, "label"), 10);
+            Armory.Derive(request.State, request.Player);
+            return new object[] { request.Player };
+        }
+
         /// <summary>
         /// composeMaterial(materialId): fuses composeNeed of the material into one of the material its
         /// composeConfig names. Keys: MATERIAL_NOT_FOUND, MATERIAL_NOT_COMPOSABLE, MATERIAL_NOT_ENOUGH.

@@ -12,6 +12,21 @@ namespace GameServer
     /// </summary>
     public class MechAction : ActionHandler
     {
+        /// <summary>getTestMechs, the test platform's tool: a new mecha of every body, its plans given.</summary>
+        public object[] getTestMechs(Request request)
+        {
+            List<object> made = new List<object>();
+            foreach (Dictionary<string, object> config in request.State.Configs.Values.Where(c => Obj.ClassOf(c) == "AccessoryConfig" && Obj.GetInt(c, "type") == 0).ToList())
+            {
+                Dictionary<string, object> rules = Armory.Rules(config);
+                Armory.Give(request.State, request.Player, "materials", Obj.GetString(rules, "blueprint"), Obj.GetInt(rules, "createNeed"));
+                Dictionary<string, string> body = new Dictionary<string, string> { { "mainBodyLabel", Obj.GetString(config, "label") } };
+                made.Add(createNewMech(new Request(request.State, request.Account, body))[0]);
+            }
+            made.Add(request.Player);
+            return made.ToArray();
+        }
+
         /// <summary>viewPlayerMechList: the player (with its mechas), then every body config as a blueprint.</summary>
         public object[] viewPlayerMechList(Request request)
         {
