@@ -15,7 +15,8 @@ namespace Start
 	public class Host
 	{
 		public const string Help =
-			"commands: frames N | seconds S | show [OBJECT] | click OBJECT | call TYPE.METHOD [ARG...] | type OBJECT TEXT | tap OBJECT | quit\n" +
+			"commands: frames N | seconds S | show [OBJECT] | click OBJECT | call TYPE.METHOD [ARG...] | type OBJECT TEXT | tap OBJECT [X Z] | quit\n" +
+			"tap touches the object, or the ground object at the world point (X, 0, Z).\n" +
 			"type sets an input's text, or the text of an input's label where a screen reads the label.\n" +
 			"OBJECT is a name (the newest active object of that name) or a path of names separated by '/'.";
 
@@ -71,8 +72,14 @@ namespace Start
 				output = Step();
 				break;
 			case "tap":
-				GameObject target = Find(rest);
-				Gesture.SendTouch(target, Gesture.FindCamera() == null ? Vector2.zero : WorldToScreen(target));
+				string[] at = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+				GameObject target = Find(at[0]);
+				Vector3 point = at.Length == 3
+					? new Vector3(float.Parse(at[1], CultureInfo.InvariantCulture), 0f, float.Parse(at[2], CultureInfo.InvariantCulture))
+					: target.transform.position;
+				Gesture.TouchedPoint = at.Length == 3 ? point : (Vector3?)null;
+				Gesture.SendTouch(target, Gesture.FindCamera() == null ? Vector2.zero : WorldToScreen(point));
+				Gesture.TouchedPoint = null;
 				output = Step();
 				break;
 			case "quit":
@@ -91,9 +98,9 @@ namespace Start
 			return "";
 		}
 
-		private static Vector2 WorldToScreen(GameObject target)
+		private static Vector2 WorldToScreen(Vector3 point)
 		{
-			Vector3 p = Gesture.FindCamera().WorldToScreenPoint(target.transform.position);
+			Vector3 p = Gesture.FindCamera().WorldToScreenPoint(point);
 			return new Vector2(p.x, p.y);
 		}
 

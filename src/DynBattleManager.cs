@@ -758,13 +758,16 @@ public class DynBattleManager : MonoBehaviour, IBattleManager
 		}
 	}
 
+	/// <summary>
+	/// A fallen resource building counts too (its wreck is gone, what was taken of it is not).
+	/// </summary>
 	private float sumResource(bool taken, bool crystal)
 	{
 		float sum = 0;
 		foreach (BattleBuildingServlet building in campaignS.m_buildingList)
 		{
 			BattleResourceBuildingServlet res = building as BattleResourceBuildingServlet;
-			if (res != null)
+			if ((object)res != null)
 			{
 				if (crystal)
 				{

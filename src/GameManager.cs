@@ -334,14 +334,23 @@ public class GameManager : MonoBehaviour, IGameManager
 	}
 
 	/// <summary>
-	/// Shows the base of the player to attack or visit (defendPlayerSiege) in the view mode.
+	/// Shows the base of the player to attack or visit (defendPlayerSiege) in the view mode. Its ground
+	/// (SceneBackground, which takes the taps that choose where to land) belongs to the manor scene; a
+	/// blank scene has none, so one is laid under the middle of the base.
 	/// </summary>
 	public IEnumerator iEnumCreateVMManor(ILoadingManager lm)
 	{
 		ManorManager.destroyInstance();
-		GameObject go = ResourceManager.createGameObjectFromPrefab("ViewModeManorManager");
 		yield return null;
-		go.GetComponent<ViewModeManorManager>().init(defendPlayerSiege);
+		if (UnityEngine.Object.FindObjectOfType<SceneBackground>() == null)
+		{
+			GameObject ground = new GameObject("SceneBackground");
+			ground.AddComponent<SceneBackground>();
+			Manor manor = defendPlayerSiege.manor;
+			ground.transform.position = new Vector3(manor.width * GameConstants.MANOR_GRID_SIZE / 2f, 0, manor.height * GameConstants.MANOR_GRID_SIZE / 2f);
+		}
+		ViewModeManorManager.createInstance();
+		ViewModeManorManager.getInstance().init(defendPlayerSiege);
 	}
 
 	public void startPVEBattle(string _cpgLabel, string _mechIDS, string _soldierCons, string _commandShipID, int difficlty)
@@ -373,20 +382,35 @@ public class GameManager : MonoBehaviour, IGameManager
 		PlayerAction.revenge(_mechIDS, _soldierCons, _commandShipID, revengeCpgRecordID, defPlayerIDSiege, casSiegeCampaignCallback);
 	}
 
+	/// <summary>
+	/// After a rebel planet's battle the star map opens again.
+	/// </summary>
 	public void startRebelPlanetBattle(string _mechIDS, string _commandShipID, string _soldierCons, Vector3 startPoint)
 	{
 		siegeStartPoint = startPoint;
+		manorChangeFunc = ManorManager.deleMCFOpenUniverse;
 		StarWarAction.startPlanetRebelCampaign(rebelPlanetLabel, _mechIDS, _commandShipID, string.Empty, _soldierCons, casSiegeCampaignCallback);
 	}
 
+	/// <summary>
+	/// A battle on a base starts where the player chose to land.
+	/// </summary>
 	public void casSiegeCampaignCallback(Result res)
 	{
+		Campaign campaign = res.objects[0] as Campaign;
+		campaign.startPointX = siegeStartPoint.x;
+		campaign.startPointY = siegeStartPoint.y;
+		campaign.startPointZ = siegeStartPoint.z;
 		startBattle(res, ChangeSceneAction.MANOR_BATTLE);
 	}
 
+	/// <summary>
+	/// After an expedition battle its map opens again.
+	/// </summary>
 	public void startYuanZhengBattle(string _mechIDS, string _commandShipID, string order)
 	{
 		yuanZhengOrder = order;
+		manorChangeFunc = YuanZhengMapUI.deleMCFgotoYuanZhengUI;
 		BurningExpeditionAction.challengeOpponent(_mechIDS, _commandShipID, order, casYuanZhengCallback);
 	}
 
@@ -456,7 +480,8 @@ public class GameManager : MonoBehaviour, IGameManager
 	/// The battle's result as the server takes it (cpgResult), a JSON object: "result" 1 won or 2
 	/// lost; "rank" the stars, 1 to 3 when won, 0 when lost; "robbedGas" and "robbedCrystal" what
 	/// was taken (0 in a campaign); "battleOrder" the battle's replay, the JSON string of
-	/// genJsonStringFromBOReplayList, which the server keeps as the record's battleOrderXml.
+	/// genJsonStringFromBOReplayList, which the server keeps as the record's battleOrderXml;
+	/// "startPointX/Y/Z" where the player's mechs landed (a battle on a base), for the replay.
 	/// </summary>
 	private static string cpgResult(CampaignRecord r)
 	{
@@ -466,6 +491,29 @@ public class GameManager : MonoBehaviour, IGameManager
 		d["robbedGas"] = r.robbedGas;
 		d["robbedCrystal"] = r.robbedCrystal;
 		d["battleOrder"] = r.battleOrderXml ?? string.Empty;
+		d["startPointX"] = (double)r.campaign.startPointX;
+		d["startPointY"] = (double)r.campaign.startPointY;
+		d["startPointZ"] = (double)r.campaign.startPointZ;
+		return d.ToJson();
+	}
+
+	/// <summary>
+	/// The hp left to the mechs of one side at the battle's end, as a JSON object by mech id:
+	/// {"id": {"restHp": hp}}, 0 for a fallen one.
+	/// </summary>
+	private static string restHpJson(List<BattleUnitServlet> units)
+	{
+		JsonData d = new JsonData();
+		d.SetJsonType(JsonType.Object);
+		foreach (BattleUnitServlet unit in units)
+		{
+			BattleMech mech = unit.getUnit() as BattleMech;
+			if (mech == null)
+				continue;
+			JsonData hp = new JsonData();
+			hp["restHp"] = (double)(unit.isDead ? 0f : Mathf.Max(0f, unit.m_hpCurrent));
+			d[((long)mech.mechId).ToString()] = hp;
+		}
 		return d.ToJson();
 	}
 
@@ -479,14 +527,24 @@ public class GameManager : MonoBehaviour, IGameManager
 		DuelTowerDataAction.reportCampaignResult(defPlayerIDDuelTower, cpgResult(cRecord), successCallback, failCallback);
 	}
 
+	/// <summary>
+	/// A plunder (or revenge) reports what the player took of the resources of the opponent's base.
+	/// </summary>
 	public void reportSiegeCampaignResult(CampaignRecord cRecord, HttpCommand.success successCallback, HttpCommand.fail failCallback = null)
 	{
+		cRecord.robbedGas = (int)BattleManager.getInstance().resPlayerCurrGas;
+		cRecord.robbedCrystal = (int)BattleManager.getInstance().resPlayerCurrCrystal;
 		PlayerAction.reportPlunderCampaignResult(defPlayerIDSiege, cpgResult(cRecord), cRecord.battleOrderXml, null, null, successCallback, failCallback);
 	}
 
+	/// <summary>
+	/// An expedition battle reports the hp left to the player's mechs (mechInfos) and to the
+	/// opponent's (opponInfos): the next battles go on with it.
+	/// </summary>
 	public void reportYuanZhengCampaignResult(CampaignRecord cRecord, HttpCommand.success successCallback, HttpCommand.fail failCallback = null)
 	{
-		BurningExpeditionAction.reportChallengeResult(yuanZhengOrder, cpgResult(cRecord), string.Empty, string.Empty, successCallback, failCallback);
+		CampaignServlet campaignS = BattleManager.getInstance().guideGetCampaignS();
+		BurningExpeditionAction.reportChallengeResult(yuanZhengOrder, cpgResult(cRecord), restHpJson(campaignS.getAttackSideUnits()), restHpJson(campaignS.getDefendSideUnits()), successCallback, failCallback);
 	}
 
 	public void reportSolarWarCampaignResult(CampaignRecord cRecord, HttpCommand.success successCallback, HttpCommand.fail failCallback = null)

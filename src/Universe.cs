@@ -155,6 +155,8 @@ public class Universe : MonoBehaviour
 		public void init (Galaxy g)
 		{
 				this.galaxy = g;
+				// The route map (getLinkRoute) is built from the routes the galaxy came with.
+				this.galaxy.setGalaxyData ();
 				this.starwarUI = UIUtil.createComponentUI ("StarwarUI", null, false, false, null) as StarwarUI;
 				this.starwarUI.universe = this;
 		

@@ -212,8 +212,7 @@ public class ViewModeManorManager : MonoBehaviour {
 	
 	/// <summary>
 	/// Counts gas and crystal stations while it places buildings. The nth gas station hides the nth
-	/// geyser, so there must be at least as many geysers as gas stations or the index runs past the
-	/// array.
+	/// geyser of the scene (a blank scene has none).
 	/// </summary>
 	private void initManor()
 	{
@@ -233,7 +232,9 @@ public class ViewModeManorManager : MonoBehaviour {
 				m_viewPoint.transform.localPosition = new Vector3( viewPointPos.x, viewPointPos.y, viewPointPos.z);
 			}
 			else if (bbs.unitServlet is GasStation) {
-				geyserArray[gasStationCount].gameObject.SetActive(false);
+				if (gasStationCount < geyserArray.Length) {
+					geyserArray[gasStationCount].gameObject.SetActive(false);
+				}
 				gasStationCount ++;
 			}
 			else if (bbs.unitServlet is CrystalStation) {
@@ -506,8 +507,7 @@ public class ViewModeManorManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Inside the landing zone the point is valid. notAttackableReason is still set there, so the
-	/// reason is only meaningful while attackable is false.
+	/// Inside the landing zone the point is valid; anywhere else it is too close to the base.
 	/// </summary>
 	public void setSiegeStartPoint(Vector3 position)
 	{			
@@ -522,10 +522,10 @@ public class ViewModeManorManager : MonoBehaviour {
 		Vector2 landingZoneCheckPoint = new Vector2(position.x,position.z);
 		if(extendGridManager.containsGrid(landingZoneCheckPoint))
 		{
-			notAttackableReason = StringConstants.HINT_TOO_CLOSE;
 			setAttackable(true);
 		}
 		else{
+		notAttackableReason = StringConstants.HINT_TOO_CLOSE;
 		setAttackable(false);
 		}
 	}

@@ -275,7 +275,7 @@ public class YuanZhengMapUI : FVUI
 
     public static void deleMCFgotoYuanZhengUI()
     {
-        YuanZhengMapUI ui = UIUtil.createComponentUI("YuanZhengMapUI") as YuanZhengMapUI;
+        YuanZhengMapUI ui = UIUtil.createComponentUI("YuanZhengMapUI", null, true) as YuanZhengMapUI;
         UIUtil.addBGCB(ui.gameObject, null);
     }
 }

@@ -252,7 +252,7 @@ namespace GameServer
         /// when the player has no mechs, so the campaign's own team fights. An id the player's mechs
         /// do not hold is refused.
         /// </summary>
-        private static List<object> ChosenMechs(GameState state, Dictionary<string, object> player, string mechIds)
+        internal static List<object> ChosenMechs(GameState state, Dictionary<string, object> player, string mechIds)
         {
             List<object> units = new List<object>();
             List<Dictionary<string, object>> owned = Obj.Items(player, "mechs").ToList();
@@ -287,7 +287,7 @@ namespace GameServer
         /// "soldiers", by their config's label); none when the player has none, so the campaign's own
         /// soldiers are offered. A label the player has not unlocked is refused.
         /// </summary>
-        private static List<object> ChosenSoldiers(Dictionary<string, object> player, string labels)
+        internal static List<object> ChosenSoldiers(Dictionary<string, object> player, string labels)
         {
             List<object> units = new List<object>();
             List<Dictionary<string, object>> owned = player.ContainsKey("soldiers") ? Obj.Items(player, "soldiers").ToList() : new List<Dictionary<string, object>>();

@@ -47,9 +47,12 @@ namespace TouchScript.Gestures
         /// </summary>
         public bool GetTargetHitResult(out ITouchHit hit)
         {
-            hit = new TouchHit3D(WorldPointUnder(ScreenPosition));
+            hit = new TouchHit3D(TouchedPoint ?? WorldPointUnder(ScreenPosition));
             return true;
         }
+
+        /// <summary>The world point the start says its touch hit (a tap on the ground at a given place); null: the ray decides.</summary>
+        internal static Vector3? TouchedPoint;
 
         // ---- the touch, as the start sends it ----
 

@@ -1,0 +1,185 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The rules the battles against other players rest on: where a base may be landed on, what a plunder
+/// scores and robs, and when an arena or expedition battle is over (the expedition's units start at the
+/// hp they carry). Battles are set up here and stopped (speed 0), as in BattleRuleTests.
+/// </summary>
+public class PvpRuleTests
+{
+	private static BattleData Data(float hp, float attack, float range)
+	{
+		BattleData d = new BattleData();
+		d.m_attr_basic._hpMax = hp;
+		d.m_attr_basic._initHp = hp;
+		d.m_attr_attack._attackable = attack > 0;
+		d.m_attr_attack._bvAttackDamageBasic = attack;
+		d.m_attr_attack._bvAttackRange = range;
+		d.m_attr_attack._bvAttackCDMax = 1;
+		d.m_attr_move._movable = true;
+		d.m_attr_move._speedMax = 5;
+		return d;
+	}
+
+	private static BattleMech Mech(int id, float x, float z, float hp = 1000)
+	{
+		BattleAccessory body = new BattleAccessory();
+		body.prefab = "Titan";
+		body.battleData = Data(hp, 50, 15);
+		BattleMech mech = new BattleMech();
+		mech.mechId = id;
+		mech.positionX = x;
+		mech.positionZ = z;
+		mech.battleData = body.battleData;
+		mech.battleAccessoryList = new[] { body };
+		return mech;
+	}
+
+	private static BattleBuilding Building(string prefab, float z, int gasAble = 0)
+	{
+		BattleBuilding building = new BattleBuilding();
+		building.prefab = prefab;
+		building.positionX = 60;
+		building.positionZ = z;
+		building.battleData = Data(1000, 0, 0);
+		building.resourceType = gasAble > 0 ? (int)ResourceType.GAS : 0;
+		building.resourcePlunderAble = gasAble;
+		return building;
+	}
+
+	/// <summary>A battle of that type: the player's mechs at x 0, the defenders given, at rest.</summary>
+	private static IBattleManager Battle(CampaignType type, BattleMech[] attackers, params BattleUnit[] defenders)
+	{
+		BattleTeam attack = new BattleTeam();
+		attack.side = 0;
+		attack.battleMechList = attackers;
+		BattleTeam defend = new BattleTeam();
+		defend.side = 1;
+		defend.staticFlag = true;
+		defend.battleMechList = defenders.OfType<BattleMech>().ToArray();
+		defend.battleBuildingList = defenders.OfType<BattleBuilding>().ToArray();
+		Campaign campaign = new Campaign();
+		campaign.label = "CPG_PVP_RULES";
+		campaign.type = (int)type;
+		campaign.sceneName = "BattleScene";
+		campaign.timeLimit = 60;
+		campaign.randomSeries = string.Join(",", Enumerable.Repeat(0, 100));
+		campaign.battleTeamList = new[] { attack, defend };
+
+		FrameLoop.Reset();
+		new Start.Host().Boot();
+		Result r = new Result();
+		r.objects = new object[] { campaign };
+		GameManager.getInstance().casCampaignCallback(r);
+		FrameLoop.RunFrames(3);
+		BattleManager.getInstance().changeGameSpeed(0);
+		FrameLoop.RunFrames(1);
+		return BattleManager.getInstance();
+	}
+
+	private static void Hit(BattleUnitServlet unit, float attack)
+	{
+		DamageStruct ds = new DamageStruct();
+		ds.easyInit(attack);
+		unit.beAttacked(ds, unit.transform.position);
+	}
+
+	[Fact]
+	public void ABaseIsLandedOnOnlyInsideTheZoneBesideIt()
+	{
+		FrameLoop.Reset();
+		new Start.Host().Boot();
+		Manor manor = new Manor();
+		manor.width = 40;
+		manor.height = 40;
+		manor.buildings = new Building[0];
+		Player opponent = new Player();
+		opponent.name = "Target";
+		opponent.manor = manor;
+		DataStore.currentPlayer = new Player();
+		GameManager gm = GameManager.getInstance() as GameManager;
+		gm.vmManorStatus = ViewModeManorManager.ViewModeManorStatus.SIEGE;
+		gm.defendPlayerSiege = opponent;
+		GameRoot.loadScene(GameConstants.MANOR_SCENE_NAME, ChangeSceneAction.VIEW_MODE_MANOR);
+		FrameLoop.RunFrames(5);
+		ViewModeManorManager view = ViewModeManorManager.getInstance();
+		Assert.False(view.attackable);
+		Assert.Equal(StringConstants.HINT_SET_START_POINT, view.notAttackableReason);
+
+		// The zone: x from -32.5 to -8 (not reached), z from 27.5 to 82.5, west of the base.
+		view.setSiegeStartPoint(new Vector3(-32.5f, 0, 27.5f));
+		Assert.True(view.attackable);
+		Assert.Equal(new Vector3(-32.5f, 0, 27.5f), view.getStartPoint());
+		view.setSiegeStartPoint(new Vector3(-8f, 0, 50f));
+		Assert.False(view.attackable);
+		Assert.Equal(StringConstants.HINT_TOO_CLOSE, view.notAttackableReason);
+		view.setSiegeStartPoint(new Vector3(-20f, 0, 82f));
+		Assert.True(view.attackable);
+		view.setSiegeStartPoint(new Vector3(50f, 0, 50f));
+		Assert.False(view.attackable);
+	}
+
+	[Fact]
+	public void APlunderRobsWhatItsRefineriesLoseAndScoresByTheBaseWhenTimeIsUp()
+	{
+		IBattleManager bm = Battle(CampaignType.PVP_PLUNDER, new[] { Mech(1, 0, 0) },
+			Building("CommandCenter", 0), Building("LaserTower", 20), Building("GasRefinery", 40, 500), Building("ResearchInstitute", 60));
+		CampaignServlet campaign = bm.guideGetCampaignS();
+		BattleUnitServlet[] buildings = campaign.getDefendSideUnits().ToArray();
+		bool isWin;
+		int stars;
+
+		// A refinery gives up its gas as it loses hp, all of it when it falls.
+		Hit(buildings[2], 400);
+		Assert.Equal(200f, bm.resPlayerCurrGas);
+		Assert.Equal(300f, bm.resOpponentCurrGas);
+		Hit(buildings[2], 1000);
+		bm.changeGameSpeed(1);
+		FrameLoop.RunFrames(1);
+		Assert.Equal(500f, bm.resPlayerCurrGas);
+
+		// Time up with a quarter of the base down: lost; with half and the command center: two stars.
+		Assert.Equal(0.25f, BattleResultUtil.getBuildingDestroyPercent(campaign));
+		Assert.True(BattleResultUtil.checkOver(campaign, BattleManager.BATTLE_END, out isWin, out stars));
+		Assert.False(isWin);
+		Assert.False(BattleResultUtil.checkOver(campaign, BattleManager.BATTLE_RUN, out isWin, out stars));
+		buildings[0].killUnit();
+		FrameLoop.RunFrames(1);
+		Assert.True(BattleResultUtil.checkOver(campaign, BattleManager.BATTLE_END, out isWin, out stars));
+		Assert.True(isWin);
+		Assert.Equal(2, stars);
+	}
+
+	[Fact]
+	public void AnArenaBattleEndsLostWhenTimeIsUpAnExpeditionBattleOnlyWhenASideFalls()
+	{
+		bool isWin;
+		int stars;
+		IBattleManager arena = Battle(CampaignType.PVP_DUEL_TOWER, new[] { Mech(1, 0, 0), Mech(2, 0, 10) }, Mech(3, 60, 0));
+		CampaignServlet campaign = arena.guideGetCampaignS();
+		Assert.True(BattleResultUtil.checkOver(campaign, BattleManager.BATTLE_END, out isWin, out stars));
+		Assert.False(isWin);
+		campaign.getAttackMechList()[0].killUnit();
+		campaign.getDefendSideUnits()[0].killUnit();
+		arena.changeGameSpeed(1);
+		FrameLoop.RunFrames(1);
+		Assert.True(BattleResultUtil.checkOver(campaign, BattleManager.BATTLE_RUN, out isWin, out stars));
+		Assert.True(isWin);
+		Assert.Equal(2, stars);
+
+		// The expedition's mechs start at the hp they carry (the unit's initial hp).
+		BattleMech wounded = Mech(3, 60, 0);
+		wounded.battleData.m_attr_basic._initHp = 300;
+		IBattleManager expedition = Battle(CampaignType.PVP_YUANZHEN, new[] { Mech(1, 0, 0) }, wounded);
+		campaign = expedition.guideGetCampaignS();
+		Assert.Equal(300f, campaign.getDefendSideUnits()[0].m_hpCurrent);
+		Assert.False(BattleResultUtil.checkOver(campaign, BattleManager.BATTLE_END, out isWin, out stars));
+		campaign.getAttackMechList()[0].killUnit();
+		expedition.changeGameSpeed(1);
+		FrameLoop.RunFrames(1);
+		Assert.True(BattleResultUtil.checkOver(campaign, BattleManager.BATTLE_RUN, out isWin, out stars));
+		Assert.False(isWin);
+	}
+}
