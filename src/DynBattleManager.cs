@@ -84,7 +84,6 @@ public class DynBattleManager : MonoBehaviour, IBattleManager
 	private float shipMaxCD = 1f;
 
 	private bool ccDestroyed;
-	private bool battleWon;
 	private int battleRank;
 	private Vector3 cameraPosition;
 	private float shake;
@@ -1102,7 +1101,6 @@ public class DynBattleManager : MonoBehaviour, IBattleManager
 	private void endBattle(bool isWin, int stars)
 	{
 		status = isWin ? BattleManager.BATTLE_WIN : BattleManager.BATTLE_LOSE;
-		battleWon = isWin;
 		battleRank = stars;
 		cancelBattleOrder();
 		locked = null;
@@ -1183,7 +1181,7 @@ public class DynBattleManager : MonoBehaviour, IBattleManager
 
 	private void showResultPanel(LootResult loot)
 	{
-		BattleResultUtil.showResultPanel(battleWon, loot, battleRank);
+		BattleResultUtil.showResultPanel(status == BattleManager.BATTLE_WIN, loot, battleRank);
 		status = BattleManager.BATTLE_SHOW_RESULT;
 	}
 	#endregion

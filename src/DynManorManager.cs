@@ -329,8 +329,7 @@ public class DynManorManager : MonoBehaviour, IManorManager
 	/// </summary>
 	public ManorBuildingServlet initUnitObject(Building building)
 	{
-		GameObject prefab;
-		ResourceManager.tryFindPrefab(building.config.prefab, out prefab);
+		GameObject prefab = ResourceManager.loadPrefab(building.config.prefab);
 		GameObject obj = Game79Spawner.Spawn(prefab);
 		obj.GetComponent<UnitServlet>().changeColor(DataStore.currentPlayer.color);
 

@@ -144,17 +144,19 @@ public class GameManager : MonoBehaviour, IGameManager
 	}
 
 	/// <summary>
-	/// Takes the reloaded player without leaving the current screen.
+	/// Nothing follows a relogin: the current screen stays as it is.
 	/// </summary>
 	public void fcb()
 	{
 	}
 
+	/// <summary>
+	/// Takes the reloaded player without leaving the current screen.
+	/// </summary>
 	private void fcb(Result r)
 	{
 		if (r.objects != null && r.objects.Length > 0)
 			DataStore.currentPlayer = r.objects[0] as Player;
-		fcb();
 	}
 
 	/// <summary>
@@ -298,7 +300,6 @@ public class GameManager : MonoBehaviour, IGameManager
 	private void startBattle(Result res, ChangeSceneAction action)
 	{
 		currentCampaign = res.objects[0] as Campaign;
-		replaying = false;
 		GameRoot.loadScene(currentCampaign.sceneName, action);
 	}
 

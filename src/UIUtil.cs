@@ -89,15 +89,15 @@ public partial class UIUtil
 	}
 	
 	/// <summary>
-	///设置背景点击后的操作。
-	/// </summary><param name="cb">回调函数.</param>
-	/// <summary>
 	/// A click on the background closes the window.
 	/// </summary>
 	public static void addBGCB(GameObject go){
 		addBGCB(go, () => removeUI(go, null, true));
 	}
 
+	/// <summary>
+	///设置背景点击后的操作。
+	/// </summary><param name="cb">回调函数.</param>
 	public static void addBGCB(GameObject go,GameRoot.VVF cb){
 		int index = popUIList.IndexOf(go);
 		if(index >= 0)GameRoot.uibg.GetComponent<UIBG> ().OnClickBG [index] = cb;

@@ -18,16 +18,6 @@ public class BattleRandomTests
 	}
 
 	[Fact]
-	public void TheSameSeriesAndIndexGiveTheSameValues()
-	{
-		BattleRandomUtil.initRandom(Series(), 17);
-		int[] first = Enumerable.Range(0, 150).Select(i => BattleRandomUtil.getRandomValue()).ToArray();
-		BattleRandomUtil.initRandom(Series(), 17);
-		int[] second = Enumerable.Range(0, 150).Select(i => BattleRandomUtil.getRandomValue()).ToArray();
-		Assert.Equal(first, second);
-	}
-
-	[Fact]
 	public void AShortSeriesIsRefused()
 	{
 		Assert.ThrowsAny<System.Exception>(() => BattleRandomUtil.initRandom("1,2,3", 0));

@@ -4,40 +4,11 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The battle rules, on units the battle manager spawned from a campaign made here: the battle is
-/// set up and stopped (speed 0), so only what a test does happens to its units.
+/// The battle rules, on units the battle manager spawned from a campaign made by Session.Battle: the
+/// battle is set up and stopped (speed 0), so only what a test does happens to its units.
 /// </summary>
 public class BattleRuleTests
 {
-	private static BattleData Data(float hp, float attack, float range, float defend = 0, UnitDefendType armour = UnitDefendType.LIGHT_ARMOR, float shield = 0)
-	{
-		BattleData d = new BattleData();
-		d.m_attr_basic._hpMax = hp;
-		d.m_attr_basic._defend = defend;
-		d.m_attr_basic._defendType = armour;
-		d.m_attr_basic._shieldMax = shield;
-		d.m_attr_attack._attackable = attack > 0;
-		d.m_attr_attack._bvAttackDamageBasic = attack;
-		d.m_attr_attack._bvAttackRange = range;
-		d.m_attr_attack._bvAttackCDMax = 1;
-		d.m_attr_move._movable = true;
-		d.m_attr_move._speedMax = 5;
-		return d;
-	}
-
-	private static BattleMech Mech(int id, float x, float z)
-	{
-		BattleAccessory body = new BattleAccessory();
-		body.prefab = "Titan";
-		body.battleData = Data(1000, 50, 15);
-		BattleMech mech = new BattleMech();
-		mech.mechId = id;
-		mech.positionX = x;
-		mech.positionZ = z;
-		mech.battleAccessoryList = new[] { body };
-		return mech;
-	}
-
 	private static BattleSoldier Soldier(float x, float z, BattleData data)
 	{
 		BattleSoldier soldier = new BattleSoldier();
@@ -58,31 +29,7 @@ public class BattleRuleTests
 
 	private static IBattleManager Battle(CampaignType type, params BattleUnit[] defenders)
 	{
-		BattleTeam attack = new BattleTeam();
-		attack.side = 0;
-		attack.battleMechList = new[] { Mech(1, 0, 0), Mech(2, 0, 10), Mech(3, 0, 20) };
-		BattleTeam defend = new BattleTeam();
-		defend.side = 1;
-		defend.staticFlag = true;
-		defend.battleSoldierList = defenders.OfType<BattleSoldier>().ToArray();
-		defend.battleBuildingList = defenders.OfType<BattleBuilding>().ToArray();
-		Campaign campaign = new Campaign();
-		campaign.label = "CPG_RULES";
-		campaign.type = (int)type;
-		campaign.sceneName = "BattleScene";
-		campaign.timeLimit = 60;
-		campaign.randomSeries = string.Join(",", Enumerable.Range(0, 100));
-		campaign.battleTeamList = new[] { attack, defend };
-
-		FrameLoop.Reset();
-		new Start.Host().Boot();
-		Result r = new Result();
-		r.objects = new object[] { campaign };
-		GameManager.getInstance().casCampaignCallback(r);
-		FrameLoop.RunFrames(3);
-		BattleManager.getInstance().changeGameSpeed(0);
-		FrameLoop.RunFrames(1);
-		return BattleManager.getInstance();
+		return Session.Battle(type, new[] { Session.Mech(1, 0, 0), Session.Mech(2, 0, 10), Session.Mech(3, 0, 20) }, defenders);
 	}
 
 	private static List<BattleUnitServlet> Defenders(IBattleManager bm)
@@ -109,8 +56,8 @@ public class BattleRuleTests
 	public void AHitLandsOnItsRollAndLosesItsDefenceArmourAndShieldAsTheRulesSay()
 	{
 		IBattleManager bm = Battle(
-			Soldier(60, 0, Data(1000, 0, 0, 10, UnitDefendType.HEAVY_ARMOR)),
-			Soldier(60, 40, Data(1000, 0, 0, 10, UnitDefendType.LIGHT_ARMOR, 30)));
+			Soldier(60, 0, Session.Data(1000, 0, 0, 10, UnitDefendType.HEAVY_ARMOR)),
+			Soldier(60, 40, Session.Data(1000, 0, 0, 10, UnitDefendType.LIGHT_ARMOR, 30)));
 		BattleUnitServlet heavy = Defenders(bm)[0];
 		BattleUnitServlet shielded = Defenders(bm)[1];
 
@@ -145,9 +92,9 @@ public class BattleRuleTests
 	public void SplashFallsOffWithDistanceAndStopsAtItsRange()
 	{
 		IBattleManager bm = Battle(
-			Soldier(60, 0, Data(1000, 0, 0)),
-			Soldier(60, 4, Data(1000, 0, 0)),
-			Soldier(60, 12, Data(1000, 0, 0)));
+			Soldier(60, 0, Session.Data(1000, 0, 0)),
+			Soldier(60, 4, Session.Data(1000, 0, 0)),
+			Soldier(60, 12, Session.Data(1000, 0, 0)));
 		List<BattleUnitServlet> units = Defenders(bm);
 
 		DamageStruct blast = Hit(100);
@@ -171,9 +118,9 @@ public class BattleRuleTests
 	public void AUnitTargetsTheNearestEnemyUnlessAPreferredOneIsWithinItsPreferenceRange()
 	{
 		IBattleManager bm = Battle(
-			Soldier(30, 0, Data(1000, 0, 0)),
-			Soldier(35, 0, Data(200, 0, 0)),
-			Soldier(90, 0, Data(100, 0, 0)));
+			Soldier(30, 0, Session.Data(1000, 0, 0)),
+			Soldier(35, 0, Session.Data(200, 0, 0)),
+			Soldier(90, 0, Session.Data(100, 0, 0)));
 		List<BattleUnitServlet> units = Defenders(bm);
 		BattleUnitServlet mech = bm.guideGetCampaignS().getAttackSideUnits()[0];
 
@@ -191,7 +138,7 @@ public class BattleRuleTests
 	[Fact]
 	public void TheBattleIsWonWhenTheDefendersFallWithAStarLessForEachMechLost()
 	{
-		IBattleManager bm = Battle(Soldier(60, 0, Data(100, 0, 0)));
+		IBattleManager bm = Battle(Soldier(60, 0, Session.Data(100, 0, 0)));
 		CampaignServlet campaign = bm.guideGetCampaignS();
 		bool isWin;
 		int stars;
@@ -216,12 +163,12 @@ public class BattleRuleTests
 		BattleBuilding center = new BattleBuilding();
 		center.prefab = "CommandCenter";
 		center.positionX = 60;
-		center.battleData = Data(1000, 0, 0);
+		center.battleData = Session.Data(1000, 0, 0);
 		BattleBuilding tower = new BattleBuilding();
 		tower.prefab = "LaserTower";
 		tower.positionX = 60;
 		tower.positionZ = 20;
-		tower.battleData = Data(1000, 0, 0);
+		tower.battleData = Session.Data(1000, 0, 0);
 		IBattleManager bm = Battle(CampaignType.PVE_DEFEND, center, tower);
 		CampaignServlet campaign = bm.guideGetCampaignS();
 

@@ -61,23 +61,6 @@ public class PvpJobTests
 		s.Run(FormattableString.Invariant($"tap SceneBackground {x} {z}"));
 	}
 
-	/// <summary>Runs the battle at the fast speed to its result screen, without a script error; returns the screen.</summary>
-	private static string FightToTheEnd(Session s)
-	{
-		int errors = s.ScriptErrors;
-		s.Run("call DynBattleManager.changeGameSpeed 3");
-		for (int i = 0; i < 60; i++)
-		{
-			s.Run("frames 30");
-			if (s.Run("show").Contains("DropListPane"))
-			{
-				Assert.Equal(errors, s.ScriptErrors);
-				return s.Run("show DropListPane(Clone)");
-			}
-		}
-		throw new Exception("the battle did not end");
-	}
-
 	[Fact]
 	public void APlunderLandsOnlyInTheZoneRobsTheBaseAndTheNextSearchesCost()
 	{
@@ -95,7 +78,7 @@ public class PvpJobTests
 			Land(s, -20, 55);
 			s.Script("call ViewModeManorUI.onClickStartSiegeBtn\nframes 10");
 			ChooseArmy(s, new[] { 0, 1 }, true);
-			string result = FightToTheEnd(s);
+			string result = s.FightToTheEnd();
 			Assert.Contains("gas text=\"600\"", result);
 			Assert.Contains("crystal text=\"500\"", result);
 			Assert.Equal(2600, Ace(s)["gas"]);
@@ -164,7 +147,7 @@ public class PvpJobTests
 			// Vex holds seat 1; the challenge is lost, and it is in both arena logs.
 			s.Script("call OpponentIcon.challengeButtonOnClick\nframes 10");
 			ChooseArmy(s, new[] { 0, 1 });
-			Assert.Contains("loseWidget", FightToTheEnd(s));
+			Assert.Contains("loseWidget", s.FightToTheEnd());
 			s.Script("call DropListPane.exitBattle\nframes 30");
 			arena = s.Run("show ArenaUI(Clone)");
 			Assert.Contains("challengeTimes text=\"4/5\"", arena);
@@ -201,7 +184,7 @@ public class PvpJobTests
 			// The Raptor alone loses, and is out; the opponent's Warhound keeps its wounds.
 			s.Script("call YuanZhengOppoInfoUI.onClickStartBattleBtn\nframes 10");
 			ChooseArmy(s, new[] { 1 });
-			Assert.Contains("loseWidget", FightToTheEnd(s));
+			Assert.Contains("loseWidget", s.FightToTheEnd());
 			s.Script("call DropListPane.exitBattle\nframes 30");
 			Assert.Equal(0.0, Obj.GetDouble(Obj.GetObj(Ace(s), "expeditionHp"), "7011"));
 			CallChild(s, "YuanZhengMapUI(Clone)/bg", 17, "YuanZhengStageIcon", "onClick");
@@ -212,7 +195,7 @@ public class PvpJobTests
 
 			s.Script("call YuanZhengOppoInfoUI.onClickStartBattleBtn\nframes 10");
 			ChooseArmy(s, new[] { 0 });
-			Assert.Contains("winWidget", FightToTheEnd(s));
+			Assert.Contains("winWidget", s.FightToTheEnd());
 			s.Script("call DropListPane.exitBattle\nframes 30");
 			CallChild(s, "YuanZhengMapUI(Clone)/bg", 18, "YuanZhengChestIcon", "onClick");
 			s.Run("frames 60");
@@ -249,7 +232,7 @@ public class PvpJobTests
 			Assert.Contains("[ff0000]Rigel[-]", s.Run("show tip"));
 			s.Script("call CommonTip.onConfirmButtonClick\nframes 60");
 			ChooseArmy(s, new[] { 0, 1 });
-			Assert.Contains("winWidget", FightToTheEnd(s));
+			Assert.Contains("winWidget", s.FightToTheEnd());
 			Dictionary<string, object> craft = Obj.GetObj(Ace(s), "spaceCraft");
 			Assert.Equal(60103.0, Obj.GetDouble(craft, "solarId"));
 			Assert.Equal(50, Obj.GetInt(craft, "score"));
@@ -272,7 +255,7 @@ public class PvpJobTests
 			Assert.Contains("ArmorSprite sprite=Raptor", cargo);
 			s.Script("call CargoShipOppoInfoUI.onClickStartBattleBtn\nframes 10");
 			ChooseArmy(s, new[] { 0 });
-			Assert.Contains("gas text=\"300\"", FightToTheEnd(s));
+			Assert.Contains("gas text=\"300\"", s.FightToTheEnd());
 			Assert.Equal(55, Ace(s)["stamina"]);
 
 			// Back on the star map; the rebels of Sol's second planet.
@@ -283,7 +266,7 @@ public class PvpJobTests
 			Land(s, -20, 55);
 			s.Script("call ViewModeManorUI.onClickStartSiegeBtn\nframes 10");
 			ChooseArmy(s, new[] { 0, 1 }, true);
-			Assert.Contains("crystal text=\"200\"", FightToTheEnd(s));
+			Assert.Contains("crystal text=\"200\"", s.FightToTheEnd());
 			Assert.Equal("{}", Obj.GetString(Obj.GetObj(Ace(s), "starWarData"), "planetRebels"));
 			Assert.Equal(50, Ace(s)["stamina"]);
 		}

@@ -1,82 +1,23 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// The rules the battles against other players rest on: where a base may be landed on, what a plunder
 /// scores and robs, and when an arena or expedition battle is over (the expedition's units start at the
-/// hp they carry). Battles are set up here and stopped (speed 0), as in BattleRuleTests.
+/// hp they carry). Battles are set up by Session.Battle, stopped (speed 0).
 /// </summary>
 public class PvpRuleTests
 {
-	private static BattleData Data(float hp, float attack, float range)
-	{
-		BattleData d = new BattleData();
-		d.m_attr_basic._hpMax = hp;
-		d.m_attr_basic._initHp = hp;
-		d.m_attr_attack._attackable = attack > 0;
-		d.m_attr_attack._bvAttackDamageBasic = attack;
-		d.m_attr_attack._bvAttackRange = range;
-		d.m_attr_attack._bvAttackCDMax = 1;
-		d.m_attr_move._movable = true;
-		d.m_attr_move._speedMax = 5;
-		return d;
-	}
-
-	private static BattleMech Mech(int id, float x, float z, float hp = 1000)
-	{
-		BattleAccessory body = new BattleAccessory();
-		body.prefab = "Titan";
-		body.battleData = Data(hp, 50, 15);
-		BattleMech mech = new BattleMech();
-		mech.mechId = id;
-		mech.positionX = x;
-		mech.positionZ = z;
-		mech.battleData = body.battleData;
-		mech.battleAccessoryList = new[] { body };
-		return mech;
-	}
-
 	private static BattleBuilding Building(string prefab, float z, int gasAble = 0)
 	{
 		BattleBuilding building = new BattleBuilding();
 		building.prefab = prefab;
 		building.positionX = 60;
 		building.positionZ = z;
-		building.battleData = Data(1000, 0, 0);
+		building.battleData = Session.Data(1000, 0, 0);
 		building.resourceType = gasAble > 0 ? (int)ResourceType.GAS : 0;
 		building.resourcePlunderAble = gasAble;
 		return building;
-	}
-
-	/// <summary>A battle of that type: the player's mechs at x 0, the defenders given, at rest.</summary>
-	private static IBattleManager Battle(CampaignType type, BattleMech[] attackers, params BattleUnit[] defenders)
-	{
-		BattleTeam attack = new BattleTeam();
-		attack.side = 0;
-		attack.battleMechList = attackers;
-		BattleTeam defend = new BattleTeam();
-		defend.side = 1;
-		defend.staticFlag = true;
-		defend.battleMechList = defenders.OfType<BattleMech>().ToArray();
-		defend.battleBuildingList = defenders.OfType<BattleBuilding>().ToArray();
-		Campaign campaign = new Campaign();
-		campaign.label = "CPG_PVP_RULES";
-		campaign.type = (int)type;
-		campaign.sceneName = "BattleScene";
-		campaign.timeLimit = 60;
-		campaign.randomSeries = string.Join(",", Enumerable.Repeat(0, 100));
-		campaign.battleTeamList = new[] { attack, defend };
-
-		FrameLoop.Reset();
-		new Start.Host().Boot();
-		Result r = new Result();
-		r.objects = new object[] { campaign };
-		GameManager.getInstance().casCampaignCallback(r);
-		FrameLoop.RunFrames(3);
-		BattleManager.getInstance().changeGameSpeed(0);
-		FrameLoop.RunFrames(1);
-		return BattleManager.getInstance();
 	}
 
 	private static void Hit(BattleUnitServlet unit, float attack)
@@ -124,7 +65,7 @@ public class PvpRuleTests
 	[Fact]
 	public void APlunderRobsWhatItsRefineriesLoseAndScoresByTheBaseWhenTimeIsUp()
 	{
-		IBattleManager bm = Battle(CampaignType.PVP_PLUNDER, new[] { Mech(1, 0, 0) },
+		IBattleManager bm = Session.Battle(CampaignType.PVP_PLUNDER, new[] { Session.Mech(1, 0, 0) },
 			Building("CommandCenter", 0), Building("LaserTower", 20), Building("GasRefinery", 40, 500), Building("ResearchInstitute", 60));
 		CampaignServlet campaign = bm.guideGetCampaignS();
 		BattleUnitServlet[] buildings = campaign.getDefendSideUnits().ToArray();
@@ -157,7 +98,7 @@ public class PvpRuleTests
 	{
 		bool isWin;
 		int stars;
-		IBattleManager arena = Battle(CampaignType.PVP_DUEL_TOWER, new[] { Mech(1, 0, 0), Mech(2, 0, 10) }, Mech(3, 60, 0));
+		IBattleManager arena = Session.Battle(CampaignType.PVP_DUEL_TOWER, new[] { Session.Mech(1, 0, 0), Session.Mech(2, 0, 10) }, Session.Mech(3, 60, 0));
 		CampaignServlet campaign = arena.guideGetCampaignS();
 		Assert.True(BattleResultUtil.checkOver(campaign, BattleManager.BATTLE_END, out isWin, out stars));
 		Assert.False(isWin);
@@ -170,9 +111,9 @@ public class PvpRuleTests
 		Assert.Equal(2, stars);
 
 		// The expedition's mechs start at the hp they carry (the unit's initial hp).
-		BattleMech wounded = Mech(3, 60, 0);
+		BattleMech wounded = Session.Mech(3, 60, 0);
 		wounded.battleData.m_attr_basic._initHp = 300;
-		IBattleManager expedition = Battle(CampaignType.PVP_YUANZHEN, new[] { Mech(1, 0, 0) }, wounded);
+		IBattleManager expedition = Session.Battle(CampaignType.PVP_YUANZHEN, new[] { Session.Mech(1, 0, 0) }, wounded);
 		campaign = expedition.guideGetCampaignS();
 		Assert.Equal(300f, campaign.getDefendSideUnits()[0].m_hpCurrent);
 		Assert.False(BattleResultUtil.checkOver(campaign, BattleManager.BATTLE_END, out isWin, out stars));

@@ -129,6 +129,14 @@ namespace GameServer
             return config;
         }
 
+        /// <summary>The config of that label when it is of that class; <paramref name="refusal"/> otherwise.</summary>
+        public Dictionary<string, object> Config(string label, string className, string refusal)
+        {
+            Dictionary<string, object> config;
+            if (label == null || !Configs.TryGetValue(label, out config) || Obj.ClassOf(config) != className) throw new GameException(refusal, label);
+            return config;
+        }
+
         /// <summary>
         /// Gives <paramref name="account"/> a player made from the new-player template: a copy with
         /// fresh ids, the given name and the account's user name, its config labels resolved.

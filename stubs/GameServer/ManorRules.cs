@@ -72,7 +72,7 @@ namespace GameServer
             return Obj.GetString(Obj.GetObj(obj, "config"), "label");
         }
 
-        /// <summary>The shared config (with its rules) of a building, tech or soldier.</summary>
+        /// <summary>The shared config (with its rules) of a building, tech, soldier, mecha part, hero, skill or stack.</summary>
         public static Dictionary<string, object> ConfigOf(GameState state, Dictionary<string, object> obj)
         {
             return state.Config(LabelOf(obj));

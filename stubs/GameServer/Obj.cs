@@ -102,6 +102,15 @@ namespace GameServer
             return value;
         }
 
+        /// <summary>A shallow copy of an object's plain values, without its objects and arrays.</summary>
+        public static Dictionary<string, object> Scalars(Dictionary<string, object> obj)
+        {
+            Dictionary<string, object> copy = new Dictionary<string, object>();
+            foreach (KeyValuePair<string, object> pair in obj)
+                if (!(pair.Value is List<object>) && !(pair.Value is Dictionary<string, object>)) copy[pair.Key] = pair.Value;
+            return copy;
+        }
+
         /// <summary>Calls <paramref name="visit"/> once on every object of a tree, parents first.</summary>
         public static void Walk(object value, Action<Dictionary<string, object>> visit)
         {

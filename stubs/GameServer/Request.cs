@@ -28,6 +28,12 @@ namespace GameServer
         /// <summary>Notices that go out in this reply's "notifies".</summary>
         public List<string> Notifies { get; private set; }
 
+        /// <summary>The day of this request (UTC) as yyyy-MM-dd.</summary>
+        public string Today()
+        {
+            return DateTimeOffset.FromUnixTimeMilliseconds((long)Now).UtcDateTime.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+        }
+
         /// <summary>The account's player; PLAYER_NOT_CREATED when it has none yet.</summary>
         public Dictionary<string, object> Player
         {
@@ -68,6 +74,12 @@ namespace GameServer
             if (!double.TryParse(Get(name), NumberStyles.Float, CultureInfo.InvariantCulture, out value))
                 throw new GameException("PARAM_INVALID", name);
             return value;
+        }
+
+        /// <summary>A flag parameter: "true" in any case; anything else, or none, is false.</summary>
+        public bool IsTrue(string name)
+        {
+            return string.Equals(Get(name, "false"), "true", StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>A boolean parameter as the client sends it ("True"/"False"); PARAM_INVALID otherwise.</summary>

@@ -18,12 +18,9 @@ namespace UnityEngine
 
 		public static string streamingAssetsPath { get { return FrameLoop.StreamingAssetsFolder; } }
 
-		public static string loadedLevelName { get; private set; } = "";
-
 		/// <summary>Loads a scene: the objects not kept are destroyed; scenes are not written, so nothing is loaded.</summary>
 		public static void LoadLevel(string name)
 		{
-			loadedLevelName = name;
 			FrameLoop.UnloadScene();
 		}
 

@@ -3,8 +3,6 @@ namespace UnityEngine
 {
 	public class AsyncOperation : YieldInstruction
 	{
-		internal bool m_isDone = true;
-
-		internal bool isDone { get { return m_isDone; } }
+		internal bool isDone { get { return true; } }
 	}
 }

@@ -11,18 +11,18 @@ namespace UnityEngine
 	public static class FrameLoop
 	{
 		/// <summary>Seconds of game time one frame advances (before Time.timeScale).</summary>
-		public static float FrameStep = 1f / 30f;
+		internal static float FrameStep = 1f / 30f;
 		/// <summary>Folder of persistentDataPath and of the PlayerPrefs file.</summary>
 		public static string DataFolder = Path.Combine(Directory.GetCurrentDirectory(), "data");
 		/// <summary>Folder that Resources.Load reads text assets from.</summary>
-		public static string ResourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
+		internal static string ResourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
 		/// <summary>Folder of streamingAssetsPath.</summary>
-		public static string StreamingAssetsFolder = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+		internal static string StreamingAssetsFolder = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
 		public static RuntimePlatform Platform = RuntimePlatform.LinuxPlayer;
 		/// <summary>Exceptions thrown by scripts, logged and caught as the engine does.</summary>
 		public static readonly List<Exception> Errors = new List<Exception>();
 		/// <summary>How long a coroutine waits for an HTTP reply before it is given up.</summary>
-		public static int HttpTimeoutMilliseconds = 30000;
+		internal static int HttpTimeoutMilliseconds = 30000;
 
 		internal static bool BuildingAsset;
 
@@ -74,7 +74,7 @@ namespace UnityEngine
 			Time.Reset();
 		}
 
-		public static void Step()
+		private static void Step()
 		{
 			Time.Advance(FrameStep);
 			RunPendingStarts();

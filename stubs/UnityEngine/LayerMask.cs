@@ -58,7 +58,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The mask with the bits of the named layers set; unknown names are skipped.</summary>
+		/// <summary>The mask with the bits of the named layers set; names that give no layer (-1) are skipped.</summary>
 		public static int GetMask(params string[] layerNames)
 		{
 			if (layerNames == null)
@@ -71,18 +71,6 @@ namespace UnityEngine
 					mask |= 1 << layer;
 			}
 			return mask;
-		}
-
-		/// <summary>The name of a layer number, or "" if none has been given.</summary>
-		internal static string LayerToName(int layer)
-		{
-			lock (s_lock)
-			{
-				foreach (KeyValuePair<string, int> pair in s_layers)
-					if (pair.Value == layer)
-						return pair.Key;
-			}
-			return "";
 		}
 	}
 }

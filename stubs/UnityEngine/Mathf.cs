@@ -18,9 +18,6 @@ namespace UnityEngine
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		internal static float Tan(float f) { return (float)System.Math.Tan(f); }
 
-		public static float Acos(float f) { return (float)Math.Acos(f); }
-		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
-
 		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static int Min(int a, int b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
@@ -28,11 +25,7 @@ namespace UnityEngine
 
 		/// <summary>Rounds to the nearest integer; halves go to the even neighbour, as in Unity.</summary>
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
-		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
-
-		/// <summary>1 for zero or positive values, -1 for negative ones (Unity never returns 0).</summary>
-		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
+		internal static int FloorToInt(float f) { return (int)Math.Floor(f); }
 
 		public static float Clamp(float value, float min, float max)
 		{
@@ -61,21 +54,11 @@ namespace UnityEngine
 			return value;
 		}
 
-		public static float Lerp(float a, float b, float t)
-		{
-			return a + (b - a) * Clamp01(t);
-		}
-
 		public static float MoveTowards(float current, float target, float maxDelta)
 		{
 			if (Math.Abs(target - current) <= maxDelta)
 				return target;
 			return current + Math.Sign(target - current) * maxDelta;
-		}
-
-		public static bool Approximately(float a, float b)
-		{
-			return Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), float.Epsilon * 8f);
 		}
 
 		/// <summary>Formats a number the way Unity's ToString methods do (invariant culture, no "-0.0").</summary>

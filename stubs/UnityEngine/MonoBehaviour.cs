@@ -51,11 +51,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal bool HasMethod(string name)
-		{
-			return FindMethod(GetType(), name, false) != null;
-		}
-
 		/// <summary>Calls a lifecycle method if the script has one; exceptions are logged as the engine does.</summary>
 		internal void CallLifecycle(string name)
 		{

@@ -37,7 +37,8 @@ namespace UnityEngine
 			try
 			{
 				prefab = new GameObject(name);
-				Describe(prefab, name);
+				JsonElement description = Description(name);
+				Describe(prefab, description);
 				Type type = ScriptType(name);
 				if (type != null && prefab.GetComponent(type) == null)
 					prefab.AddComponent(type);
@@ -46,7 +47,7 @@ namespace UnityEngine
 				foreach (Renderer r in prefab.GetComponentsInChildren<Renderer>(true))
 					if (r.sharedMaterial == null)
 						r.sharedMaterial = new Material();
-				Wire(prefab, name, type);
+				Wire(prefab, type, description);
 			}
 			finally
 			{
@@ -115,12 +116,17 @@ namespace UnityEngine
 			}
 		}
 
-		private static void Describe(GameObject prefab, string name)
+		/// <summary>The prefab's description, Resources/Prefabs/NAME.json; undefined when the project ships none.</summary>
+		private static JsonElement Description(string name)
 		{
 			string file = Path.Combine(FrameLoop.ResourcesFolder, "Prefabs", name + ".json");
-			if (!File.Exists(file))
+			return File.Exists(file) ? JsonDocument.Parse(File.ReadAllText(file)).RootElement : default(JsonElement);
+		}
+
+		private static void Describe(GameObject prefab, JsonElement root)
+		{
+			if (root.ValueKind == JsonValueKind.Undefined)
 				return;
-			JsonElement root = JsonDocument.Parse(File.ReadAllText(file)).RootElement;
 			JsonElement list;
 			if (root.TryGetProperty("components", out list))
 				AddScripts(prefab, list);
@@ -143,11 +149,10 @@ namespace UnityEngine
 			}
 		}
 
-		private static void Wire(GameObject prefab, string name, Type type)
+		private static void Wire(GameObject prefab, Type type, JsonElement root)
 		{
-			string file = Path.Combine(FrameLoop.ResourcesFolder, "Prefabs", name + ".json");
 			JsonElement fields;
-			if (type == null || !File.Exists(file) || !JsonDocument.Parse(File.ReadAllText(file)).RootElement.TryGetProperty("fields", out fields))
+			if (type == null || root.ValueKind == JsonValueKind.Undefined || !root.TryGetProperty("fields", out fields))
 				return;
 			foreach (JsonProperty wire in fields.EnumerateObject())
 			{

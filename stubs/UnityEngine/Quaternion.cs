@@ -199,17 +199,6 @@ namespace UnityEngine
 			return Normalize(new Quaternion(c.x, c.y, c.z, 1f + dot));
 		}
 
-		/// <summary>Rotation by angle degrees about axis (which need not be unit length).</summary>
-		internal static Quaternion AngleAxis(float angle, Vector3 axis)
-		{
-			float mag = axis.magnitude;
-			if (mag < Vector3.kEpsilon)
-				return identity;
-			double half = angle * (Math.PI / 180.0) * 0.5;
-			float s = (float)(Math.Sin(half) / mag);
-			return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(half));
-		}
-
 		internal static float Dot(Quaternion a, Quaternion b)
 		{
 			return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
@@ -251,11 +240,6 @@ namespace UnityEngine
 			}
 			float u = 1f - t;
 			return Normalize(new Quaternion(a.x * u + b.x * t, a.y * u + b.y * t, a.z * u + b.z * t, a.w * u + b.w * t));
-		}
-
-		internal static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-		{
-			return SlerpUnclamped(a, b, Mathf.Clamp01(t));
 		}
 
 		/// <summary>The angle in degrees between two rotations.</summary>

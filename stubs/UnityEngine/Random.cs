@@ -4,22 +4,7 @@ namespace UnityEngine
 	public static class Random
 	{
 		private static readonly object s_lock = new object();
-		private static int s_seed = System.Environment.TickCount;
-		private static System.Random s_rng = new System.Random(s_seed);
-
-		/// <summary>The seed; setting it restarts the sequence from that seed.</summary>
-		public static int seed
-		{
-			get { lock (s_lock) return s_seed; }
-			set
-			{
-				lock (s_lock)
-				{
-					s_seed = value;
-					s_rng = new System.Random(value);
-				}
-			}
-		}
+		private static readonly System.Random s_rng = new System.Random(System.Environment.TickCount);
 
 		/// <summary>A float in [0, 1], both ends included.</summary>
 		public static float value

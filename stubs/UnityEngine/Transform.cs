@@ -91,17 +91,6 @@ namespace UnityEngine
 			return Find(name);
 		}
 
-		internal Transform root
-		{
-			get
-			{
-				Transform t = this;
-				while (t.m_parent != null)
-					t = t.m_parent;
-				return t;
-			}
-		}
-
 		public IEnumerator GetEnumerator()
 		{
 			return m_children.ToArray().GetEnumerator();

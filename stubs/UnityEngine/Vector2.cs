@@ -34,11 +34,6 @@ namespace UnityEngine
 			return current + a / mag * maxDistanceDelta;
 		}
 
-		internal static float Dot(Vector2 lhs, Vector2 rhs)
-		{
-			return lhs.x * rhs.x + lhs.y * rhs.y;
-		}
-
 		public static implicit operator Vector3(Vector2 v)
 		{
 			return new Vector3(v.x, v.y, 0f);

@@ -57,8 +57,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal bool isDone { get { return m_task.IsCompleted; } }
-
 		internal void Wait(int milliseconds)
 		{
 			if (!m_task.Wait(milliseconds))

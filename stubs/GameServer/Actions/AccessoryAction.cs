@@ -63,7 +63,7 @@ namespace GameServer
             Dictionary<string, object> body = Armory.Body(mech);
             int level = Obj.GetInt(body, "level");
             if (level + 1 > (int)Obj.GetDouble(player, "level")) throw new GameException("MECH_LEVEL_LIMIT");
-            Armory.PayGas(player, Armory.LevelUpGas(level), request.Get("buyLackResource", "false").ToLowerInvariant() == "true");
+            Armory.PayGas(player, Armory.LevelUpGas(level), request.IsTrue("buyLackResource"));
             body["level"] = level + 1;
             Armory.Derive(request.State, player);
             return new object[] { mech, player };
@@ -79,7 +79,7 @@ namespace GameServer
             Dictionary<string, object> mech = MechOfBody(player, request.GetDouble("id"));
             int stars = Obj.GetInt(mech, "generation");
             if (stars >= Armory.MaxStars) throw new GameException("MECH_STAR_MAX");
-            string plan = Obj.GetString(Armory.Rules(Armory.ConfigOf(request.State, Armory.Body(mech))), "blueprint");
+            string plan = Obj.GetString(ManorRules.Rules(ManorRules.ConfigOf(request.State, Armory.Body(mech))), "blueprint");
             Armory.Take(player, "materials", plan, Armory.PromotePlans(stars), "BLUEPRINT_NOT_ENOUGH");
             mech["generation"] = stars + 1;
             Armory.Derive(request.State, player);
@@ -96,7 +96,7 @@ namespace GameServer
             Dictionary<string, object> config = Config(request, request.Get("acLabel"));
             if (Obj.GetInt(config, "type") == 0) throw new GameException("ACCESSORY_NOT_PART", request.Get("acLabel"));
             if (!Armory.CanFuse(player, config)) throw new GameException("MATERIAL_NOT_ENOUGH", request.Get("acLabel"));
-            foreach (KeyValuePair<string, object> m in Obj.GetObj(Armory.Rules(config), "materials"))
+            foreach (KeyValuePair<string, object> m in Obj.GetObj(ManorRules.Rules(config), "materials"))
                 Armory.Take(player, "materials", m.Key, Convert.ToInt32(m.Value, CultureInfo.InvariantCulture), "MATERIAL_NOT_ENOUGH");
             Dictionary<string, object> stack = Armory.Give(request.State, player, "accessorys", request.Get("acLabel"), 1);
             Armory.Derive(request.State, player);
@@ -115,9 +115,9 @@ namespace GameServer
             Dictionary<string, object> stack = Obj.Items(player, "accessorys").FirstOrDefault(a => Obj.GetDouble(a, "id") == request.GetDouble("id"));
             if (stack == null) throw new GameException("ACCESSORY_NOT_FOUND", request.Get("id"));
             if (number < 1) throw new GameException("PARAM_INVALID", "number");
-            string label = Armory.LabelOf(stack);
+            string label = ManorRules.LabelOf(stack);
             Armory.Take(player, "accessorys", label, number, "ACCESSORY_NOT_ENOUGH");
-            foreach (KeyValuePair<string, object> m in Obj.GetObj(Armory.Rules(state.Config(label)), "materials") ?? new Dictionary<string, object>())
+            foreach (KeyValuePair<string, object> m in Obj.GetObj(ManorRules.Rules(state.Config(label)), "materials") ?? new Dictionary<string, object>())
                 Armory.Give(state, player, "materials", m.Key, number * Math.Max(1, Convert.ToInt32(m.Value, CultureInfo.InvariantCulture) / 2));
             Armory.Derive(state, player);
             return new object[] { player };
@@ -125,10 +125,7 @@ namespace GameServer
 
         private static Dictionary<string, object> Config(Request request, string label)
         {
-            Dictionary<string, object> config;
-            if (!request.State.Configs.TryGetValue(label, out config) || Obj.ClassOf(config) != "AccessoryConfig")
-                throw new GameException("ACCESSORY_CONFIG_UNKNOWN", label);
-            return config;
+            return request.State.Config(label, "AccessoryConfig", "ACCESSORY_CONFIG_UNKNOWN");
         }
 
         /// <summary>The mecha whose body has that id; ACCESSORY_NOT_BODY for any other part.</summary>

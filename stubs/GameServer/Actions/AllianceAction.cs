@@ -20,7 +20,7 @@ namespace GameServer
         private const int FoundCost = 500;
         private const int FirstMemberLimit = 20, MemberLimitPerLevel = 5;
         private const double ExpPerLevel = 1000.0;
-        private const int AdmitAnyone = 0, AdmitByRequest = 1, AdmitNoOne = 2;
+        private const int AdmitAnyone = 0, AdmitNoOne = 2;
         private const string ZergAtkBlock = "CB_ALLIANCE_ZERG_ATK", DailyLoot = "LOOT_ALLIANCE_DAILY";
 
         /// <summary>viewAlliance(id?): that alliance with its members; without id the player's, or nothing when it has none.</summary>
@@ -259,9 +259,7 @@ namespace GameServer
             if (lack > 0)
             {
                 if (!request.GetBool("buyLackResource")) throw new GameException("RESOURCE_NOT_ENOUGH");
-                int gems = ManorRules.ResourceToGems(lack);
-                if (Obj.GetInt(player, "token") < gems) throw new GameException("TOKEN_NOT_ENOUGH");
-                player["token"] = Obj.GetInt(player, "token") - gems;
+                ChestAction.Charge(player, 9, ManorRules.ResourceToGems(lack));
             }
             player["gas"] = Math.Max(0, Obj.GetInt(player, "gas") - gas);
             player["crystal"] = Math.Max(0, Obj.GetInt(player, "crystal") - crystal);

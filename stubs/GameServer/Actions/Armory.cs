@@ -26,8 +26,6 @@ namespace GameServer
     /// </summary>
     public static class Armory
     {
-        /// <summary>PlayerAttribute numbers.</summary>
-        public const int Level = 0, Money = 6, Gas = 14;
         /// <summary>MechAccPosStatus numbers.</summary>
         public const int Equiped = -1, AccLack = 0, HaveToEquip = 1, HaveLevelLow = 2, ComposeToEquip = 3, ComposeLevelLow = 4;
         public const int Slots = 5, MaxStars = 5, MaxModel = 4, MaxColor = 5, PlusPerColor = 3, MaxSkillLevel = 20;
@@ -38,30 +36,6 @@ namespace GameServer
         public const int HeroOwned = 0;
 
         // ---------------------------------------------------------------- lookups
-
-        public static string LabelOf(Dictionary<string, object> obj)
-        {
-            return Obj.GetString(Obj.GetObj(obj, "config"), "label");
-        }
-
-        /// <summary>The shared config (with its rules) of a mecha part, hero, skill or stack.</summary>
-        public static Dictionary<string, object> ConfigOf(GameState state, Dictionary<string, object> obj)
-        {
-            return state.Config(LabelOf(obj));
-        }
-
-        public static Dictionary<string, object> Rules(Dictionary<string, object> config)
-        {
-            return Obj.GetObj(config, "rules") ?? new Dictionary<string, object>();
-        }
-
-        /// <summary>A config as the client gets it: a copy without the server's rules.</summary>
-        public static Dictionary<string, object> View(Dictionary<string, object> config)
-        {
-            Dictionary<string, object> view = new Dictionary<string, object>(config);
-            view.Remove("rules");
-            return view;
-        }
 
         public static Dictionary<string, object> Mech(Dictionary<string, object> player, double id)
         {
@@ -117,7 +91,7 @@ namespace GameServer
         public static Dictionary<string, object> PilotOf(Dictionary<string, object> player, Dictionary<string, object> mech)
         {
             string pilot = Obj.GetString(mech, "pilot");
-            return pilot == null ? null : Obj.Items(player, "heroes").FirstOrDefault(h => LabelOf(h) == pilot);
+            return pilot == null ? null : Obj.Items(player, "heroes").FirstOrDefault(h => ManorRules.LabelOf(h) == pilot);
         }
 
         private static string Id(double id)
@@ -130,7 +104,7 @@ namespace GameServer
         /// <summary>How many the player holds of a stack (materials, accessorys, soulStones) by config label.</summary>
         public static int Count(Dictionary<string, object> player, string key, string label)
         {
-            return Obj.Items(player, key).Where(s => LabelOf(s) == label).Sum(s => Obj.GetInt(s, "count"));
+            return Obj.Items(player, key).Where(s => ManorRules.LabelOf(s) == label).Sum(s => Obj.GetInt(s, "count"));
         }
 
         /// <summary>Takes <paramref name="number"/> of a stack; <paramref name="refusal"/> when short. An emptied stack goes.</summary>
@@ -141,7 +115,7 @@ namespace GameServer
             foreach (Dictionary<string, object> stack in stacks.Cast<Dictionary<string, object>>().ToList())
             {
                 if (number == 0) break;
-                if (LabelOf(stack) != label) continue;
+                if (ManorRules.LabelOf(stack) != label) continue;
                 int taken = Math.Min(number, Obj.GetInt(stack, "count"));
                 stack["count"] = Obj.GetInt(stack, "count") - taken;
                 number -= taken;
@@ -152,7 +126,7 @@ namespace GameServer
         /// <summary>Adds <paramref name="number"/> to the player's stack of that config, or makes one; answers the stack.</summary>
         public static Dictionary<string, object> Give(GameState state, Dictionary<string, object> player, string key, string label, int number)
         {
-            Dictionary<string, object> stack = Obj.Items(player, key).FirstOrDefault(s => LabelOf(s) == label);
+            Dictionary<string, object> stack = Obj.Items(player, key).FirstOrDefault(s => ManorRules.LabelOf(s) == label);
             if (stack == null)
             {
                 Dictionary<string, object> config = state.Config(label);
@@ -180,7 +154,7 @@ namespace GameServer
         /// <summary>Whether the player holds the materials that fuse one of a part.</summary>
         public static bool CanFuse(Dictionary<string, object> player, Dictionary<string, object> partConfig)
         {
-            Dictionary<string, object> materials = Obj.GetObj(Rules(partConfig), "materials") ?? new Dictionary<string, object>();
+            Dictionary<string, object> materials = Obj.GetObj(ManorRules.Rules(partConfig), "materials") ?? new Dictionary<string, object>();
             return materials.Count > 0 && materials.All(m => Count(player, "materials", m.Key) >= Convert.ToInt32(m.Value, CultureInfo.InvariantCulture));
         }
 
@@ -201,7 +175,7 @@ namespace GameServer
         /// <summary>Money a hero's level-up costs.</summary>
         public static int HeroLevelUpMoney(Dictionary<string, object> heroConfig, int level)
         {
-            return Obj.GetInt(Rules(heroConfig), "moneyPerLevel") * level;
+            return Obj.GetInt(ManorRules.Rules(heroConfig), "moneyPerLevel") * level;
         }
 
         /// <summary>Soul stones the next breakthrough takes (a hero not yet had: to have it); -1 at the top.</summary>
@@ -231,17 +205,7 @@ namespace GameServer
         /// <summary>Takes gas; a lack is bought with gems when <paramref name="buyLack"/> (100 a gem, rounded up).</summary>
         public static void PayGas(Dictionary<string, object> player, int gas, bool buyLack)
         {
-            int have = Obj.GetInt(player, "gas");
-            if (have < gas)
-            {
-                if (!buyLack) throw new GameException("RESOURCE_NOT_ENOUGH", Gas.ToString(CultureInfo.InvariantCulture));
-                if (Obj.GetInt(player, "gasCapacity") < gas) throw new GameException("RESOURCE_CAPACITY_NOT_ENOUGH", Gas.ToString(CultureInfo.InvariantCulture));
-                int gems = (int)Math.Ceiling((gas - have) / 100.0);
-                if (Obj.GetInt(player, "token") < gems) throw new GameException("TOKEN_NOT_ENOUGH");
-                player["token"] = Obj.GetInt(player, "token") - gems;
-                have = gas;
-            }
-            player["gas"] = have - gas;
+            ManorRules.Pay(player, new List<object> { ManorRules.PlayerReq(ManorRules.Gas, gas, Obj.GetInt(player, "gas")) }, buyLack, 0);
         }
 
         // ---------------------------------------------------------------- battle values
@@ -254,8 +218,8 @@ namespace GameServer
         public static Dictionary<string, object> MechBattleData(GameState state, Dictionary<string, object> mech)
         {
             Dictionary<string, object> body = Body(mech);
-            Dictionary<string, object> config = ConfigOf(state, body);
-            Dictionary<string, object> rules = Rules(config);
+            Dictionary<string, object> config = ManorRules.ConfigOf(state, body);
+            Dictionary<string, object> rules = ManorRules.Rules(config);
             Dictionary<string, object> b = Obj.GetObj(rules, "base");
             Dictionary<string, object> growth = Obj.GetObj(rules, "growth");
             int level = Obj.GetInt(body, "level");
@@ -266,7 +230,7 @@ namespace GameServer
             double attack = (Obj.GetDouble(b, "attack") + Obj.GetDouble(growth, "attack") * (level - 1)) * rate;
             foreach (Dictionary<string, object> part in Obj.Items(mech, "accessoryList").Where(a => Obj.GetInt(a, "position") > 0))
             {
-                Dictionary<string, object> bonus = Obj.GetObj(Rules(ConfigOf(state, part)), "bonus");
+                Dictionary<string, object> bonus = Obj.GetObj(ManorRules.Rules(ManorRules.ConfigOf(state, part)), "bonus");
                 hp += Obj.GetDouble(bonus, "hp");
                 defend += Obj.GetDouble(bonus, "defend");
                 attack += Obj.GetDouble(bonus, "attack");
@@ -322,7 +286,7 @@ namespace GameServer
         public static Dictionary<string, object> MaterialReq(GameState state, Dictionary<string, object> player, string tip, string label, double value)
         {
             Dictionary<string, object> req = Obj.New("MaterialReq");
-            req["config"] = View(state.Config(label));
+            req["config"] = ManorRules.View(state.Config(label));
             return Fill(req, tip, value, Count(player, "materials", label));
         }
 
@@ -348,8 +312,8 @@ namespace GameServer
         /// <summary>A part's config view: what fusing one takes ("create").</summary>
         public static Dictionary<string, object> PartView(GameState state, Dictionary<string, object> player, Dictionary<string, object> config)
         {
-            Dictionary<string, object> view = View(config);
-            Dictionary<string, object> materials = Obj.GetObj(Rules(config), "materials") ?? new Dictionary<string, object>();
+            Dictionary<string, object> view = ManorRules.View(config);
+            Dictionary<string, object> materials = Obj.GetObj(ManorRules.Rules(config), "materials") ?? new Dictionary<string, object>();
             view["requirementList"] = materials.Select(m => (object)MaterialReq(state, player, "create", m.Key, Convert.ToDouble(m.Value, CultureInfo.InvariantCulture))).ToList();
             return view;
         }
@@ -357,8 +321,8 @@ namespace GameServer
         /// <summary>A body's config view as a blueprint of the depot: the plans that build one ("create").</summary>
         public static Dictionary<string, object> BlueprintView(GameState state, Dictionary<string, object> player, Dictionary<string, object> config)
         {
-            Dictionary<string, object> rules = Rules(config);
-            Dictionary<string, object> view = View(config);
+            Dictionary<string, object> rules = ManorRules.Rules(config);
+            Dictionary<string, object> view = ManorRules.View(config);
             view["requirementList"] = new List<object> { MaterialReq(state, player, "create", Obj.GetString(rules, "blueprint"), Obj.GetInt(rules, "createNeed")) };
             return view;
         }
@@ -370,15 +334,15 @@ namespace GameServer
         public static Dictionary<string, object> BodyView(GameState state, Dictionary<string, object> player, Dictionary<string, object> mech)
         {
             Dictionary<string, object> body = Body(mech);
-            Dictionary<string, object> config = ConfigOf(state, body);
-            Dictionary<string, object> rules = Rules(config);
+            Dictionary<string, object> config = ManorRules.ConfigOf(state, body);
+            Dictionary<string, object> rules = ManorRules.Rules(config);
             int level = Obj.GetInt(body, "level");
-            Dictionary<string, object> view = View(config);
+            Dictionary<string, object> view = ManorRules.View(config);
             List<object> reqs = new List<object>();
             reqs.Add(MaterialReq(state, player, "create", Obj.GetString(rules, "blueprint"), Obj.GetInt(rules, "createNeed")));
             reqs.Add(MaterialReq(state, player, "reconstruct", Obj.GetString(rules, "blueprint"), PromotePlans(Obj.GetInt(mech, "generation"))));
-            reqs.Add(PlayerReq("levelUp", Gas, LevelUpGas(level), Obj.GetInt(player, "gas")));
-            reqs.Add(PlayerReq("levelUp", Level, level + 1, Obj.GetDouble(player, "level")));
+            reqs.Add(PlayerReq("levelUp", ManorRules.Gas, LevelUpGas(level), Obj.GetInt(player, "gas")));
+            reqs.Add(PlayerReq("levelUp", ManorRules.Level, level + 1, Obj.GetDouble(player, "level")));
             foreach (object part in Obj.GetList(rules, "parts"))
                 reqs.Add(AccessoryReq(state, player, (string)part));
             view["requirementList"] = reqs;
@@ -388,7 +352,7 @@ namespace GameServer
         /// <summary>A skill's effect text at a level.</summary>
         public static string SkillText(Dictionary<string, object> skillConfig, int level)
         {
-            Dictionary<string, object> rules = Rules(skillConfig);
+            Dictionary<string, object> rules = ManorRules.Rules(skillConfig);
             double value = Obj.GetDouble(rules, "base") + Obj.GetDouble(rules, "perLevel") * (level - 1);
             return string.Format(CultureInfo.InvariantCulture, Obj.GetString(rules, "text"), value);
         }
@@ -402,9 +366,9 @@ namespace GameServer
                 DerivePart(state, player, stack);
             foreach (Dictionary<string, object> stack in Obj.Items(player, "soulStones"))
             {
-                Dictionary<string, object> config = ConfigOf(state, stack);
-                Dictionary<string, object> view = View(config);
-                view["heroConfig"] = View(state.Config(Obj.GetString(Rules(config), "hero")));
+                Dictionary<string, object> config = ManorRules.ConfigOf(state, stack);
+                Dictionary<string, object> view = ManorRules.View(config);
+                view["heroConfig"] = ManorRules.View(state.Config(Obj.GetString(ManorRules.Rules(config), "hero")));
                 stack["config"] = view;
             }
             foreach (Dictionary<string, object> mech in Obj.Items(player, "mechs"))
@@ -432,8 +396,8 @@ namespace GameServer
 
         private static void DerivePart(GameState state, Dictionary<string, object> player, Dictionary<string, object> part)
         {
-            Dictionary<string, object> config = ConfigOf(state, part);
-            Dictionary<string, object> bonus = Obj.GetObj(Rules(config), "bonus");
+            Dictionary<string, object> config = ManorRules.ConfigOf(state, part);
+            Dictionary<string, object> bonus = Obj.GetObj(ManorRules.Rules(config), "bonus");
             part["config"] = PartView(state, player, config);
             part["battleData"] = BattleData(null, Obj.GetDouble(bonus, "hp"), Obj.GetDouble(bonus, "defend"), Obj.GetDouble(bonus, "attack"));
         }
@@ -441,8 +405,8 @@ namespace GameServer
         private static void DeriveMech(GameState state, Dictionary<string, object> player, Dictionary<string, object> mech)
         {
             Dictionary<string, object> body = Body(mech);
-            Dictionary<string, object> config = ConfigOf(state, body);
-            Dictionary<string, object> rules = Rules(config);
+            Dictionary<string, object> config = ManorRules.ConfigOf(state, body);
+            Dictionary<string, object> rules = ManorRules.Rules(config);
             int level = Obj.GetInt(body, "level");
             foreach (Dictionary<string, object> part in Obj.Items(mech, "accessoryList").Where(a => Obj.GetInt(a, "position") > 0))
                 DerivePart(state, player, part);
@@ -465,7 +429,7 @@ namespace GameServer
             mech["fightingCapacity"] = (int)(Obj.GetDouble(basic, "_hpMax") / 10 + Obj.GetDouble(basic, "_defend") * 5 + Obj.GetDouble(attack, "_bvAttackDamageBasic") * 2);
             mech["totalCapacity"] = 100 + 20 * Obj.GetInt(mech, "model");
             mech["totalWeight"] = Obj.Items(mech, "accessoryList").Where(a => Obj.GetInt(a, "position") > 0)
-                .Sum(a => Obj.GetInt(Rules(ConfigOf(state, a)), "weight"));
+                .Sum(a => Obj.GetInt(ManorRules.Rules(ManorRules.ConfigOf(state, a)), "weight"));
 
             // The slots: a fitted part, or the state of the part the slot needs.
             List<string> prefabs = new List<string>(), states = new List<string>();
@@ -488,7 +452,7 @@ namespace GameServer
             List<object> evolute = new List<object>
             {
                 MaterialReq(state, player, "evolute", "MAT_CIRCUIT", EvoluteCircuits(mech)),
-                PlayerReq("evolute", Gas, EvoluteGas(mech), Obj.GetInt(player, "gas")),
+                PlayerReq("evolute", ManorRules.Gas, EvoluteGas(mech), Obj.GetInt(player, "gas")),
             };
             mech["evoluteReqList"] = evolute;
             mech["evoluteAble"] = !top && evolute.All(r => Obj.GetBool((Dictionary<string, object>)r, "satisfied"));
@@ -518,24 +482,24 @@ namespace GameServer
 
         private static void DeriveSkill(GameState state, Dictionary<string, object> player, Dictionary<string, object> skill)
         {
-            Dictionary<string, object> config = ConfigOf(state, skill);
+            Dictionary<string, object> config = ManorRules.ConfigOf(state, skill);
             int level = Obj.GetInt(skill, "level");
             Dictionary<string, object> effect = Obj.New("Effect");
             effect["effectSetting"] = "description:" + SkillText(config, level);
             effect["nextEffectSetting"] = "description:" + SkillText(config, Math.Min(level + 1, MaxSkillLevel));
-            skill["config"] = View(config);
+            skill["config"] = ManorRules.View(config);
             skill["effect"] = effect;
             skill["requirementList"] = new List<object> { MaterialReq(state, player, "train", "MAT_SKILL_MANUAL", level) };
         }
 
         private static void DeriveHero(GameState state, Dictionary<string, object> player, Dictionary<string, object> hero)
         {
-            Dictionary<string, object> config = ConfigOf(state, hero);
-            Dictionary<string, object> rules = Rules(config);
+            Dictionary<string, object> config = ManorRules.ConfigOf(state, hero);
+            Dictionary<string, object> rules = ManorRules.Rules(config);
             int level = (int)Obj.GetDouble(hero, "level");
-            Dictionary<string, object> view = View(config);
+            Dictionary<string, object> view = ManorRules.View(config);
             view["stars"] = Obj.GetInt(hero, "stars");
-            view["requirementList"] = new List<object> { PlayerReq("levelUp", Money, HeroLevelUpMoney(config, level), Obj.GetInt(player, "money")) };
+            view["requirementList"] = new List<object> { PlayerReq("levelUp", ManorRules.Money, HeroLevelUpMoney(config, level), Obj.GetInt(player, "money")) };
             List<object> skills = Obj.GetList(hero, "skillList");
             foreach (Dictionary<string, object> skill in skills)
                 DeriveSkill(state, player, skill);

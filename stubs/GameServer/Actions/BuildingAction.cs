@@ -67,15 +67,14 @@ namespace GameServer
             GameState state = request.State;
             string label = request.Get("bcLabel");
             int x = request.GetInt("x"), y = request.GetInt("y");
-            Dictionary<string, object> config;
-            if (!state.Configs.TryGetValue(label, out config) || Obj.ClassOf(config) != "BuildingConfig") throw new GameException("BUILDING_CONFIG_NOT_FOUND", label);
+            Dictionary<string, object> config = state.Config(label, "BuildingConfig", "BUILDING_CONFIG_NOT_FOUND");
             int ccLevel = ManorRules.CommandCenterLevel(player);
             if (Count(state, player, label) >= MaxAmount(config, ccLevel)) throw new GameException("BUILDING_MAX_AMOUNT", label);
             if (!ManorRules.CanPlace(player, config, x, y, null)) throw new GameException("PLACE_OCCUPIED");
             List<object> requirements = ManorRules.LevelRequirements(player, config, ManorRules.LevelEntry(config, 1), CommandCenterView(player), ccLevel);
             int gems;
-            Dictionary<string, object> freed = ManorRules.WorkerToFree(player, IsTrue(request, "freeOneScv"), out gems);
-            ManorRules.Pay(player, requirements, IsTrue(request, "buyLackResource"), gems);
+            Dictionary<string, object> freed = ManorRules.WorkerToFree(player, request.IsTrue("freeOneScv"), out gems);
+            ManorRules.Pay(player, requirements, request.IsTrue("buyLackResource"), gems);
             if (freed != null) request.Notifies.Add(ManorRules.Complete(request, freed));
 
             Dictionary<string, object> building = Obj.New("Building");
@@ -105,8 +104,8 @@ namespace GameServer
             Dictionary<string, object> next = ManorRules.LevelEntry(config, Obj.GetInt(building, "level") + 1);
             if (next == null) throw new GameException("BUILDING_MAX_LEVEL");
             int gems;
-            Dictionary<string, object> freed = ManorRules.WorkerToFree(player, IsTrue(request, "freeOneScv"), out gems);
-            ManorRules.Pay(player, Obj.GetList(building, "levelUpRequirementList"), IsTrue(request, "buyLackResource"), gems);
+            Dictionary<string, object> freed = ManorRules.WorkerToFree(player, request.IsTrue("freeOneScv"), out gems);
+            ManorRules.Pay(player, Obj.GetList(building, "levelUpRequirementList"), request.IsTrue("buyLackResource"), gems);
             if (freed != null) request.Notifies.Add(ManorRules.Complete(request, freed));
             ManorRules.StartWork(request, building, ManorRules.Upgrading, Obj.GetDouble(next, "time"));
             ManorRules.Derive(request.State, player, request.Now);
@@ -131,7 +130,7 @@ namespace GameServer
             if (Obj.GetInt(building, "level") < Obj.GetInt(config, "advancedLevelReq")) throw new GameException("BUILDING_LEVEL_TOO_LOW", Obj.GetString(config, "label"));
             int gems;
             ManorRules.WorkerToFree(player, false, out gems);
-            ManorRules.Pay(player, Obj.GetList(ManorRules.AdvanceView(request.State, player, label), "requirementList"), IsTrue(request, "buyLackResource"), 0);
+            ManorRules.Pay(player, Obj.GetList(ManorRules.AdvanceView(request.State, player, label), "requirementList"), request.IsTrue("buyLackResource"), 0);
             building["advanceTo"] = label;
             ManorRules.StartWork(request, building, ManorRules.Upgrading, Obj.GetDouble(request.State.Config(label), "createTimeCost"));
             ManorRules.Derive(request.State, player, request.Now);
@@ -209,9 +208,7 @@ namespace GameServer
             Dictionary<string, object> player = request.Player;
             Dictionary<string, object> building = ManorRules.Building(player, request.GetDouble("id"));
             if (Obj.GetInt(building, "status") == ManorRules.Normal) throw new GameException("BUILDING_NOT_BUSY");
-            int cost = Obj.GetInt(building, "accelerateCost");
-            if (Obj.GetInt(player, "token") < cost) throw new GameException("TOKEN_NOT_ENOUGH");
-            player["token"] = Obj.GetInt(player, "token") - cost;
+            ChestAction.Charge(player, 9, Obj.GetInt(building, "accelerateCost"));
             request.Notifies.Add(ManorRules.Complete(request, building));
             ManorRules.Derive(request.State, player, request.Now);
             return new object[] { building, player };
@@ -229,7 +226,7 @@ namespace GameServer
             Dictionary<string, object> config = ManorRules.ConfigOf(request.State, building);
             if (!Obj.GetBool(config, "removeAble")) throw new GameException("BUILDING_NOT_REMOVABLE");
             RequireNormal(building);
-            ManorRules.Pay(player, Obj.GetList(building, "removeRequirementList"), IsTrue(request, "buyLackResource"), 0);
+            ManorRules.Pay(player, Obj.GetList(building, "removeRequirementList"), request.IsTrue("buyLackResource"), 0);
             ManorRules.Buildings(player).Remove(building);
             Dictionary<string, object> loot = Obj.New("LootResult");
             loot["tokenLoot"] = Obj.GetInt(config, "removeCredit");
@@ -262,7 +259,7 @@ namespace GameServer
             Dictionary<string, object> config = ManorRules.ConfigOf(request.State, tech);
             Dictionary<string, object> next = ManorRules.LevelEntry(config, Obj.GetInt(tech, "level") + 1);
             if (next == null) throw new GameException("TECH_MAX_LEVEL");
-            ManorRules.Pay(player, Obj.GetList(Obj.GetObj(tech, "config"), "requirementList"), IsTrue(request, "buyLackResource"), 0);
+            ManorRules.Pay(player, Obj.GetList(Obj.GetObj(tech, "config"), "requirementList"), request.IsTrue("buyLackResource"), 0);
             building["researchingTechId"] = techId;
             ManorRules.StartWork(request, building, ManorRules.Researching, Obj.GetDouble(next, "time"));
             ManorRules.Derive(request.State, player, request.Now);
@@ -273,11 +270,6 @@ namespace GameServer
         private static void RequireNormal(Dictionary<string, object> building)
         {
             if (Obj.GetInt(building, "status") != ManorRules.Normal) throw new GameException("BUILDING_BUSY");
-        }
-
-        private static bool IsTrue(Request request, string name)
-        {
-            return string.Equals(request.Get(name, "false"), "true", StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>The view of the player's command center's config (requirements of its next level).</summary>

@@ -47,7 +47,7 @@ namespace GameServer
             Dictionary<string, object> view = Pvp.PlayerView(request, opponent, false);
             Dictionary<string, object> army = Obj.New("Army");
             army["id"] = request.State.NextId();
-            army["mechList"] = Obj.Items(stage, "mechs").Select(m => (object)MechView(request.State, m)).ToList();
+            army["mechList"] = Obj.Items(stage, "mechs").Select(m => (object)Pvp.UnitView(request.State, m)).ToList();
             view["defArmy"] = army;
             if (request.GetInt("order") == Obj.GetInt(data, "lastPass") + 1)
             {
@@ -272,19 +272,6 @@ namespace GameServer
                 basic["_initHp"] = hp;
                 if (max) basic["_hpMax"] = hp;
             }
-        }
-
-        /// <summary>A mech of a stage for display: its body and hp.</summary>
-        private static Dictionary<string, object> MechView(GameState state, Dictionary<string, object> unit)
-        {
-            Dictionary<string, object> mech = Obj.New("Mech");
-            mech["id"] = state.NextId();
-            foreach (string key in new[] { "name", "level", "color", "maxHp", "generation", "model", "plus" })
-                if (unit.ContainsKey(key)) mech[key] = unit[key];
-            mech["mainBodyPrefab"] = unit["prefab"];
-            mech["restHp"] = unit["maxHp"];
-            mech["battleData"] = unit["battleData"];
-            return mech;
         }
 
         /// <summary>A JSON object of hp by mech id ({"id": {"restHp": hp}}) as ids to hp; empty when there is none.</summary>

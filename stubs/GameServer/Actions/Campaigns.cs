@@ -40,10 +40,7 @@ namespace GameServer
 
         public static Dictionary<string, object> Block(GameState state, string cbLabel)
         {
-            Dictionary<string, object> block;
-            if (!state.Configs.TryGetValue(cbLabel, out block) || Obj.ClassOf(block) != "CampaignBlock")
-                throw new GameException("CAMPAIGN_BLOCK_NOT_FOUND", cbLabel);
-            return block;
+            return state.Config(cbLabel, "CampaignBlock", "CAMPAIGN_BLOCK_NOT_FOUND");
         }
 
         /// <summary>The block that lists the campaign, or null.</summary>
@@ -55,9 +52,7 @@ namespace GameServer
         /// <summary>The campaign config of that label at that difficulty.</summary>
         public static Dictionary<string, object> Variant(GameState state, string cpgLabel, int difficulty)
         {
-            Dictionary<string, object> config;
-            if (!state.Configs.TryGetValue(cpgLabel, out config) || Obj.ClassOf(config) != "Campaign")
-                throw new GameException("CAMPAIGN_NOT_FOUND", cpgLabel);
+            Dictionary<string, object> config = state.Config(cpgLabel, "Campaign", "CAMPAIGN_NOT_FOUND");
             if (difficulty == DifficultyNormal) return config;
             Dictionary<string, object> elite = Obj.GetObj(config, "elite");
             if (difficulty != DifficultyElite || elite == null)

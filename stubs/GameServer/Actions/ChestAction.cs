@@ -70,7 +70,7 @@ namespace GameServer
         {
             Dictionary<string, object> config = Obj.GetObj(chest, "config");
             DateTime now = DateTimeOffset.FromUnixTimeMilliseconds((long)request.Now).UtcDateTime;
-            string today = now.ToString("yyyy-MM-dd");
+            string today = request.Today();
             if (Obj.GetString(chest, "freeDay") != today)
             {
                 chest["value"] = Obj.GetInt(config, "freeLimit");

@@ -37,12 +37,9 @@ namespace GameServer
         /// <summary>viewHeroLootScene(heroConfigLabel): the config of its soul stones, with where they are found.</summary>
         public object[] viewHeroLootScene(Request request)
         {
-            Dictionary<string, object> heroConfig;
-            string label = request.Get("heroConfigLabel");
-            if (!request.State.Configs.TryGetValue(label, out heroConfig) || Obj.ClassOf(heroConfig) != "HeroConfig")
-                throw new GameException("HERO_CONFIG_UNKNOWN", label);
-            Dictionary<string, object> view = Armory.View(request.State.Config(Obj.GetString(Armory.Rules(heroConfig), "soulStone")));
-            view["heroConfig"] = Armory.View(heroConfig);
+            Dictionary<string, object> heroConfig = request.State.Config(request.Get("heroConfigLabel"), "HeroConfig", "HERO_CONFIG_UNKNOWN");
+            Dictionary<string, object> view = ManorRules.View(request.State.Config(Obj.GetString(ManorRules.Rules(heroConfig), "soulStone")));
+            view["heroConfig"] = ManorRules.View(heroConfig);
             return new object[] { view };
         }
 
@@ -57,7 +54,7 @@ namespace GameServer
             if (Obj.GetInt(hero, "status") != Armory.HeroOwned) throw new GameException("HERO_NOT_OWNED");
             int level = (int)Obj.GetDouble(hero, "level");
             if (level >= (int)Obj.GetDouble(player, "level")) throw new GameException("HERO_LEVEL_LIMIT");
-            int cost = Armory.HeroLevelUpMoney(Armory.ConfigOf(request.State, hero), level);
+            int cost = Armory.HeroLevelUpMoney(ManorRules.ConfigOf(request.State, hero), level);
             if (Obj.GetInt(player, "money") < cost) throw new GameException("MONEY_NOT_ENOUGH");
             player["money"] = Obj.GetInt(player, "money") - cost;
             hero["level"] = (double)(level + 1);
@@ -75,7 +72,7 @@ namespace GameServer
             Dictionary<string, object> hero = Armory.Hero(player, request.GetDouble("id"));
             int need = Armory.BreakthroughStones(hero);
             if (need < 0) throw new GameException("HERO_STARS_MAX");
-            string stone = Obj.GetString(Armory.Rules(Armory.ConfigOf(request.State, hero)), "soulStone");
+            string stone = Obj.GetString(ManorRules.Rules(ManorRules.ConfigOf(request.State, hero)), "soulStone");
             Armory.Take(player, "soulStones", stone, need, "SOUL_STONE_NOT_ENOUGH");
             if (Obj.GetInt(hero, "status") != Armory.HeroOwned)
                 hero["status"] = Armory.HeroOwned;

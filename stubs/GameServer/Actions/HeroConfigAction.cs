@@ -1,6 +1,4 @@
 // Part of the game-server stand-in: the commands of the client's HeroConfigAction.
-using System.Collections.Generic;
-
 namespace GameServer
 {
     /// <summary>HeroConfigAction: hero configs.</summary>
@@ -9,10 +7,7 @@ namespace GameServer
         /// <summary>viewHeroConfig(label): the config.</summary>
         public object[] viewHeroConfig(Request request)
         {
-            Dictionary<string, object> config;
-            if (!request.State.Configs.TryGetValue(request.Get("label"), out config) || Obj.ClassOf(config) != "HeroConfig")
-                throw new GameException("HERO_CONFIG_UNKNOWN", request.Get("label"));
-            return new object[] { Armory.View(config) };
+            return new object[] { ManorRules.View(request.State.Config(request.Get("label"), "HeroConfig", "HERO_CONFIG_UNKNOWN")) };
         }
     }
 }

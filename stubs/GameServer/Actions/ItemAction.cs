@@ -24,10 +24,10 @@ namespace GameServer
         {
             Dictionary<string, object> player = request.Player;
             Dictionary<string, object> stack = Material(player, request.Get("materialId"));
-            Dictionary<string, object> config = Armory.ConfigOf(request.State, stack);
+            Dictionary<string, object> config = ManorRules.ConfigOf(request.State, stack);
             int need = Obj.GetInt(config, "composeNeed");
-            if (need <= 0) throw new GameException("MATERIAL_NOT_COMPOSABLE", Armory.LabelOf(stack));
-            Armory.Take(player, "materials", Armory.LabelOf(stack), need, "MATERIAL_NOT_ENOUGH");
+            if (need <= 0) throw new GameException("MATERIAL_NOT_COMPOSABLE", ManorRules.LabelOf(stack));
+            Armory.Take(player, "materials", ManorRules.LabelOf(stack), need, "MATERIAL_NOT_ENOUGH");
             Armory.Give(request.State, player, "materials", Obj.GetString(config, "composeConfig"), 1);
             Armory.Derive(request.State, player);
             return new object[] { player };
@@ -41,11 +41,11 @@ namespace GameServer
         {
             Dictionary<string, object> player = request.Player;
             Dictionary<string, object> stack = Material(player, request.Get("id"));
-            Dictionary<string, object> rules = Armory.Rules(Armory.ConfigOf(request.State, stack));
+            Dictionary<string, object> rules = ManorRules.Rules(ManorRules.ConfigOf(request.State, stack));
             int number = request.GetInt("number");
-            if (Obj.GetString(rules, "decomposeInto") == null) throw new GameException("MATERIAL_NOT_DECOMPOSABLE", Armory.LabelOf(stack));
+            if (Obj.GetString(rules, "decomposeInto") == null) throw new GameException("MATERIAL_NOT_DECOMPOSABLE", ManorRules.LabelOf(stack));
             if (number < 1) throw new GameException("PARAM_INVALID", "number");
-            Armory.Take(player, "materials", Armory.LabelOf(stack), number, "MATERIAL_NOT_ENOUGH");
+            Armory.Take(player, "materials", ManorRules.LabelOf(stack), number, "MATERIAL_NOT_ENOUGH");
             Armory.Give(request.State, player, "materials", Obj.GetString(rules, "decomposeInto"), number * Obj.GetInt(rules, "decomposeGain"));
             Armory.Derive(request.State, player);
             return new object[] { player };

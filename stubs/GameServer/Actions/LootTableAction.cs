@@ -31,10 +31,7 @@ namespace GameServer
         /// <summary>The loot table of that label; LOOT_TABLE_NOT_FOUND when there is none.</summary>
         internal static Dictionary<string, object> Table(GameState state, string label)
         {
-            Dictionary<string, object> table;
-            if (label == null || !state.Configs.TryGetValue(label, out table) || Obj.ClassOf(table) != "LootTable")
-                throw new GameException("LOOT_TABLE_NOT_FOUND", label);
-            return table;
+            return state.Config(label, "LootTable", "LOOT_TABLE_NOT_FOUND");
         }
 
         /// <summary>
@@ -166,25 +163,8 @@ namespace GameServer
             int allianceToken = Obj.GetInt(loot, "allianceTokenLoot");
             if (allianceToken != 0) player["allianceToken"] = Obj.GetDouble(player, "allianceToken") + allianceToken;
             foreach (Dictionary<string, object> material in Obj.Items(loot, "materialLootResult"))
-                AddMaterial(request.State, player, material);
+                Armory.Give(request.State, player, "materials", ManorRules.LabelOf(material), Obj.GetInt(material, "count"));
             AddExp(request, Obj.GetInt(loot, "expLoot"));
-        }
-
-        /// <summary>Adds to the player's material of that config, or gives a new one.</summary>
-        private static void AddMaterial(GameState state, Dictionary<string, object> player, Dictionary<string, object> looted)
-        {
-            Dictionary<string, object> config = Obj.GetObj(looted, "config");
-            foreach (Dictionary<string, object> owned in Obj.Items(player, "materials"))
-            {
-                if (Obj.GetObj(owned, "config") != config) continue;
-                owned["count"] = Obj.GetInt(owned, "count") + Obj.GetInt(looted, "count");
-                return;
-            }
-            Dictionary<string, object> material = Obj.New("Material79");
-            material["id"] = state.NextId();
-            material["config"] = config;
-            material["count"] = Obj.GetInt(looted, "count");
-            Obj.GetList(player, "materials").Add(material);
         }
 
         /// <summary>

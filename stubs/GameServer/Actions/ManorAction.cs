@@ -1,7 +1,5 @@
 // Part of the game-server stand-in: the commands of the client's ManorAction.
 using System.Collections.Generic;
-using System.Globalization;
-using System.Linq;
 
 namespace GameServer
 {
@@ -37,22 +35,8 @@ namespace GameServer
         /// </summary>
         public object[] adjustDefendArmy(Request request)
         {
-            Dictionary<string, object> player = request.Player;
-            request.Get("number", null);
-            List<object> mechs = new List<object>();
-            foreach (string part in request.Get("mechIds").Split(','))
-            {
-                string text = part.Trim();
-                if (text.Length == 0) continue;
-                double id;
-                Dictionary<string, object> mech = double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out id)
-                    ? Obj.Items(player, "mechs").FirstOrDefault(m => Obj.GetDouble(m, "id") == id) : null;
-                if (mech == null) throw new GameException("MECH_NOT_FOUND", text);
-                mechs.Add(mech);
-            }
             Dictionary<string, object> army = DefendArmy(request);
-            army["mechList"] = mechs;
-            army["fightingCapacity"] = mechs.Cast<Dictionary<string, object>>().Sum(m => Obj.GetInt(m, "fightingCapacity"));
+            Pvp.SetArmy(request, army, request.Get("mechIds"));
             return new object[] { army };
         }
 

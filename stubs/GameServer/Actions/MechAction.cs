@@ -18,7 +18,7 @@ namespace GameServer
             List<object> made = new List<object>();
             foreach (Dictionary<string, object> config in request.State.Configs.Values.Where(c => Obj.ClassOf(c) == "AccessoryConfig" && Obj.GetInt(c, "type") == 0).ToList())
             {
-                Dictionary<string, object> rules = Armory.Rules(config);
+                Dictionary<string, object> rules = ManorRules.Rules(config);
                 Armory.Give(request.State, request.Player, "materials", Obj.GetString(rules, "blueprint"), Obj.GetInt(rules, "createNeed"));
                 Dictionary<string, string> body = new Dictionary<string, string> { { "mainBodyLabel", Obj.GetString(config, "label") } };
                 made.Add(createNewMech(new Request(request.State, request.Account, body))[0]);
@@ -55,10 +55,9 @@ namespace GameServer
         {
             Dictionary<string, object> player = request.Player;
             GameState state = request.State;
-            Dictionary<string, object> config;
-            if (!state.Configs.TryGetValue(request.Get("mainBodyLabel"), out config) || Obj.ClassOf(config) != "AccessoryConfig" || Obj.GetInt(config, "type") != 0)
-                throw new GameException("MECH_BODY_UNKNOWN", request.Get("mainBodyLabel"));
-            Dictionary<string, object> rules = Armory.Rules(config);
+            Dictionary<string, object> config = state.Config(request.Get("mainBodyLabel"), "AccessoryConfig", "MECH_BODY_UNKNOWN");
+            if (Obj.GetInt(config, "type") != 0) throw new GameException("MECH_BODY_UNKNOWN", request.Get("mainBodyLabel"));
+            Dictionary<string, object> rules = ManorRules.Rules(config);
             Armory.Take(player, "materials", Obj.GetString(rules, "blueprint"), Obj.GetInt(rules, "createNeed"), "BLUEPRINT_NOT_ENOUGH");
 
             Dictionary<string, object> body = Obj.New("Accessory");
@@ -97,14 +96,14 @@ namespace GameServer
             GameState state = request.State;
             Dictionary<string, object> mech = Armory.Mech(player, request.GetDouble("mechId"));
             int position = request.GetInt("position");
-            List<object> parts = Obj.GetList(Armory.Rules(Armory.ConfigOf(state, Armory.Body(mech))), "parts");
+            List<object> parts = Obj.GetList(ManorRules.Rules(ManorRules.ConfigOf(state, Armory.Body(mech))), "parts");
             if (position < 1 || position > parts.Count) throw new GameException("POSITION_INVALID", position.ToString(CultureInfo.InvariantCulture));
             string label = (string)parts[position - 1];
             if (request.Parameters.ContainsKey("accId"))
             {
                 Dictionary<string, object> chosen = Obj.Items(player, "accessorys").FirstOrDefault(a => Obj.GetDouble(a, "id") == request.GetDouble("accId"));
                 if (chosen == null) throw new GameException("ACCESSORY_NOT_FOUND", request.Get("accId"));
-                if (Armory.LabelOf(chosen) != label) throw new GameException("ACCESSORY_NOT_FIT", Armory.LabelOf(chosen));
+                if (ManorRules.LabelOf(chosen) != label) throw new GameException("ACCESSORY_NOT_FIT", ManorRules.LabelOf(chosen));
             }
             if (Obj.GetInt(Armory.Body(mech), "level") < Obj.GetInt(state.Config(label), "levelNeed"))
                 throw new GameException("MECH_LEVEL_TOO_LOW", label);
@@ -152,7 +151,7 @@ namespace GameServer
             Dictionary<string, object> player = request.Player;
             GameState state = request.State;
             Dictionary<string, object> mech = Armory.Mech(player, request.GetDouble("mechId"));
-            Dictionary<string, object> rules = Armory.Rules(Armory.ConfigOf(state, Armory.Body(mech)));
+            Dictionary<string, object> rules = ManorRules.Rules(ManorRules.ConfigOf(state, Armory.Body(mech)));
             Obj.GetList(player, "mechs").Remove(mech);
             foreach (Dictionary<string, object> b in Obj.Items(Obj.GetObj(player, "manor") ?? new Dictionary<string, object>(), "buildings"))
             {
@@ -177,10 +176,10 @@ namespace GameServer
             GameState state = request.State;
             Dictionary<string, object> mech = Armory.Mech(player, request.GetDouble("mechId"));
             Dictionary<string, object> hero = Armory.Hero(player, request.GetDouble("heroId"));
-            Dictionary<string, object> heroConfig = Armory.ConfigOf(state, hero);
+            Dictionary<string, object> heroConfig = ManorRules.ConfigOf(state, hero);
             if (Obj.GetInt(hero, "status") != Armory.HeroOwned) throw new GameException("HERO_NOT_OWNED");
             string adapt = Obj.GetString(heroConfig, "adaptAbilitys");
-            string mechType = Obj.GetInt(Armory.ConfigOf(state, Armory.Body(mech)), "mechType").ToString(CultureInfo.InvariantCulture);
+            string mechType = Obj.GetInt(ManorRules.ConfigOf(state, Armory.Body(mech)), "mechType").ToString(CultureInfo.InvariantCulture);
             if (!string.IsNullOrEmpty(adapt) && !adapt.Split(',').Contains(mechType)) throw new GameException("HERO_NOT_ADAPT", mechType);
             string label = Obj.GetString(heroConfig, "label");
             foreach (Dictionary<string, object> m in Obj.Items(player, "mechs"))
@@ -208,7 +207,7 @@ namespace GameServer
             Dictionary<string, object> player = request.Player;
             Dictionary<string, object> mech = Armory.Mech(player, request.GetDouble("mechId"));
             if (Obj.GetInt(mech, "color") >= Armory.MaxColor) throw new GameException("MECH_COLOR_MAX");
-            if (Obj.GetInt(player, "gas") < Armory.EvoluteGas(mech)) throw new GameException("RESOURCE_NOT_ENOUGH", Armory.Gas.ToString(CultureInfo.InvariantCulture));
+            if (Obj.GetInt(player, "gas") < Armory.EvoluteGas(mech)) throw new GameException("RESOURCE_NOT_ENOUGH", ManorRules.Gas.ToString(CultureInfo.InvariantCulture));
             Armory.Take(player, "materials", "MAT_CIRCUIT", Armory.EvoluteCircuits(mech), "MATERIAL_NOT_ENOUGH");
             Armory.PayGas(player, Armory.EvoluteGas(mech), false);
             int plus = Obj.GetInt(mech, "plus") + 1;

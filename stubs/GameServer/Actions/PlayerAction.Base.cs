@@ -40,7 +40,7 @@ namespace GameServer
             Dictionary<string, object> player = request.Player;
             int price = Obj.GetInt(player, "scvPrice");
             if (price < 0 || Obj.GetInt(player, "scvNumber") >= MaxWorkers) throw new GameException("SCV_LIMIT");
-            Spend(player, price);
+            ChestAction.Charge(player, 9, price);
             player["scvNumber"] = Obj.GetInt(player, "scvNumber") + 1;
             player["scvPrice"] = Obj.GetInt(player, "scvNumber") >= MaxWorkers ? -1 : price * 2;
             ManorRules.Derive(request.State, player, request.Now);
@@ -56,7 +56,7 @@ namespace GameServer
             Dictionary<string, object> player = request.Player;
             if (Obj.GetInt(player, "buyStaminaTimes") >= Obj.GetInt(player, "buyStaminaTimesLimit")) throw new GameException("STAMINA_BUY_LIMIT");
             if (Obj.GetInt(player, "stamina") >= StaminaBuyCeiling) throw new GameException("STAMINA_FULL");
-            Spend(player, Obj.GetInt(player, "buyStaminaPrice"));
+            ChestAction.Charge(player, 9, Obj.GetInt(player, "buyStaminaPrice"));
             player["stamina"] = Obj.GetInt(player, "stamina") + StaminaPerBuy;
             player["buyStaminaTimes"] = Obj.GetInt(player, "buyStaminaTimes") + 1;
             return new object[] { player };
@@ -88,7 +88,7 @@ namespace GameServer
             if (Obj.GetInt(player, "restFreeBuy" + name + "Times") > 0)
                 player["restFreeBuy" + name + "Times"] = Obj.GetInt(player, "restFreeBuy" + name + "Times") - 1;
             else
-                Spend(player, Obj.GetInt(player, "buy" + name + "Price"));
+                ChestAction.Charge(player, 9, Obj.GetInt(player, "buy" + name + "Price"));
             player["buy" + name + "Times"] = Obj.GetInt(player, "buy" + name + "Times") + 1;
             player[key] = System.Math.Min(capacity, Obj.GetInt(player, key) + Obj.GetInt(player, "buy" + name + "Unit"));
             return new object[] { player };
@@ -105,7 +105,7 @@ namespace GameServer
             int times = Obj.GetInt(player, "goldPointingTimes");
             if (times >= Obj.GetInt(player, "goldPointingTimeLimit")) throw new GameException("GOLD_POINTING_LIMIT");
             int price = Obj.GetInt(player, "goldPointingPrice");
-            Spend(player, price);
+            ChestAction.Charge(player, 9, price);
             Dictionary<string, object> loot = Obj.New("LootResult");
             loot["moneyLoot"] = Obj.GetInt(player, "goldPointingBaseMoneyReward");
             LootTableAction.Apply(request, loot);
@@ -119,13 +119,6 @@ namespace GameServer
         public object[] viewResourceShop(Request request)
         {
             return new object[] { request.Player };
-        }
-
-        /// <summary>Takes gems from the player; TOKEN_NOT_ENOUGH when it has fewer.</summary>
-        private static void Spend(Dictionary<string, object> player, int gems)
-        {
-            if (Obj.GetInt(player, "token") < gems) throw new GameException("TOKEN_NOT_ENOUGH");
-            player["token"] = Obj.GetInt(player, "token") - gems;
         }
     }
 }

@@ -11,14 +11,25 @@ namespace GameServer
         /// </summary>
         public object[] buyExploreChance(Request request)
         {
+            return BuyChance(request, "Explore", "EXPLORE_BUY_LIMIT");
+        }
+
+        /// <summary>
+        /// One more chance of a kind (Explore, Plunder: its &lt;kind&gt;Times) for buy&lt;Kind&gt;TimesPrice
+        /// diamonds, counted in buy&lt;Kind&gt;Times up to buy&lt;Kind&gt;TimesLimit (<paramref name="refusal"/>
+        /// past it). Answers the Player's token and counts.
+        /// </summary>
+        private static object[] BuyChance(Request request, string kind, string refusal)
+        {
             Dictionary<string, object> player = request.Player;
-            int price = Obj.GetInt(player, "buyExploreTimesPrice");
-            if (Obj.GetInt(player, "buyExploreTimes") >= Obj.GetInt(player, "buyExploreTimesLimit")) throw new GameException("EXPLORE_BUY_LIMIT");
+            string bought = "buy" + kind + "Times", chances = kind.ToLowerInvariant() + "Times";
+            int price = Obj.GetInt(player, bought + "Price");
+            if (Obj.GetInt(player, bought) >= Obj.GetInt(player, bought + "Limit")) throw new GameException(refusal);
             if (Obj.GetInt(player, "token") < price) throw new GameException("TOKEN_NOT_ENOUGH", price.ToString());
             player["token"] = Obj.GetInt(player, "token") - price;
-            player["buyExploreTimes"] = Obj.GetInt(player, "buyExploreTimes") + 1;
-            player["exploreTimes"] = Obj.GetInt(player, "exploreTimes") + 1;
-            return new object[] { Campaigns.PlayerPart(player, "token", "buyExploreTimes", "exploreTimes") };
+            player[bought] = Obj.GetInt(player, bought) + 1;
+            player[chances] = Obj.GetInt(player, chances) + 1;
+            return new object[] { Campaigns.PlayerPart(player, "token", bought, chances) };
         }
     }
 }

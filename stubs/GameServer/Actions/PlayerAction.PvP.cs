@@ -59,14 +59,7 @@ namespace GameServer
         /// <summary>buyPlunderChance: one more plunder for buyPlunderTimesPrice diamonds. PLUNDER_BUY_LIMIT, TOKEN_NOT_ENOUGH.</summary>
         public object[] buyPlunderChance(Request request)
         {
-            Dictionary<string, object> player = request.Player;
-            int price = Obj.GetInt(player, "buyPlunderTimesPrice");
-            if (Obj.GetInt(player, "buyPlunderTimes") >= Obj.GetInt(player, "buyPlunderTimesLimit")) throw new GameException("PLUNDER_BUY_LIMIT");
-            if (Obj.GetInt(player, "token") < price) throw new GameException("TOKEN_NOT_ENOUGH", price.ToString());
-            player["token"] = Obj.GetInt(player, "token") - price;
-            player["plunderTimes"] = Obj.GetInt(player, "plunderTimes") + 1;
-            player["buyPlunderTimes"] = Obj.GetInt(player, "buyPlunderTimes") + 1;
-            return new object[] { Campaigns.PlayerPart(player, "token", "plunderTimes", "buyPlunderTimes") };
+            return BuyChance(request, "Plunder", "PLUNDER_BUY_LIMIT");
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 // Part of the game-server stand-in: PlayerAction's sign-in, recharge and VIP commands.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text.Json;
@@ -48,7 +47,7 @@ namespace GameServer
         {
             if (!Obj.GetBool(Register(request), "rewardAble")) throw new GameException("REGISTER_ALREADY_TODAY");
             Dictionary<string, object> loot = SignNextDay(request);
-            Obj.GetObj(request.Player, "monthlyRegister")["lastRegisterDay"] = Today(request);
+            Obj.GetObj(request.Player, "monthlyRegister")["lastRegisterDay"] = request.Today();
             return new object[] { Register(request), request.Player, loot };
         }
 
@@ -158,7 +157,7 @@ namespace GameServer
             Dictionary<string, object> config = request.State.Config("MONTHLY_REGISTER");
             LootTableAction.Link(request.State, config, "dailyRewards");
             Dictionary<string, object> register = Obj.GetObj(request.Player, "monthlyRegister");
-            string month = Today(request).Substring(0, 7);
+            string month = request.Today().Substring(0, 7);
             if (Obj.GetString(register, "month") != month)
             {
                 register["month"] = month;
@@ -168,7 +167,7 @@ namespace GameServer
             Dictionary<string, object> view = Obj.New("MonthlyRegister");
             view["id"] = Obj.GetDouble(register, "id");
             view["totalRegisterDays"] = Obj.GetInt(register, "totalRegisterDays");
-            view["rewardAble"] = Obj.GetString(register, "lastRegisterDay") != Today(request);
+            view["rewardAble"] = Obj.GetString(register, "lastRegisterDay") != request.Today();
             view["restReplenishSignTimes"] = Obj.GetInt(register, "restReplenishSignTimes");
             view["replenishSignPrice"] = Obj.GetInt(config, "replenishSignPrice");
             view["monthlyRewardModSetting"] = Obj.GetString(config, "monthlyRewardModSetting");
@@ -188,11 +187,6 @@ namespace GameServer
             Dictionary<string, object> loot = LootTableAction.Pay(request, table, twice > 0 && Obj.GetInt(request.Player, "vipLevel") >= twice ? 2 : 1);
             Obj.GetObj(request.Player, "monthlyRegister")["totalRegisterDays"] = day + 1;
             return loot;
-        }
-
-        private static string Today(Request request)
-        {
-            return DateTimeOffset.FromUnixTimeMilliseconds((long)request.Now).UtcDateTime.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
         }
     }
 }

@@ -19,9 +19,7 @@ namespace GameServer
             if (other == null) throw new GameException("PLAYER_NOT_FOUND");
             if (other == request.Account) throw new GameException("PLAYER_VISIT_SELF");
             ManorRules.Derive(request.State, other.Player, request.Now);
-            Dictionary<string, object> view = new Dictionary<string, object>();
-            foreach (KeyValuePair<string, object> entry in other.Player)
-                if (!(entry.Value is List<object>) && !(entry.Value is Dictionary<string, object>)) view[entry.Key] = entry.Value;
+            Dictionary<string, object> view = Obj.Scalars(other.Player);
             foreach (string key in new[] { "manor", "alliance", "camp" })
                 if (other.Player.ContainsKey(key)) view[key] = other.Player[key];
             return new object[] { view };

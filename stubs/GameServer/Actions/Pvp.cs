@@ -24,13 +24,9 @@ namespace GameServer
     /// </summary>
     internal static class Pvp
     {
-        /// <summary>Campaign.type as the client numbers it (CampaignType).</summary>
-        public const int TypePlunder = 6, TypeDuelTower = 7, TypeExpedition = 8, TypeSolarWar = 9, TypeRebel = 10, TypeCargo = 11;
         public const int ResultWin = 1, ResultLose = 2;
         /// <summary>The feature levels of GameConfiguration.json.</summary>
         public const int PlunderLevel = 8, DuelTowerLevel = 10, ExpeditionLevel = 15, StarWarLevel = 20;
-        /// <summary>Mail.category of a battle log.</summary>
-        public const int CategoryRecord = 3;
 
         /// <summary>The player's level must reach a feature's; LEVEL_NOT_ENOUGH.</summary>
         public static void NeedLevel(Dictionary<string, object> player, int level)
@@ -57,9 +53,7 @@ namespace GameServer
         /// </summary>
         public static Dictionary<string, object> PlayerView(Request request, Dictionary<string, object> other, bool withManor)
         {
-            Dictionary<string, object> view = new Dictionary<string, object>();
-            foreach (KeyValuePair<string, object> entry in other)
-                if (!(entry.Value is List<object>) && !(entry.Value is Dictionary<string, object>)) view[entry.Key] = entry.Value;
+            Dictionary<string, object> view = Obj.Scalars(other);
             Dictionary<string, object> alliance = Obj.GetObj(other, "alliance");
             if (alliance != null)
             {
@@ -80,12 +74,23 @@ namespace GameServer
         /// <summary>A mech of another player for display: its values and battle values, under a fresh id.</summary>
         public static Dictionary<string, object> MechView(GameState state, Dictionary<string, object> mech)
         {
-            Dictionary<string, object> view = new Dictionary<string, object>();
-            foreach (KeyValuePair<string, object> entry in mech)
-                if (!(entry.Value is List<object>) && !(entry.Value is Dictionary<string, object>)) view[entry.Key] = entry.Value;
+            Dictionary<string, object> view = Obj.Scalars(mech);
             view["battleData"] = mech["battleData"];
             view["id"] = state.NextId();
             return view;
+        }
+
+        /// <summary>A battle unit of a mech (an expedition stage's, a cargo ship's guard) for display: its body and hp, under a fresh id.</summary>
+        public static Dictionary<string, object> UnitView(GameState state, Dictionary<string, object> unit)
+        {
+            Dictionary<string, object> mech = Obj.New("Mech");
+            mech["id"] = state.NextId();
+            foreach (string key in new[] { "name", "level", "color", "maxHp", "generation", "model", "plus" })
+                if (unit.ContainsKey(key)) mech[key] = unit[key];
+            mech["mainBodyPrefab"] = unit["prefab"];
+            mech["restHp"] = unit["maxHp"];
+            mech["battleData"] = unit["battleData"];
+            return mech;
         }
 
         /// <summary>An army of another player for display (see MechView), or null when it has none.</summary>
@@ -178,10 +183,9 @@ namespace GameServer
 
         public static Dictionary<string, object> BuildingUnits(GameState state, List<Dictionary<string, object>> buildings, int gasAble, int crystalAble, List<object> mechs)
         {
-            const int Crystal = 13, Gas = 14;
             const double Grid = 2.5;
-            int gasCount = buildings.Count(b => Obj.GetInt(ManorRules.ConfigOf(state, b), "resourceType") == Gas);
-            int crystalCount = buildings.Count(b => Obj.GetInt(ManorRules.ConfigOf(state, b), "resourceType") == Crystal);
+            int gasCount = buildings.Count(b => Obj.GetInt(ManorRules.ConfigOf(state, b), "resourceType") == ManorRules.Gas);
+            int crystalCount = buildings.Count(b => Obj.GetInt(ManorRules.ConfigOf(state, b), "resourceType") == ManorRules.Crystal);
             List<object> units = new List<object>();
             Dictionary<string, object> center = null;
             foreach (Dictionary<string, object> b in buildings)
@@ -197,8 +201,8 @@ namespace GameServer
                 unit["sizeX"] = Obj.GetInt(config, "buildingSizeX");
                 unit["sizeY"] = Obj.GetInt(config, "buildingSizeY");
                 unit["sizeZ"] = Obj.GetInt(config, "buildingSizeZ");
-                unit["resourceType"] = type == Gas || type == Crystal ? type : 0;
-                unit["resourcePlunderAble"] = type == Gas ? gasAble / gasCount : type == Crystal ? crystalAble / crystalCount : 0;
+                unit["resourceType"] = type == ManorRules.Gas || type == ManorRules.Crystal ? type : 0;
+                unit["resourcePlunderAble"] = type == ManorRules.Gas ? gasAble / gasCount : type == ManorRules.Crystal ? crystalAble / crystalCount : 0;
                 unit["buildingId"] = Obj.GetDouble(b, "id");
                 unit["isObstacle"] = Obj.GetBool(b, "isObstacle");
                 unit["battleData"] = Obj.DeepCopy(b["battleData"]);
@@ -319,17 +323,8 @@ namespace GameServer
         /// <summary>Logs a record in a player's battle log (a mail from the other side) and keeps it for replay.</summary>
         public static void Log(Request request, Dictionary<string, object> owner, string logKey, Dictionary<string, object> record, bool fromAttacker)
         {
-            Dictionary<string, object> mail = Obj.New("Mail");
-            mail["id"] = request.State.NextId();
-            mail["category"] = CategoryRecord;
-            mail["type"] = 0;
-            mail["status"] = 0;
-            mail["interStatus"] = 2;
-            mail["createDate"] = request.Now;
-            mail["senderName"] = fromAttacker ? record["attackerName"] : record["defencerName"];
+            Dictionary<string, object> mail = Social.NewMail(request, Social.CategoryRecord, 0, (string)(fromAttacker ? record["attackerName"] : record["defencerName"]), "", "");
             mail["senderLevel"] = fromAttacker ? record["attackerLevel"] : record["defencerLevel"];
-            mail["subject"] = "";
-            mail["content"] = "";
             mail["campaignRecord"] = record;
             Obj.GetList(owner, logKey).Add(mail);
             Obj.GetList(owner, "campaignRecordList").Add(record);

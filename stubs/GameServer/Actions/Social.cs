@@ -26,10 +26,10 @@ namespace GameServer
     {
         /// <summary>Player.allianceJob numbers (AllianceJob).</summary>
         public const int Leader = 0, Deputy = 1, Member = 2;
-        public const int NoSide = -1, SideCount = 3;
+        public const int NoSide = -1;
         /// <summary>Mail.category (MailCategory) and the types of alliance mails (as EmailItem names them).</summary>
-        public const int CategorySystem = 1, CategoryAlliance = 2, CategoryRecord = 3;
-        public const int TypeCreate = 2, TypeWelcome = 3, TypeExpelled = 5, TypeApply = 6, TypeInvite = 7, TypeRefused = 8;
+        public const int CategoryAlliance = 2, CategoryRecord = 3;
+        public const int TypeWelcome = 3, TypeExpelled = 5, TypeApply = 6, TypeInvite = 7, TypeRefused = 8;
         /// <summary>Mail.status (MailStatus) and Mail.interStatus (MailInteractingStatus).</summary>
         public const int Unread = 0, Read = 1, Replied = 2;
         public const int Agreed = 0, Disagreed = 1, Pending = 2;

@@ -164,7 +164,7 @@ namespace GameServer
                 cargo["arriveTime"] = request.Now + 0.8 * HourMs;
                 Dictionary<string, object> army = Obj.New("Army");
                 army["id"] = request.State.NextId();
-                army["mechList"] = Obj.Items(galaxy, "cargoGuards").Select(g => (object)GuardView(request.State, g)).ToList();
+                army["mechList"] = Obj.Items(galaxy, "cargoGuards").Select(g => (object)Pvp.UnitView(request.State, g)).ToList();
                 cargo["army"] = army;
                 data["cargoShips"] = new List<object> { cargo };
                 player["starWarUpdatedAt"] = request.Now;
@@ -181,19 +181,6 @@ namespace GameServer
                 data["he3"] = Math.Min(Obj.GetDouble(data, "he3Limit"), Obj.GetDouble(data, "he3") + Obj.GetDouble(data, "he3Speed") * hours);
             }
             return data;
-        }
-
-        /// <summary>A guard of a cargo ship for display.</summary>
-        private static Dictionary<string, object> GuardView(GameState state, Dictionary<string, object> unit)
-        {
-            Dictionary<string, object> mech = Obj.New("Mech");
-            mech["id"] = state.NextId();
-            foreach (string key in new[] { "name", "level", "color", "maxHp" })
-                mech[key] = unit[key];
-            mech["mainBodyPrefab"] = unit["prefab"];
-            mech["restHp"] = unit["maxHp"];
-            mech["battleData"] = unit["battleData"];
-            return mech;
         }
 
         public static Dictionary<string, object> Rebels(Dictionary<string, object> data)

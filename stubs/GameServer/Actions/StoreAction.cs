@@ -165,7 +165,7 @@ namespace GameServer
         private static Dictionary<string, object> SoldOut(Request request, string type)
         {
             Dictionary<string, object> all = State(request.Player, "storeSoldOut");
-            string today = DateTimeOffset.FromUnixTimeMilliseconds((long)request.Now).UtcDateTime.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+            string today = request.Today();
             if (Obj.GetString(all, "day") != today)
             {
                 all.Clear();

@@ -60,15 +60,6 @@ namespace FluorineFx.AMF3
             _stream = new MemoryStream();
         }
 
-        /// <summary>A buffer holding a copy of <paramref name="buffer"/>, positioned at 0.</summary>
-        public ByteArray(byte[] buffer)
-        {
-            if (buffer == null) throw new ArgumentNullException(nameof(buffer));
-            _stream = new MemoryStream();
-            _stream.Write(buffer, 0, buffer.Length);
-            _stream.Position = 0;
-        }
-
         /// <summary>A buffer over <paramref name="stream"/> itself (not a copy), at its current position.</summary>
         public ByteArray(MemoryStream stream)
         {
@@ -250,13 +241,13 @@ namespace FluorineFx.AMF3
                     case MarkerByteArray:
                         return ReadByteArray();
                     case MarkerVectorInt:
-                        return ReadVectorInt();
+                        return ReadVector(4, false, ReadInt32BigEndian);
                     case MarkerVectorUInt:
-                        return ReadVectorUInt();
+                        return ReadVector(4, false, () => unchecked((uint)ReadInt32BigEndian()));
                     case MarkerVectorDouble:
-                        return ReadVectorDouble();
+                        return ReadVector(8, false, ReadDouble);
                     case MarkerVectorObject:
-                        return ReadVectorObject();
+                        return ReadVector(1, true, ReadValue);
                     case MarkerDictionary:
                         return ReadDictionary();
                     default:
@@ -371,56 +362,21 @@ namespace FluorineFx.AMF3
                 return data;
             }
 
-            private object ReadVectorInt()
+            /// <summary>
+            /// A vector of count items read by readItem, each taking at least minBytesEach bytes; an
+            /// object vector (typed) names its element type first ("*" or a class name; not needed here).
+            /// </summary>
+            private object ReadVector<T>(int minBytesEach, bool typed, Func<T> readItem)
             {
                 int header = ReadU29();
                 if ((header & 1) == 0) return ObjectReference(header >> 1);
                 int count = header >> 1;
                 ReadByte(); // fixed-length flag
-                CheckCount(count, 4);
-                int[] v = new int[count];
+                if (typed) ReadString();
+                CheckCount(count, minBytesEach);
+                T[] v = new T[count];
                 _objects.Add(v);
-                for (int i = 0; i < count; i++) v[i] = ReadInt32BigEndian();
-                return v;
-            }
-
-            private object ReadVectorUInt()
-            {
-                int header = ReadU29();
-                if ((header & 1) == 0) return ObjectReference(header >> 1);
-                int count = header >> 1;
-                ReadByte(); // fixed-length flag
-                CheckCount(count, 4);
-                uint[] v = new uint[count];
-                _objects.Add(v);
-                for (int i = 0; i < count; i++) v[i] = unchecked((uint)ReadInt32BigEndian());
-                return v;
-            }
-
-            private object ReadVectorDouble()
-            {
-                int header = ReadU29();
-                if ((header & 1) == 0) return ObjectReference(header >> 1);
-                int count = header >> 1;
-                ReadByte(); // fixed-length flag
-                CheckCount(count, 8);
-                double[] v = new double[count];
-                _objects.Add(v);
-                for (int i = 0; i < count; i++) v[i] = ReadDouble();
-                return v;
-            }
-
-            private object ReadVectorObject()
-            {
-                int header = ReadU29();
-                if ((header & 1) == 0) return ObjectReference(header >> 1);
-                int count = header >> 1;
-                ReadByte(); // fixed-length flag
-                ReadString(); // element type name ("*" or a class name); not needed here
-                CheckCount(count, 1);
-                object[] v = new object[count];
-                _objects.Add(v);
-                for (int i = 0; i < count; i++) v[i] = ReadValue();
+                for (int i = 0; i < count; i++) v[i] = readItem();
                 return v;
             }
 

@@ -65,12 +65,6 @@ namespace Apex.LoadBalancing
             entries.RemoveAll(e => ReferenceEquals(e.item, item));
         }
 
-        /// <summary>The items in the queue.</summary>
-        internal int count
-        {
-            get { return entries.Count; }
-        }
-
         /// <summary>Runs the items whose time has come; the runner calls it each frame.</summary>
         internal void Update()
         {

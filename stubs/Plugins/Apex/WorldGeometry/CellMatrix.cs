@@ -38,16 +38,6 @@ namespace Apex.WorldGeometry
             get { return cells; }
         }
 
-        internal Vector3 Origin
-        {
-            get { return origin; }
-        }
-
-        internal float CellSize
-        {
-            get { return cellSize; }
-        }
-
         public Cell GetCell(Vector3 position, bool adjustToBounds)
         {
             int x = Mathf.FloorToInt((position.x - origin.x) / cellSize);
@@ -60,12 +50,6 @@ namespace Apex.WorldGeometry
                 z = Mathf.Clamp(z, 0, rows - 1);
             }
             return cells[x, z];
-        }
-
-        /// <summary>Whether a position lies over the grid.</summary>
-        internal bool Contains(Vector3 position)
-        {
-            return GetCell(position, false) != null;
         }
 
         /// <summary>

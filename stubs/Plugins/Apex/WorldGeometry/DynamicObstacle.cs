@@ -55,12 +55,6 @@ namespace Apex.WorldGeometry
             markedAt = transform.position;
         }
 
-        /// <summary>The cells this obstacle covers.</summary>
-        internal List<Cell> CoveredCells
-        {
-            get { return covered; }
-        }
-
         protected override void OnStartAndEnable()
         {
             if (updateMode != UpdateMode.OnRequest)

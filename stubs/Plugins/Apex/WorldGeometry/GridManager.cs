@@ -21,22 +21,12 @@ namespace Apex.WorldGeometry
             get { return s_instance; }
         }
 
-        /// <summary>The grid; set it to use another (null brings back a fresh default grid).</summary>
-        internal CellMatrix Grid
-        {
-            get
-            {
-                if (grid == null)
-                    grid = DefaultGrid();
-                return grid;
-            }
-            set { grid = value; }
-        }
-
         /// <summary>The grid over a position: the one grid, which GetCell(position, true) clamps to.</summary>
         public IGrid GetGrid(Vector3 position)
         {
-            return Grid;
+            if (grid == null)
+                grid = DefaultGrid();
+            return grid;
         }
 
         private static CellMatrix DefaultGrid()

@@ -75,16 +75,6 @@ namespace TouchScript.Gestures
             touched = true;
         }
 
-        /// <summary>Where this gesture's object is on the screen (the screen centre when there is no camera).</summary>
-        internal Vector2 TargetScreenPosition()
-        {
-            Camera cam = FindCamera();
-            if (cam == null)
-                return ScreenCenter;
-            Vector3 p = cam.WorldToScreenPoint(transform.position);
-            return new Vector2(p.x, p.y);
-        }
-
         /// <summary>
         /// A plain tap on an object, as a touch device gives it: the object's PressGesture, ReleaseGesture
         /// and TapGesture (those it has) are sent the touch in that order. True when any event was raised.

@@ -32,15 +32,5 @@ namespace TouchScript.Gestures
             localDeltaScale = 1f;
             return true;
         }
-
-        /// <summary>A whole pinch centred at a screen position: down, one scale step, lift.</summary>
-        internal bool Send(Vector2 screenPosition, float deltaScale)
-        {
-            if (!SendStart(screenPosition))
-                return false;
-            bool scaled = SendScale(deltaScale);
-            SendEnd();
-            return scaled;
-        }
     }
 }

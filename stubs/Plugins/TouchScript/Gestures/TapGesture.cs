@@ -17,11 +17,5 @@ namespace TouchScript.Gestures
             Raise(Tapped);
             return true;
         }
-
-        /// <summary>A touch on this object where it is on the screen.</summary>
-        internal bool Send()
-        {
-            return Send(TargetScreenPosition());
-        }
     }
 }

@@ -26,12 +26,6 @@ namespace TouchScript.Gestures
             get { return down; }
         }
 
-        /// <summary>Whether the gesture has been recognized during the current touch.</summary>
-        internal bool IsRecognized
-        {
-            get { return recognized; }
-        }
-
         /// <summary>A touch comes down at a screen position. False when the gesture is disabled or its object inactive.</summary>
         internal bool SendStart(Vector2 screenPosition)
         {
@@ -78,16 +72,6 @@ namespace TouchScript.Gestures
             if (was)
                 OnCompleted();
             return was;
-        }
-
-        /// <summary>A whole gesture: down at a screen position, one move by the delta, lift.</summary>
-        internal bool Send(Vector2 screenPosition, Vector2 delta)
-        {
-            if (!SendStart(screenPosition))
-                return false;
-            bool moved = SendMove(delta);
-            SendEnd();
-            return moved;
         }
 
         /// <summary>The gesture has been recognized.</summary>

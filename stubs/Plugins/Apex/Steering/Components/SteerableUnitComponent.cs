@@ -20,19 +20,6 @@ namespace Apex.Steering.Components
         public static float logicFrameDeltaTime;
 
         private float speed;
-        private Vector3 velocity;
-
-        /// <summary>The speed the unit moves at (world units a second), as last read.</summary>
-        internal float Speed
-        {
-            get { return speed; }
-        }
-
-        /// <summary>The unit's velocity in the last logic frame.</summary>
-        internal Vector3 Velocity
-        {
-            get { return velocity; }
-        }
 
         /// <summary>Reads the unit's speed again (the game calls it after setting a new preferred speed).</summary>
         public void updateInput79()
@@ -43,7 +30,6 @@ namespace Apex.Steering.Components
         /// <summary>One battle logic frame: moves the unit toward its destination.</summary>
         public void onBattleLogicFrame()
         {
-            velocity = Vector3.zero;
             if (!isActiveAndEnabled)
                 return;
             SteerForPathComponent path = GetComponent<SteerForPathComponent>();
@@ -56,8 +42,6 @@ namespace Apex.Steering.Components
             to.y = from.y;
             Vector3 next = Vector3.MoveTowards(from, to, speed * dt);
             transform.position = next;
-            if (dt > 0f)
-                velocity = (next - from) / dt;
             SteerToAlignWithVelocity align = GetComponent<SteerToAlignWithVelocity>();
             if (align != null)
                 align.Align(next - from);
