@@ -113,21 +113,24 @@ public class DynManorManager : MonoBehaviour, IManorManager
 		{
 			TapGesture tap = background.gameObject.AddComponent<TapGesture>();
 			tap.Tapped += onBackgroundTapped;
-			PanGesture pan = background.gameObject.AddComponent<PanGesture>();
-			pan.Panned += onBackgroundPan;
-			pan.PanStarted += onBackgroundPanStart;
-			pan.PanCompleted += onBackgroundPanComplete;
-			ScaleGesture scale = background.gameObject.AddComponent<ScaleGesture>();
-			scale.Scaled += onBackgroundScale;
+			addViewGestures(background.gameObject);
 		}
-		PanGesture unitLayerPan = m_unitLayer.gameObject.AddComponent<PanGesture>();
-		unitLayerPan.Panned += onBackgroundPan;
-		unitLayerPan.PanStarted += onBackgroundPanStart;
-		unitLayerPan.PanCompleted += onBackgroundPanComplete;
-		ScaleGesture unitLayerScale = m_unitLayer.gameObject.AddComponent<ScaleGesture>();
-		unitLayerScale.Scaled += onBackgroundScale;
+		addViewGestures(m_unitLayer.gameObject);
 
 		inited = true;
+	}
+
+	/// <summary>
+	/// A pan moves the view point and a pinch zooms it, on the ground and on the unit layer alike.
+	/// </summary>
+	private void addViewGestures(GameObject go)
+	{
+		PanGesture pan = go.AddComponent<PanGesture>();
+		pan.Panned += onBackgroundPan;
+		pan.PanStarted += onBackgroundPanStart;
+		pan.PanCompleted += onBackgroundPanComplete;
+		ScaleGesture scale = go.AddComponent<ScaleGesture>();
+		scale.Scaled += onBackgroundScale;
 	}
 
 	/// <summary>
