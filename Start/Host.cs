@@ -1,11 +1,12 @@
 // The host's part of the engine: the first scene's object, the frame loop, and the commands that
-// stand in for the screen and the touches (show, click, call, type, tap).
+// stand in for the screen and the touches (show, click, call, type, tap, drag, pinch).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using TouchScript.Gestures;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -15,10 +16,12 @@ namespace Start
 	public class Host
 	{
 		public const string Help =
-			"commands: frames N | seconds S | show [OBJECT] | click OBJECT | call TYPE.METHOD [ARG...] | type OBJECT TEXT | tap OBJECT [X Z] | quit\n" +
+			"commands: frames N | seconds S | show [OBJECT] | click OBJECT | call TYPE[[TEXT]].METHOD [ARG...] | type OBJECT TEXT | tap OBJECT [X Z] | drag OBJECT X Z | pinch OBJECT RATIO | quit\n" +
 			"tap touches the object, or the ground object at the world point (X, 0, Z).\n" +
+			"drag moves the object's pan gesture from the object to the ground point (X, 0, Z); pinch sends its scale gesture.\n" +
 			"type sets an input's text, or the text of an input's label where a screen reads the label.\n" +
-			"OBJECT is a name (the newest active object of that name) or a path of names separated by '/'.";
+			"OBJECT is a name (the newest active object of that name) or a path of names separated by '/'.\n" +
+			"A name may end in #N (the N-th of that name under the step before it) and in [TEXT] (one whose subtree shows TEXT).";
 
 		/// <summary>
 		/// Creates the first scene's object: GameRoot builds its UI root and opens the login screen.
@@ -40,7 +43,25 @@ namespace Start
 			string rest = words.Length > 1 ? words[1].Trim() : "";
 			int errors = FrameLoop.Errors.Count;
 			string output;
-			switch (words[0])
+			try
+			{
+				output = Command(words[0], rest);
+			}
+			catch (Exception e) when (e is ArgumentException || e is FormatException || e is InvalidCastException || e is IndexOutOfRangeException)
+			{
+				output = "cannot run: " + e.Message;
+			}
+			if (output == null)
+				return null;
+			if (FrameLoop.Errors.Count > errors)
+				output += (output.Length > 0 ? "\n" : "") + "(" + (FrameLoop.Errors.Count - errors) + " script error(s), see above)";
+			return output;
+		}
+
+		private string Command(string command, string rest)
+		{
+			string output;
+			switch (command)
 			{
 			case "frames":
 				FrameLoop.RunFrames(int.Parse(rest));
@@ -61,18 +82,21 @@ namespace Start
 				output = Call(rest) + Step();
 				break;
 			case "type":
-				string[] parts = rest.Split(' ', 2);
+				string[] parts = Split(rest, 2);
 				GameObject field = Find(parts[0]);
 				string text = parts.Length > 1 ? parts[1] : "";
 				UIInput input = field.GetComponent<UIInput>();
+				UILabel fieldLabel = field.GetComponent<UILabel>();
 				if (input != null)
 					input.value = text;
+				else if (fieldLabel != null)
+					fieldLabel.text = text;
 				else
-					field.GetComponent<UILabel>().text = text;
+					throw new ArgumentException(parts[0] + " has no input or label");
 				output = Step();
 				break;
 			case "tap":
-				string[] at = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+				string[] at = Split(rest, 3);
 				GameObject target = Find(at[0]);
 				Vector3 point = at.Length == 3
 					? new Vector3(float.Parse(at[1], CultureInfo.InvariantCulture), 0f, float.Parse(at[2], CultureInfo.InvariantCulture))
@@ -82,14 +106,76 @@ namespace Start
 				Gesture.TouchedPoint = null;
 				output = Step();
 				break;
+			case "drag":
+				string[] to = Split(rest, 3);
+				Drag(Find(to[0]), new Vector3(float.Parse(to[1], CultureInfo.InvariantCulture), 0f, float.Parse(to[2], CultureInfo.InvariantCulture)));
+				output = Step();
+				break;
+			case "pinch":
+				string[] pinch = Split(rest, 2);
+				ScaleGesture scale = Find(pinch[0]).GetComponent<ScaleGesture>();
+				if (scale == null)
+					throw new ArgumentException(pinch[0] + " has no scale gesture");
+				scale.SendScale(float.Parse(pinch[1], CultureInfo.InvariantCulture));
+				scale.SendEnd();
+				output = Step();
+				break;
 			case "quit":
 				return null;
 			default:
-				return "unknown command: " + words[0] + "\n" + Help;
+				return "unknown command: " + command + "\n" + Help;
 			}
-			if (FrameLoop.Errors.Count > errors)
-				output += (output.Length > 0 ? "\n" : "") + "(" + (FrameLoop.Errors.Count - errors) + " script error(s), see above)";
 			return output;
+		}
+
+		/// <summary>
+		/// A finger's drag: the object's pan gesture comes down on the object, moves to the screen point
+		/// of the ground point over a few frames, rests there and lifts.
+		/// </summary>
+		private static void Drag(GameObject target, Vector3 point)
+		{
+			Transform2DGestureBase pan = target.m_components.OfType<Transform2DGestureBase>().FirstOrDefault(g => !(g is ScaleGesture));
+			if (pan == null)
+				throw new ArgumentException(target.name + " has no pan gesture");
+			Vector2 from = ToScreen(target.transform.position), step = (ToScreen(point) - from) / 5f;
+			pan.SendStart(from);
+			for (int i = 0; i < 5; i++)
+			{
+				pan.SendMove(step);
+				FrameLoop.RunFrames(1);
+			}
+			// The finger rests a frame before it lifts: the ground does not drift on.
+			FrameLoop.RunFrames(1);
+			pan.SendEnd();
+		}
+
+		private static Vector2 ToScreen(Vector3 point)
+		{
+			return Gesture.FindCamera() == null ? new Vector2(point.x, point.z) : WorldToScreen(point);
+		}
+
+		/// <summary>
+		/// Splits a command's words at spaces (or a path at the separator), at most count words,
+		/// keeping a [TEXT] (which may hold spaces) within its word.
+		/// </summary>
+		private static string[] Split(string text, int count, char separator = ' ')
+		{
+			List<string> words = new List<string>();
+			int depth = 0, start = 0;
+			for (int i = 0; i <= text.Length; i++)
+			{
+				if (i < text.Length && (text[i] != separator || depth > 0 || words.Count == count - 1))
+				{
+					depth += text[i] == '[' ? 1 : text[i] == ']' ? -1 : 0;
+					continue;
+				}
+				if (i > start)
+					words.Add(text.Substring(start, i - start));
+				start = i + 1;
+			}
+			if (words.Count == 0)
+				throw new ArgumentException("an object is needed");
+			return words.ToArray();
 		}
 
 		private static string Step()
@@ -104,29 +190,70 @@ namespace Start
 			return new Vector2(p.x, p.y);
 		}
 
+		private static readonly Regex StepPattern = new Regex(@"^(?<name>[^\[#]*)(#(?<index>\d+))?(\[(?<text>.*)\])?$");
+
 		/// <summary>
-		/// The newest active object of that name, or the object at that path of names.
+		/// The newest active object of that name, or the object at that path of names; a name may end
+		/// in #N (the N-th active object of that name under the step before it, in child order) and in
+		/// [TEXT] (one whose subtree shows TEXT in a label's text or a sprite's name).
 		/// </summary>
 		public static GameObject Find(string name)
 		{
+			List<Match> path = new List<Match>();
+			foreach (string step in Split(name, int.MaxValue, '/'))
+				path.Add(StepPattern.Match(step));
 			List<GameObject> live = FrameLoop.LiveObjects();
-			string[] path = name.Split('/');
 			for (int i = live.Count - 1; i >= 0; i--)
 			{
 				GameObject go = live[i];
-				if (!IsActive(go) || go.name != path[path.Length - 1])
+				if (!IsActive(go))
 					continue;
 				Transform t = go.transform;
-				bool match = true;
-				for (int p = path.Length - 2; p >= 0 && match; p--)
+				bool match = Matches(t, path[path.Count - 1]);
+				for (int p = path.Count - 2; p >= 0 && match; p--)
 				{
 					t = t.parent;
-					match = t != null && t.name == path[p];
+					match = t != null && Matches(t, path[p]);
 				}
 				if (match)
 					return go;
 			}
 			throw new ArgumentException("no active object " + name);
+		}
+
+		private static bool Matches(Transform t, Match step)
+		{
+			if (t.name != step.Groups["name"].Value)
+				return false;
+			if (step.Groups["text"].Success && !Shows(t, step.Groups["text"].Value))
+				return false;
+			if (!step.Groups["index"].Success || t.parent == null)
+				return true;
+			int n = 0;
+			for (int i = 0; i < t.parent.childCount; i++)
+			{
+				Transform sibling = t.parent.GetChild(i);
+				if (sibling == t)
+					return n == int.Parse(step.Groups["index"].Value);
+				if (sibling.name == t.name && sibling.gameObject.activeSelf)
+					n++;
+			}
+			return false;
+		}
+
+		/// <summary>Whether a label's text or a sprite's name in the active subtree holds the text.</summary>
+		private static bool Shows(Transform t, string text)
+		{
+			if (!t.gameObject.activeSelf)
+				return false;
+			UILabel label = t.GetComponent<UILabel>();
+			UISprite sprite = t.GetComponent<UISprite>();
+			if ((label != null && label.text != null && label.text.Contains(text)) || (sprite != null && sprite.spriteName != null && sprite.spriteName.Contains(text)))
+				return true;
+			for (int i = 0; i < t.childCount; i++)
+				if (Shows(t.GetChild(i), text))
+					return true;
+			return false;
 		}
 
 		private static bool IsActive(GameObject go)
@@ -139,13 +266,21 @@ namespace Start
 
 		/// <summary>
 		/// Calls a public method of the newest live component of that type (as a prefab's button
-		/// wiring would), or a public static method of that type.
+		/// wiring would), of one whose object's subtree shows TEXT where the type ends in [TEXT], or a
+		/// public static method of that type.
 		/// </summary>
 		private static string Call(string text)
 		{
-			string[] words = text.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			string[] words = Split(text, int.MaxValue);
 			int dot = words[0].LastIndexOf('.');
-			string typeName = words[0].Substring(0, dot), methodName = words[0].Substring(dot + 1);
+			if (dot < words[0].LastIndexOf(']') || dot < 0)
+				throw new ArgumentException("TYPE.METHOD is needed");
+			string typeName = words[0].Substring(0, dot), methodName = words[0].Substring(dot + 1), shown = null;
+			if (typeName.EndsWith("]") && typeName.Contains('['))
+			{
+				shown = typeName.Substring(typeName.IndexOf('[') + 1).TrimEnd(']');
+				typeName = typeName.Substring(0, typeName.IndexOf('['));
+			}
 			string[] args = words.Skip(1).ToArray();
 			Type type = AssetManager.findType(typeName);
 			if (type == null)
@@ -153,7 +288,7 @@ namespace Start
 			object target = null;
 			List<GameObject> live = FrameLoop.LiveObjects();
 			for (int i = live.Count - 1; i >= 0 && target == null; i--)
-				if (IsActive(live[i]))
+				if (IsActive(live[i]) && (shown == null || Shows(live[i].transform, shown)))
 					target = live[i].GetComponent(type);
 			foreach (MethodInfo m in type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static))
 			{
@@ -161,7 +296,7 @@ namespace Start
 				if (m.Name != methodName || ps.Length < args.Length || ps.Skip(args.Length).Any(p => !p.IsOptional))
 					continue;
 				if (!m.IsStatic && target == null)
-					throw new ArgumentException("no live " + typeName);
+					throw new ArgumentException("no live " + typeName + (shown == null ? "" : " showing " + shown));
 				object[] values = new object[ps.Length];
 				for (int i = 0; i < ps.Length; i++)
 					values[i] = i < args.Length ? Convert.ChangeType(args[i], ps[i].ParameterType, CultureInfo.InvariantCulture) : ps[i].DefaultValue;

@@ -8,7 +8,7 @@ using TouchScript.Gestures;
 /// the buildings of the player's manor on the unit layer, the camera over the view point, selection,
 /// placing a new building on the 40 x 40 grid and moving one, the base HUD (ManorUI), and the depots
 /// and maps opened from the base. A blank scene has no SceneBackground and no geysers: the base then
-/// goes without the ground's gestures and the geyser models.
+/// lays its own ground, and goes without the geyser models.
 /// </summary>
 public class DynManorManager : MonoBehaviour, IManorManager
 {
@@ -109,12 +109,13 @@ public class DynManorManager : MonoBehaviour, IManorManager
 			focusCameraOnPoint(GameConstants.getPositionFromGrid(manor.width / 2f, 0, manor.height / 2f));
 		}
 
-		if (background != null)
+		if (background == null)
 		{
-			TapGesture tap = background.gameObject.AddComponent<TapGesture>();
-			tap.Tapped += onBackgroundTapped;
-			addViewGestures(background.gameObject);
+			background = SceneBackground.layGround(manor);
 		}
+		TapGesture tap = background.gameObject.AddComponent<TapGesture>();
+		tap.Tapped += onBackgroundTapped;
+		addViewGestures(background.gameObject);
 		addViewGestures(m_unitLayer.gameObject);
 
 		inited = true;

@@ -345,10 +345,7 @@ public class GameManager : MonoBehaviour, IGameManager
 		yield return null;
 		if (UnityEngine.Object.FindObjectOfType<SceneBackground>() == null)
 		{
-			GameObject ground = new GameObject("SceneBackground");
-			ground.AddComponent<SceneBackground>();
-			Manor manor = defendPlayerSiege.manor;
-			ground.transform.position = new Vector3(manor.width * GameConstants.MANOR_GRID_SIZE / 2f, 0, manor.height * GameConstants.MANOR_GRID_SIZE / 2f);
+			SceneBackground.layGround(defendPlayerSiege.manor);
 		}
 		ViewModeManorManager.createInstance();
 		ViewModeManorManager.getInstance().init(defendPlayerSiege);

@@ -6,8 +6,11 @@
 // Where the project ships a prefab description, Resources/Prefabs/NAME.json, the placeholder also holds the
 // scripts it names and the named children it lists:
 // { "components": ["TypeName", ...], "children": { "child/path": ["TypeName", ...], ... },
-//   "fields": { "field.subField": "child/path", "arrayField": ["child/a", "child/b"], "field": null } }
-// where "fields" points a serialized reference field (reached from the prefab's script through its
+//   "fields": { "field.subField": "child/path", "arrayField": ["child/a", "child/b"], "field": null },
+//   "events": { "field.eventList": "method" } }
+// where "events" adds to an event list (a button's onClick, a tween's onFinished...) reached from the prefab's script
+// through its fields (or a component of a GameObject's, by its type's name) a call of the script's method, as the
+// inspector wires it (private methods too); and "fields" points a serialized reference field (reached from the prefab's script through its
 // fields) at a child or children (for an asset field: a blank asset of that name), as the prefab's
 // wiring would, or leaves it empty (null) where the code sets it. Blank renderers hold one blank material.
 using System;
@@ -152,7 +155,22 @@ namespace UnityEngine
 		private static void Wire(GameObject prefab, Type type, JsonElement root)
 		{
 			JsonElement fields;
-			if (type == null || root.ValueKind == JsonValueKind.Undefined || !root.TryGetProperty("fields", out fields))
+			if (type == null || root.ValueKind == JsonValueKind.Undefined)
+				return;
+			if (root.TryGetProperty("events", out fields))
+				foreach (JsonProperty wire in fields.EnumerateObject())
+				{
+					object owner = prefab.GetComponent(type);
+					foreach (string name in wire.Name.Split('.'))
+					{
+						FieldInfo f = owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+						GameObject go = owner is Component ? ((Component)owner).gameObject : owner as GameObject;
+						owner = f != null ? f.GetValue(owner) : go.GetComponent(ComponentType(name)) ?? go.AddComponent(ComponentType(name));
+					}
+					IList list = (IList)owner;
+					list.Add(Activator.CreateInstance(list.GetType().GetGenericArguments()[0], prefab.GetComponent(type), wire.Value.GetString()));
+				}
+			if (!root.TryGetProperty("fields", out fields))
 				return;
 			foreach (JsonProperty wire in fields.EnumerateObject())
 			{

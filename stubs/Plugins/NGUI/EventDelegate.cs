@@ -24,6 +24,13 @@ public class EventDelegate
 		Set(call);
 	}
 
+	/// <summary>A callback on a script's method by name (public or not), as the inspector wires it.</summary>
+	public EventDelegate(MonoBehaviour target, string methodName)
+	{
+		mTarget = target;
+		mMethodName = methodName;
+	}
+
 	private void Set(Callback call)
 	{
 		mTarget = null;
