@@ -137,12 +137,16 @@ namespace Start
 			Transform2DGestureBase pan = target.m_components.OfType<Transform2DGestureBase>().FirstOrDefault(g => !(g is ScaleGesture));
 			if (pan == null)
 				throw new ArgumentException(target.name + " has no pan gesture");
-			Vector2 from = ToScreen(target.transform.position), step = (ToScreen(point) - from) / 5f;
+			// A finger moves a pixel or two at a time: the pan starts just past its threshold.
+			Vector2 from = ToScreen(target.transform.position);
+			int moves = 5 * Math.Max(1, (int)Math.Ceiling((ToScreen(point) - from).magnitude / 10f));
+			Vector2 step = (ToScreen(point) - from) / moves;
 			pan.SendStart(from);
-			for (int i = 0; i < 5; i++)
+			for (int i = 0; i < moves; i++)
 			{
 				pan.SendMove(step);
-				FrameLoop.RunFrames(1);
+				if (i % (moves / 5) == moves / 5 - 1)
+					FrameLoop.RunFrames(1);
 			}
 			// The finger rests a frame before it lifts: the ground does not drift on.
 			FrameLoop.RunFrames(1);

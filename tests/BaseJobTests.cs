@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using Xunit;
 
@@ -32,46 +31,10 @@ public class BaseJobTests
 		return null;
 	}
 
-	private static bool Active(dynamic go)
-	{
-		for (dynamic t = go.transform; t != null; t = t.parent)
-			if (!t.gameObject.activeSelf)
-				return false;
-		return true;
-	}
-
-	/// <summary>
-	/// Clicks the building widget's button of that label (its buttons share one name), as the
-	/// start's click does, and lets the widget settle.
-	/// </summary>
+	/// <summary>Clicks the building widget's button of that label (its buttons share one name) and lets the widget settle.</summary>
 	private static void Button(Session s, string label)
 	{
-		Type uiLabel = s.Type("Plugins", "UILabel");
-		foreach (dynamic go in (IEnumerable)s.Type("UnityEngine", "UnityEngine.FrameLoop").GetMethod("LiveObjects").Invoke(null, null))
-		{
-			if (go.name == "NormalButton(Clone)" && Active(go) && go.transform.Find("label").GetComponent(uiLabel).text == label)
-			{
-				go.SendMessage("OnClick", null);
-				s.Run("frames 30");
-				return;
-			}
-		}
-		throw new ArgumentException("no button " + label);
-	}
-
-	/// <summary>
-	/// Drags the selected building to a cell and lets it go. The start sends no drag (and the blank
-	/// scene has no ground for the drag's ray), so the cell is set as the drag sets it, then the drag ends.
-	/// </summary>
-	private static void Drag(Session s, int x, int z)
-	{
-		dynamic manager = s.Type("Game", "ManorManager").GetMethod("getInstance").Invoke(null, null);
-		dynamic building = manager.getSelectedBuilding();
-		building.tempBuildingPosX = x;
-		building.tempBuildingPosZ = z;
-		building.restorePosition();
-		manager.onPanComplete(null, EventArgs.Empty);
-		s.Run("frames 5");
+		s.Script("click NormalButton(Clone)[" + label + "]\nframes 30");
 	}
 
 	[Fact]
@@ -137,11 +100,10 @@ public class BaseJobTests
 		{
 			s.Script(Login + "\ncall ManorUI.onOpenCreate\nframes 10\nclick defendIcon\nframes 10");
 			Assert.Contains("buildingName text=\"Laser Tower\"", s.Run("show BuildingConfigPanel(Clone)"));
-			// The new tower starts under the view point, on the command center.
+			// The new tower starts under the view point, on the command center; a drag puts it on cell (5, 25).
 			s.Script("click BuildingConfigIcon(Clone)\nframes 10\nclick createOkButton\nframes 5");
 			Assert.Contains("The building can not be built here!", s.Run("show tip"));
-			Drag(s, 5, 25);
-			s.Script("click createOkButton\nframes 10");
+			s.Script("drag LaserTower(Clone) 13.75 66.25\nframes 5\nclick createOkButton\nframes 10");
 			Dictionary<string, object> tower = null;
 			foreach (Dictionary<string, object> b in (List<object>)((Dictionary<string, object>)Demo(s)["manor"])["buildings"])
 				if ((int)b["x"] == 5 && (int)b["y"] == 25)
@@ -158,7 +120,12 @@ public class BaseJobTests
 	{
 		using (Session s = new Session())
 		{
-			s.Script(Login + "\ntap ResearchInstitute(Clone)\nframes 30");
+			// The laser tower is dragged to cell (2, 10) (a building window turns the base's camera off).
+			s.Script(Login + "\ntap LaserTower(Clone)\nframes 30\ndrag LaserTower(Clone) 6.25 26.25\nframes 5");
+			Assert.Equal(2, (int)Building(s, "BC_LASER_TOWER")["x"]);
+			Assert.Equal(10, (int)Building(s, "BC_LASER_TOWER")["y"]);
+
+			s.Script("tap ResearchInstitute(Clone)\nframes 30");
 			Button(s, "Upgrade");
 			s.Script("click upgradeButton\nframes 30");
 			Assert.Equal(2, (int)Building(s, "BC_RESEARCH_INSTITUTE")["status"]);
@@ -184,10 +151,6 @@ public class BaseJobTests
 			Assert.Equal(3, (int)Building(s, "BC_COMMAND_CENTER")["level"]);
 			Assert.Equal(3, Value(s, "scvFree"));
 
-			s.Script("tap LaserTower(Clone)\nframes 30");
-			Drag(s, 2, 10);
-			Assert.Equal(2, (int)Building(s, "BC_LASER_TOWER")["x"]);
-			Assert.Equal(10, (int)Building(s, "BC_LASER_TOWER")["y"]);
 			// The rock's 100 crystal are missing too: a diamond buys them; removing it gives 5.
 			s.Script("tap ShiTou(Clone)\nframes 30");
 			Button(s, "Remove");

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 using GameServer;
 using Xunit;
 
@@ -20,24 +19,6 @@ public class MechJobTests
 		return s;
 	}
 
-	/// <summary>
-	/// Clicks the n-th (in creation order) active object of that name, as a touch on one of several
-	/// alike icons would (the start's click takes the newest).
-	/// </summary>
-	private static void ClickNth(Session s, string name, int n)
-	{
-		foreach (object go in (IList)s.Type("UnityEngine", "UnityEngine.FrameLoop").GetMethod("LiveObjects").Invoke(null, null))
-		{
-			bool active = (bool)go.GetType().GetProperty("activeInHierarchy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(go);
-			if (!active || (string)go.GetType().GetProperty("name").GetValue(go) != name || n-- > 0)
-				continue;
-			go.GetType().GetMethod("SendMessage").Invoke(go, new object[] { "OnClick", null });
-			s.Run("frames 5");
-			return;
-		}
-		throw new ArgumentException("no " + name);
-	}
-
 	[Fact]
 	public void TheDepotListsMechasAndPlansBuildsOneFromItsPlansAndShowsIt()
 	{
@@ -47,7 +28,7 @@ public class MechJobTests
 			string depot = s.Run("show WeaponsDepotUI(Clone)");
 			Assert.Contains("Warhound I[-]", depot);
 			Assert.Contains("processLabel text=\"10/10\"", depot);
-			ClickNth(s, "MechPane(Clone)", 3);
+			s.Script("click grid4/MechPane(Clone)[Hornet]\nframes 5");
 			Assert.Contains("acname text=\"Hornet\"", s.Run("show AccessoryBuild"));
 			s.Script("call AccessoryBuild.buildAccessory\nframes 10");
 			string info = s.Run("show WeaponInfo(Clone)");
@@ -64,7 +45,7 @@ public class MechJobTests
 		using (Session s = LoggedIn())
 		{
 			s.Script("call ManorUI.onMechButtonClick\nframes 5");
-			ClickNth(s, "MechPane(Clone)", 0);
+			s.Script("click grid1/MechPane(Clone)[Warhound]\nframes 5");
 			s.Script("call WeaponInfo.shengji\nframes 90");
 			Assert.Contains("LV-3", s.Run("show WeaponInfo(Clone)/mechLevel"));
 			Assert.Contains("Count text=\"2400/300\"", s.Run("show WeaponInfo(Clone)/materialPos"));
@@ -94,7 +75,7 @@ public class MechJobTests
 		{
 			s.Script("call ManorUI.onHeroButtonClick\nframes 5\ncall HeroInfoUI.levelUp\nframes 3");
 			Assert.Contains("levelLabel text=\"2\"", s.Run("show HeroInfoUI(Clone)/levelLabel"));
-			ClickNth(s, "HeroIcon(Clone)", 2);
+			s.Script("click HeroIcon(Clone)[hero_nova]\nframes 5");
 			Assert.Contains("12/10", s.Run("show HeroInfoUI(Clone)/stonesliderLabel"));
 			s.Script("call HeroInfoUI.breakthrough\nframes 3");
 			Assert.Contains("2/20", s.Run("show HeroInfoUI(Clone)/stonesliderLabel"));
@@ -102,7 +83,7 @@ public class MechJobTests
 			Assert.Contains("levelLabel text=\"LV 2\"", s.Run("show MechSkillUI(Clone)/FR/infoBG"));
 
 			s.Script("call MechSkillUI.fanhui\ncall HeroInfoUI.goBack\nframes 2\ncall ManorUI.onMechButtonClick\nframes 5");
-			ClickNth(s, "MechPane(Clone)", 1);
+			s.Script("click grid1/MechPane(Clone)[Raptor]\nframes 5");
 			s.Script("click heropos/HeroIcon(Clone)\nframes 5");
 			Assert.Contains("Orion", s.Run("show HeroInfoUI(Clone)/nameLabel"));
 			s.Script("call HeroInfoUI.selectHero\nframes 5");
@@ -117,14 +98,14 @@ public class MechJobTests
 		using (Session s = LoggedIn())
 		{
 			s.Script("call ManorUI.onPackageUIButton\nframes 5\ncall PackageUI.onAccessoryButton\nframes 2");
-			ClickNth(s, "MaterialIcon(Clone)", 0);
+			s.Script("click MaterialIcon(Clone)#0\nframes 5");
 			s.Script("call CommonTip.onConfirmButtonClick\nframes 5");
 			string plans = s.Run("show PackageUI(Clone)/grid");
 			Assert.Contains("sprite=MAT_BP_FRAGMENT\n    mechSprite sprite=Matbpfragment\n    Count text=\"2\"", plans);
 			Assert.Contains("sprite=MAT_BP_HORNET\n    mechSprite sprite=Matbphornet\n    Count text=\"11\"", plans);
 
 			s.Script("call PackageUI.fanhui\ncall ManorUI.onMechButtonClick\nframes 5");
-			ClickNth(s, "MechPane(Clone)", 4);
+			s.Script("click grid4/MechPane(Clone)[Raptor]\nframes 5");
 			string where = s.Run("show PathwayUI(Clone)");
 			Assert.Contains("nameLabel text=\"Raptor Plan\"", where);
 			Assert.Contains("numLabel text=\"(3/8)\"", where);
@@ -141,57 +122,38 @@ public class MechJobTests
 	[Fact]
 	public void ArmyPresetsAreKeptForTheNextChoiceAndTheStarShipTeamIsSent()
 	{
+		using (Session s = new Session())
+		{
+			// The alliance star ship's team (MechTeamUI's "my team", from the guild screen) goes to the
+			// server: ace, leader of the Silver Comets, sends the Raptor.
+			s.Script("type userNameInput ace\ntype passWordInput ace\ncall LoginUI.onLoginButtonClick\nframes 30\ncall MissionAwardUI.removeUIWithoutTween");
+			s.Script("call ManorUI.onAllianceButtonClick\nframes 10\ncall AllianceInfoUI.onClickMechTeamButton\nframes 10\ncall MechTeamUI.onClickmyTeam\nframes 10");
+			s.Script("click storedMechListView/grid/ArmorIcon(Clone)#1\nframes 3\nclick confirmButton\nframes 3\ncall CommonTip.onConfirmButtonClick\nframes 20");
+			Dictionary<string, object> army = (Dictionary<string, object>)s.Server.State.FindAccount("ace").Player["starShipArmy"];
+			Assert.Equal(Pref(s, "CargoShipAttackShipID"), Obj.GetDouble((Dictionary<string, object>)((IList)army["mechList"])[0], "id") + ",");
+			Assert.Contains("playerName text=\"Ace\"", s.Run("show MechTeamUI(Clone)"));
+		}
 		using (Session s = LoggedIn())
 		{
-			// The star ship's team (MechTeamUI's "my team") goes to the server.
-			s.Script("call UIUtil.createComponentUI MechTeamUI\nframes 3\ncall MechTeamUI.onClickmyTeam\nframes 5");
-			ClickNth(s, "ArmorIcon(Clone)", 1);
-			Confirm(s);
-			s.Script("call CommonTip.onConfirmButtonClick\nframes 5\ncall MechTeamUI.fanhui\nframes 2");
-			Assert.Equal("7011,", Pref(s, "CargoShipAttackShipID"));
-			Dictionary<string, object> army = (Dictionary<string, object>)s.Server.State.FindAccount("demo").Player["starShipArmy"];
-			Assert.Equal(7011.0, Obj.GetDouble((Dictionary<string, object>)((IList)army["mechList"])[0], "id"));
-
 			// A campaign's army: the Warhound and a soldier, confirmed (as the screen's confirm button,
 			// wired in its prefab, does), then not sent; the next choice starts from them.
 			s.Script("call ManorUI.onCampaignButtonClick\nframes 10");
-			ClickNth(s, "CampaignMapIcon(Clone)", 0);
-			s.Script("call GameLevelUI.ShowArmyChoiceUI attack\nframes 10");
-			ClickNth(s, "ArmorIcon(Clone)", 0);
-			ClickNth(s, "SimpleSoldierIcon(Clone)", 0);
-			Confirm(s);
+			s.Script("click iconPanel/CampaignMapIcon(Clone)#0\nframes 5");
+			s.Script("click attackButton\nframes 10");
+			s.Script("click storedMechListView/grid/ArmorIcon(Clone)#0\nframes 5");
+			s.Script("click storedSoldierListView/grid/SimpleSoldierIcon(Clone)#0\nframes 5");
+			s.Script("click confirmButton\nframes 2");
 			s.Script("call CommonTip.onCancelButtonClick\ncall ArmyChoiceUI.RemoveUI\nframes 2");
 			Assert.Equal("7001,", Pref(s, "PVEAttackMechID"));
-			s.Script("call GameLevelUI.ShowArmyChoiceUI attack\nframes 10");
+			s.Script("click attackButton\nframes 10");
 			string chosen = s.Run("show ArmyChoiceUI(Clone)/selectWidgetNormal");
 			Assert.Contains("ArmorSprite sprite=Warhound", chosen);
 			Assert.Contains("souldier sprite=Marine", chosen);
 		}
 	}
 
-	/// <summary>The army choice's confirm button (its handler is wired in the prefab).</summary>
-	private static void Confirm(Session s)
-	{
-		Type choice = s.Type("Game", "ArmyChoiceUI");
-		choice.GetMethod("onClickConfirmBtn", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(UnityObject(s, choice), null);
-		s.Run("frames 2");
-	}
-
 	private static string Pref(Session s, string key)
 	{
 		return (string)s.Type("UnityEngine", "UnityEngine.PlayerPrefs").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { key });
-	}
-
-	/// <summary>The newest live component of that client type.</summary>
-	private static object UnityObject(Session s, Type type)
-	{
-		IList live = (IList)s.Type("UnityEngine", "UnityEngine.FrameLoop").GetMethod("LiveObjects").Invoke(null, null);
-		for (int i = live.Count - 1; i >= 0; i--)
-		{
-			object c = live[i].GetType().GetMethod("GetComponent", new[] { typeof(Type) }).Invoke(live[i], new object[] { type });
-			if (c != null && !c.Equals(null))
-				return c;
-		}
-		throw new ArgumentException("no " + type.Name);
 	}
 }

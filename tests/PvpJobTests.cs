@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using GameServer;
 using Xunit;
 
@@ -18,38 +17,14 @@ public class PvpJobTests
 		return s.Server.State.FindAccount("ace").Player;
 	}
 
-	private static dynamic Find(Session s, string path)
-	{
-		return s.Type("Start", "Start.Host").GetMethod("Find").Invoke(null, new object[] { path });
-	}
-
-	/// <summary>A row of a list: the nth child of the object, clicked.</summary>
-	private static void ClickChild(Session s, string path, int n)
-	{
-		Find(s, path).transform.GetChild(n).gameObject.SendMessage("OnClick", null);
-		s.Run("frames 5");
-	}
-
-	/// <summary>A handler a prefab wires to the nth child of the object (its button's list).</summary>
-	private static void CallChild(Session s, string path, int n, string type, string method)
-	{
-		Type t = s.Type("Game", type);
-		object component = Find(s, path).transform.GetChild(n).gameObject.GetComponent(t);
-		t.GetMethod(method).Invoke(component, null);
-		s.Run("frames 5");
-	}
-
-	/// <summary>Picks the nth mechas (and soldiers) of the army choice and confirms, as its confirm button does.</summary>
+	/// <summary>Picks the nth mechas (and the first soldier) of the army choice and confirms.</summary>
 	private static void ChooseArmy(Session s, int[] mechs, bool soldier = false)
 	{
 		foreach (int n in mechs)
-			ClickChild(s, "ArmyChoiceUI(Clone)/storedMechListView/grid", n);
+			s.Script("click ArmyChoiceUI(Clone)/storedMechListView/grid/ArmorIcon(Clone)#" + n + "\nframes 5");
 		if (soldier)
-			ClickChild(s, "ArmyChoiceUI(Clone)/storedSoldierListView/grid", 0);
-		Type choice = s.Type("Game", "ArmyChoiceUI");
-		object ui = Find(s, "ArmyChoiceUI(Clone)").GetComponent(choice);
-		choice.GetMethod("onClickConfirmBtn", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ui, null);
-		s.Run("frames 2");
+			s.Script("click ArmyChoiceUI(Clone)/storedSoldierListView/grid/SimpleSoldierIcon(Clone)#0\nframes 5");
+		s.Script("click confirmButton\nframes 2");
 		if (s.Run("show tip").Contains("CommonTip"))
 			s.Run("call CommonTip.onConfirmButtonClick");
 		s.Run("frames 20");
@@ -178,7 +153,7 @@ public class PvpJobTests
 			s.Script(Login + "\ncall ManorUI.onPVPClick\nframes 5\nclick scrollView/cardChallenge\nframes 10");
 			Assert.Contains("Remaining times for today:2", s.Run("show YuanZhengMapUI(Clone)/labelRTRemain"));
 			// The first stage (after the 16 places and the arrow); Ozzy's army.
-			CallChild(s, "YuanZhengMapUI(Clone)/bg", 17, "YuanZhengStageIcon", "onClick");
+			s.Script("click bg/YuanZhengStageIcon(Clone)#0\nframes 5");
 			Assert.Contains("playerNameLabel text=\"Ozzy\"", s.Run("show YuanZhengOppoInfoUI(Clone)"));
 
 			// The Raptor alone loses, and is out; the opponent's Warhound keeps its wounds.
@@ -187,7 +162,7 @@ public class PvpJobTests
 			Assert.Contains("loseWidget", s.FightToTheEnd());
 			s.Script("call DropListPane.exitBattle\nframes 30");
 			Assert.Equal(0.0, Obj.GetDouble(Obj.GetObj(Ace(s), "expeditionHp"), "7011"));
-			CallChild(s, "YuanZhengMapUI(Clone)/bg", 17, "YuanZhengStageIcon", "onClick");
+			s.Script("click bg/YuanZhengStageIcon(Clone)#0\nframes 5");
 			string oppo = s.Run("show YuanZhengOppoInfoUI(Clone)/mechListGrid");
 			Assert.Contains("disableMask", oppo);
 			string infos = Obj.GetString(Obj.GetObj(Ace(s), "burningExpedition"), "opponInfos");
@@ -197,7 +172,7 @@ public class PvpJobTests
 			ChooseArmy(s, new[] { 0 });
 			Assert.Contains("winWidget", s.FightToTheEnd());
 			s.Script("call DropListPane.exitBattle\nframes 30");
-			CallChild(s, "YuanZhengMapUI(Clone)/bg", 18, "YuanZhengChestIcon", "onClick");
+			s.Script("click bg/YuanZhengChestIcon(Clone)#0\nframes 5");
 			s.Run("frames 60");
 			Assert.Contains("BuringExpeditionTokenAttributeIcon", s.Run("show MissionAwardUI(Clone)"));
 			Assert.Equal(20, Ace(s)["burningExpeditionToken"]);

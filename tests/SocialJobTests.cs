@@ -15,18 +15,6 @@ public class SocialJobTests
 	}
 
 	/// <summary>
-	/// Types into a field the screen reads from its UILabel: the input stand-in keeps typed text in
-	/// its own value and never writes the label, so the label is set as typing would.
-	/// </summary>
-	private static void TypeLabel(Session s, string path, string text)
-	{
-		object go = s.Type("Start", "Start.Host").GetMethod("Find").Invoke(null, new object[] { path });
-		Type label = s.Type("Plugins", "UILabel");
-		object component = go.GetType().GetMethod("GetComponent", new[] { typeof(Type) }).Invoke(go, new object[] { label });
-		label.GetProperty("text").SetValue(component, text);
-	}
-
-	/// <summary>
 	/// A button of the alliance screen itself: `call` takes the newest AllianceInfoUI, and each member
 	/// row's placeholder holds a blank one in its infoUI field.
 	/// </summary>
@@ -49,7 +37,7 @@ public class SocialJobTests
 			string list = s.Run("show SelectAllianceUI(Clone)/grid");
 			Assert.Contains("alliancename text=\"Closed Ring\"", list);
 			Assert.Contains("alliancename text=\"Star Wolves\"", list);
-			TypeLabel(s, "selectNumber", "1001");
+			s.Run("type selectNumber 1001");
 			s.Script("call SelectAllianceUI.selectAllianceButton\nframes 5\nclick AllianceIcon(Clone)\nframes 5");
 			Assert.Contains("Hold the line", s.Run("show SelectAllianceUI(Clone)/rightInfo"));
 			s.Script("call SelectAllianceUI.joinButton\nframes 5");
@@ -73,7 +61,7 @@ public class SocialJobTests
 			s.Script("call ManorUI.onAllianceButtonClick\nframes 5\ncall SelectAllianceUI.createButton\ncall SelectAllianceUI.quedingButton\nframes 2");
 			Assert.Contains("Guild name blank, unable to create!", s.Run("show tip"));
 			s.Script("call InfoTip.cb");
-			TypeLabel(s, "SelectAllianceUI(Clone)/inputname", "Nova Guard");
+			s.Run("type SelectAllianceUI(Clone)/inputname Nova Guard");
 			s.Script("call SelectAllianceUI.quedingButton\nframes 5");
 			string info = s.Run("show Panel/AllianceInfoUI(Clone)");
 			Assert.Contains("alliancename text=\"Nova Guard\"", info);
@@ -143,7 +131,7 @@ public class SocialJobTests
 		{
 			LogIn(s, "zed");
 			s.Script("call ManorUI.onAllianceButtonClick\nframes 5\ncall SelectAllianceUI.createButton");
-			TypeLabel(s, "SelectAllianceUI(Clone)/inputname", "Nova Guard");
+			s.Run("type SelectAllianceUI(Clone)/inputname Nova Guard");
 			s.Script("call SelectAllianceUI.quedingButton\nframes 5\ncall UIUtil.removeAllUI\ncall ChatWidget.openChatWindow\nframes 2");
 			s.Script("call ChatWindow.onClickTabBtnSide\nframes 2");
 			Assert.Contains("Please join a Camp first", s.Run("show tip"));
