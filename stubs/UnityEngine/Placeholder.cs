@@ -7,12 +7,14 @@
 // scripts it names and the named children it lists:
 // { "components": ["TypeName", ...], "children": { "child/path": ["TypeName", ...], ... },
 //   "fields": { "field.subField": "child/path", "arrayField": ["child/a", "child/b"], "field": null },
-//   "events": { "field.eventList": "method" } }
+//   "events": { "field.eventList": "method" }, "inactive": ["child/path", ...] }
 // where "events" adds to an event list (a button's onClick, a tween's onFinished...) reached from the prefab's script
-// through its fields (or a component of a GameObject's, by its type's name) a call of the script's method, as the
-// inspector wires it (private methods too); and "fields" points a serialized reference field (reached from the prefab's script through its
-// fields) at a child or children (for an asset field: a blank asset of that name), as the prefab's
-// wiring would, or leaves it empty (null) where the code sets it. Blank renderers hold one blank material.
+// through its fields (or a component of a GameObject's, by its type's name, or a child by its name) a call of the
+// script's method, as the inspector wires it (private methods too); "fields" points a serialized reference field
+// (reached from the prefab's script through its fields) at a child or children (for an asset field: a blank asset
+// of that name; a GameObject field that names no child: the prefab of that name), as the prefab's wiring would, in
+// place of its blank child, or leaves it empty (null) where the code sets it; "inactive" lists the children the
+// prefab starts hidden. Blank renderers hold one blank material.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -51,6 +53,10 @@ namespace UnityEngine
 					if (r.sharedMaterial == null)
 						r.sharedMaterial = new Material();
 				Wire(prefab, type, description);
+				JsonElement hidden;
+				if (description.ValueKind != JsonValueKind.Undefined && description.TryGetProperty("inactive", out hidden))
+					foreach (JsonElement path in hidden.EnumerateArray())
+						prefab.transform.Find(path.GetString()).gameObject.SetActive(false);
 			}
 			finally
 			{
@@ -165,7 +171,8 @@ namespace UnityEngine
 					{
 						FieldInfo f = owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 						GameObject go = owner is Component ? ((Component)owner).gameObject : owner as GameObject;
-						owner = f != null ? f.GetValue(owner) : go.GetComponent(ComponentType(name)) ?? go.AddComponent(ComponentType(name));
+						Type part = ComponentType(name);
+						owner = f != null ? f.GetValue(owner) : part == null ? go.transform.Find(name).gameObject : go.GetComponent(part) ?? go.AddComponent(part);
 					}
 					IList list = (IList)owner;
 					list.Add(Activator.CreateInstance(list.GetType().GetGenericArguments()[0], prefab.GetComponent(type), wire.Value.GetString()));
@@ -179,24 +186,23 @@ namespace UnityEngine
 				for (int i = 0; i < path.Length - 1; i++)
 					owner = owner.GetType().GetField(path[i]).GetValue(owner);
 				FieldInfo f = owner.GetType().GetField(path[path.Length - 1]);
-				if (wire.Value.ValueKind == JsonValueKind.Null)
-				{
-					Transform blank = ((Component)owner).transform.Find(f.Name);
-					if (blank != null)
-						FrameLoop.DestroyNow(blank.gameObject);
-					f.SetValue(owner, null);
-				}
-				else if (wire.Value.ValueKind == JsonValueKind.Array)
+				object value = null;
+				if (wire.Value.ValueKind == JsonValueKind.Array)
 				{
 					Type element = f.FieldType.GetElementType();
 					JsonElement[] items = wire.Value.EnumerateArray().ToArray();
 					Array array = Array.CreateInstance(element, items.Length);
 					for (int i = 0; i < items.Length; i++)
 						array.SetValue(Part(prefab, items[i].GetString(), element), i);
-					f.SetValue(owner, array);
+					value = array;
 				}
-				else
-					f.SetValue(owner, Part(prefab, wire.Value.GetString(), f.FieldType));
+				else if (wire.Value.ValueKind != JsonValueKind.Null)
+					value = Part(prefab, wire.Value.GetString(), f.FieldType);
+				Transform blank = ((Component)owner).transform.Find(f.Name);
+				GameObject target = value is Component ? ((Component)value).gameObject : value as GameObject;
+				if (blank != null && blank.gameObject != target)
+					FrameLoop.DestroyNow(blank.gameObject);
+				f.SetValue(owner, value);
 			}
 		}
 
@@ -210,7 +216,8 @@ namespace UnityEngine
 				blank.name = childPath;
 				return blank;
 			}
-			GameObject target = prefab.transform.Find(childPath).gameObject;
+			Transform child = prefab.transform.Find(childPath);
+			GameObject target = child != null ? child.gameObject : Prefab(childPath);
 			if (type == typeof(GameObject))
 				return target;
 			if (type == typeof(Transform))

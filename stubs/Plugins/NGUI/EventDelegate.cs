@@ -80,20 +80,29 @@ public class EventDelegate
 			Debug.LogWarning("EventDelegate: " + mTarget.GetType().Name + " has no method " + mMethodName + "()");
 			return null;
 		}
-		mCached = (Callback)Delegate.CreateDelegate(typeof(Callback), mTarget, method);
+		MonoBehaviour target = mTarget;
+		int count = method.GetParameters().Length;
+		mCached = count == 0 ? (Callback)Delegate.CreateDelegate(typeof(Callback), mTarget, method) : () => method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, new object[count], null);
 		mCachedFor = mTarget;
 		return mCached;
 	}
 
+	/// <summary>The void method of that name, one with no parameters first; a method's parameters that the
+	/// inspector left unset are passed as null.</summary>
 	private static MethodInfo FindMethod(Type type, string name)
 	{
+		MethodInfo withParameters = null;
 		for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
 		{
 			foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				if (m.Name == name && m.ReturnType == typeof(void) && m.GetParameters().Length == 0 && !m.IsGenericMethodDefinition)
-					return m;
+				if (m.Name == name && m.ReturnType == typeof(void) && !m.IsGenericMethodDefinition)
+				{
+					if (m.GetParameters().Length == 0)
+						return m;
+					withParameters = withParameters ?? m;
+				}
 		}
-		return null;
+		return withParameters;
 	}
 
 	/// <summary>Runs the callback; false when there is nothing to run (no callback, or its script was destroyed).</summary>
