@@ -40,6 +40,9 @@ public class BattleJobTests
 			Assert.Contains("money text=\"0\"", lost);
 			Assert.Contains("DefeatTipsUI", s.Run("show"));
 			Assert.Equal(0, Stars(s));
+			// The defeat tips' research button leads back to the base, to the building techs.
+			s.Script("click upgradeTechButton\nframes 20");
+			Assert.Contains("ScienceTechPanel(Clone)", s.Run("show"));
 		}
 	}
 

@@ -55,18 +55,18 @@ public class CampaignJobTests
 			Demo(s)["sweepTicket"] = 1;
 			s.Script(Login + "\ncall ManorUI.onCampaignButtonClick\nframes 10\nclick CampaignMapIcon(Clone)\nframes 10");
 			Assert.Contains("CampaignName text=\"Supply Depot\"", s.Run("show GameLevelUI(Clone)"));
-			s.Script("call GameLevelUI.reshButtonOnclick RushButton\nframes 20");
+			s.Script("click RushButton\nframes 20");
 			Assert.Contains("rushname text=\"Battle 1\"", s.Run("show ShowRushCampaignUI(Clone)"));
 			Assert.Contains("text=\"9\"", s.Run("show rushTimesLabel"));
-			s.Script("call GameLevelUI.reshButtonOnclick RushTimesButton\nframes 5");
+			s.Script("click RushTimesButton\nframes 5");
 			Assert.Contains("cost [ff00ff]9 Diamond[-] to buy 9", s.Run("show tip"));
 			s.Script("call CommonTip.onConfirmButtonClick\nframes 10");
 			Assert.Contains("text=\"0\"", s.Run("show rushTimesLabel"));
-			s.Script("call GameLevelUI.reshButtonOnclick BuyButton\nframes 10");
+			s.Script("click BuyButton\nframes 10");
 			Assert.Contains("text=\"10\"", s.Run("show rushTimesLabel"));
 			Assert.Equal(80 - 9 - 20, Demo(s)["token"]);
 			Assert.Equal(54 - 10 * 5, Demo(s)["stamina"]);
-			s.Script("call GameLevelUI.reshButtonOnclick RushButton\nframes 5");
+			s.Script("click RushButton\nframes 5");
 			Assert.Contains("to buy[ffff00] 120 Stamina", s.Run("show tip"));
 			Assert.Equal(0, s.ScriptErrors);
 		}

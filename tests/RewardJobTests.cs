@@ -42,7 +42,11 @@ public class RewardJobTests
 		using (Session s = new Session())
 		{
 			Demo(s)["loginDays"] = 7;
-			s.Script(Login + "\ncall ManorUI.onClickQianDaoButton\nframes 5\ncall SignUI.qiandaoButton\nframes 5");
+			s.Script(Login);
+			Assert.DoesNotContain("redPoint", s.Run("show diandaobutton"));
+			s.Script("call ManorUI.onClickQianDaoButton\nframes 5");
+			Assert.Contains("redPoint", s.Run("show diandaobutton"));
+			s.Script("call SignUI.qiandaoButton\nframes 5");
 			Assert.Contains("Signed Days: 1", s.Run("show label31"));
 			s.Script("call SignUI.buqianButton\nframes 5");
 			Assert.Contains("Signed Days: 2", s.Run("show label31"));
@@ -145,8 +149,12 @@ public class RewardJobTests
 			s.Script("call UIUtil.createComponentUI MoneyUI\nframes 5");
 			int players = s.Server.State.Accounts.FindAll(a => a.Player != null).Count;
 			Assert.Contains("Total role [ffff00]" + players + "[-]", s.Run("show MoneyUI(Clone)"));
-			s.Script("call LogDisplay.DebugLog ready\nframes 1");
-			Assert.Contains("LogDisplay", s.Run("show setLogWindowActive(Clone)"));
+			s.Script("call LogDisplay.DebugLog ready\ncall LogDisplay.InfoLog steady\nframes 1");
+			string log = s.Run("show setLogWindowActive(Clone)");
+			Assert.Contains("Debug : ready", log);
+			Assert.Contains("Info : steady", log);
+			s.Script("call LogDisplay.JustInfo");
+			Assert.DoesNotContain("Debug : ready", s.Run("show setLogWindowActive(Clone)"));
 			s.Script(Login);
 			Assert.Contains("cheatButton", s.Run("show ManorUI(Clone)"));
 			System.Collections.Generic.List<object> mechs = (System.Collections.Generic.List<object>)s.Server.State.FindAccount("demo").Player["mechs"];
