@@ -88,8 +88,6 @@ public class DynManorManager : MonoBehaviour, IManorManager
 		manor = DataStore.currentPlayer.manor;
 		status = ManorStatus.NORMAL;
 		mui = UIUtil.createComponentUI("ManorUI") as ManorUI;
-		// The campaign map is a screen of its own, with its own widget: the HUD's stays hidden.
-		mui.cpgMapWidget.gameObject.SetActive(false);
 		defCpgIcon = UIUtil.createComponentUI("DefendCpgEntrance", GameRoot.screen) as DefendCpgEntrance;
 		geyserArray = ManorGeyser.getGeysers();
 

@@ -58,7 +58,9 @@ public class BattleJobTests
 			string fight = s.Run("call DynBattleManager.getTotalFrames") + " stars " + Stars(s);
 
 			s.Script("call DropListPane.exitBattle\nframes 10\ncall GameManager.doReplayBattle\nframes 5");
-			Assert.Contains("replayUI", s.Run("show BattleUI(Clone)"));
+			string hud = s.Run("show BattleUI(Clone)");
+			Assert.Contains("replayUI", hud);
+			Assert.DoesNotContain("menuBtn", hud);
 			string replay = s.FightToTheEnd();
 			Assert.Contains("winWidget", replay);
 			Assert.Equal(fight, s.Run("call DynBattleManager.getTotalFrames") + " stars " + Stars(s));

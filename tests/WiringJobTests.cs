@@ -69,6 +69,23 @@ public class WiringJobTests
 	}
 
 	[Fact]
+	public void ADefenceLogOffersARevengeOnlyWhileItsRecordAllowsOne()
+	{
+		using (Session s = new Session())
+		{
+			string open = "call ManorUI.onEmailButtonClick\nframes 5\ncall EmailPanel.DefenseBattleLogButtonOnClick\nframes 5";
+			s.Script(Login("demo") + "\n" + open);
+			Assert.Contains("revengeButton", s.Run("show EmailPanel(Clone)/mailItemList"));
+			Dictionary<string, object> mail = (Dictionary<string, object>)Obj.GetList(s.Server.State.FindAccount("demo").Player, "defencePlunderMails")[0];
+			Obj.GetObj(mail, "campaignRecord")["revengeAble"] = false;
+			s.Script("call EmailPanel.fanhui\nframes 5\n" + open);
+			string log = s.Run("show EmailPanel(Clone)/mailItemList");
+			Assert.Contains("opponentName text=\"Vex\"", log);
+			Assert.DoesNotContain("revengeButton", log);
+		}
+	}
+
+	[Fact]
 	public void AnAlliancesMemberRowOpensItsPanelAndTheZergTabListsTodaysAttempts()
 	{
 		using (Session s = new Session())
