@@ -40,6 +40,9 @@ public class BattleJobTests
 			Assert.Contains("money text=\"0\"", lost);
 			Assert.Contains("DefeatTipsUI", s.Run("show"));
 			Assert.Equal(0, Stars(s));
+			// The defeat tips' research button leads back to the base, to the building techs.
+			s.Script("click upgradeTechButton\nframes 20");
+			Assert.Contains("ScienceTechPanel(Clone)", s.Run("show"));
 		}
 	}
 
@@ -55,7 +58,9 @@ public class BattleJobTests
 			string fight = s.Run("call DynBattleManager.getTotalFrames") + " stars " + Stars(s);
 
 			s.Script("call DropListPane.exitBattle\nframes 10\ncall GameManager.doReplayBattle\nframes 5");
-			Assert.Contains("replayUI", s.Run("show BattleUI(Clone)"));
+			string hud = s.Run("show BattleUI(Clone)");
+			Assert.Contains("replayUI", hud);
+			Assert.DoesNotContain("menuBtn", hud);
 			string replay = s.FightToTheEnd();
 			Assert.Contains("winWidget", replay);
 			Assert.Equal(fight, s.Run("call DynBattleManager.getTotalFrames") + " stars " + Stars(s));
