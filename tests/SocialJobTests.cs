@@ -14,19 +14,6 @@ public class SocialJobTests
 		s.Script("type userNameInput " + user + "\ntype passWordInput " + user + "\ncall LoginUI.onLoginButtonClick\nframes 30");
 	}
 
-	/// <summary>
-	/// A button of the alliance screen itself: `call` takes the newest AllianceInfoUI, and each member
-	/// row's placeholder holds a blank one in its infoUI field.
-	/// </summary>
-	private static void CallOnAllianceScreen(Session s, string method)
-	{
-		object go = s.Type("Start", "Start.Host").GetMethod("Find").Invoke(null, new object[] { "Panel/AllianceInfoUI(Clone)" });
-		Type screen = s.Type("Game", "AllianceInfoUI");
-		object component = go.GetType().GetMethod("GetComponent", new[] { typeof(Type) }).Invoke(go, new object[] { screen });
-		screen.GetMethod(method).Invoke(component, null);
-		s.Run("frames 5");
-	}
-
 	[Fact]
 	public void APlayerFindsSearchesAndJoinsAnAllianceThenQuitsIt()
 	{
@@ -46,7 +33,7 @@ public class SocialJobTests
 			Assert.Contains("number text=\"4/30\"", info);
 			Assert.Contains("allianceID text=\"Zed\"", info);
 
-			CallOnAllianceScreen(s, "exitButton");
+			s.Script("call AllianceInfoUI.exitButton\nframes 5");
 			s.Script("call CommonTip.onConfirmButtonClick\nframes 5\ncall ManorUI.onAllianceButtonClick\nframes 5\ncall SelectAllianceUI.quedingButton\nframes 2");
 			Assert.Contains("You quit the Guild just now, still need 24H", s.Run("show tip"));
 		}
@@ -69,11 +56,11 @@ public class SocialJobTests
 			s.Run("frames 30");
 			Assert.Contains("amountLabel text=\"700\"", s.Run("show moneyIcon"));
 
-			CallOnAllianceScreen(s, "onClickTeamButton");
+			s.Script("call AllianceInfoUI.onClickTeamButton\nframes 5");
 			s.Script("call AllianceSideUI.choseLianbang\nframes 2\ncall CommonTip.onConfirmButtonClick\nframes 5\ncall ManorUI.onAllianceButtonClick\nframes 5");
 			Assert.Contains("campIcon sprite=camp_haidao1", s.Run("show Panel/AllianceInfoUI(Clone)"));
 
-			CallOnAllianceScreen(s, "exitButton");
+			s.Script("call AllianceInfoUI.exitButton\nframes 5");
 			s.Script("call AllianceApplyListUI.onDismiss\nframes 2\ncall CommonTip.onConfirmButtonClick\nframes 5\ncall ManorUI.onAllianceButtonClick\nframes 5");
 			Assert.DoesNotContain("Nova Guard", s.Run("show SelectAllianceUI(Clone)/grid"));
 		}
@@ -94,7 +81,7 @@ public class SocialJobTests
 			s.Script("call InfoTip.cb\ncall AllianceMemberPanel.setMember\nframes 3\ncall AllianceMemberPanel.kickout\nframes 2\ncall CommonTip.onConfirmButtonClick\nframes 5");
 			Assert.DoesNotContain("Ozzy", s.Run("show Panel/AllianceInfoUI(Clone)/grid"));
 
-			CallOnAllianceScreen(s, "exitButton");
+			s.Script("call AllianceInfoUI.exitButton\nframes 5");
 			Assert.Contains("playerName text=\"Zed\"", s.Run("show AllianceApplyListUI(Clone)/mailItemList"));
 			s.Script("call EmailInfoItem.agreeButtonOnClick\nframes 5\ncall AllianceApplyListUI.fanhui\ncall ManorUI.onAllianceButtonClick\nframes 5");
 			string members = s.Run("show Panel/AllianceInfoUI(Clone)/grid");
@@ -110,7 +97,7 @@ public class SocialJobTests
 		{
 			LogIn(s, "rex");
 			s.Script("call ManorUI.onAllianceButtonClick\nframes 5");
-			CallOnAllianceScreen(s, "onClickShipButton");
+			s.Script("call AllianceInfoUI.onClickShipButton\nframes 5");
 			Assert.Contains("nameLabel text=\"Ion Cannon\"", s.Run("show Panel/AllianceInfoUI(Clone)/shipPanel"));
 			s.Script("call ShipTechIcon.onClick\nframes 3\ncall ShipTechPanel.setDefault\nframes 3");
 			string panel = s.Run("show ShipTechPanel(Clone)");
