@@ -323,11 +323,48 @@ public static class DynManorUI
 	}
 
 	/// <summary>
-	/// The titan button shows while the titan lucky draw runs; it opens the events.
+	/// The titan button shows while the titan lucky draw runs: it draws once from it, at the draw's
+	/// price once confirmed and paid in diamonds, and the chests' reveal shows what came out.
 	/// </summary>
 	public static void titanBtnClick()
 	{
-		UIUtil.createComponentUI("NoticePanel", null, true);
+		PromotionAction.viewPromotion("PROMOTION_LUCKY_DRAW_RANKING", confirmTitanDraw);
+	}
+
+	private static Promotion titanDraw;
+
+	private static void confirmTitanDraw(Result r)
+	{
+		titanDraw = r.objects.Length > 0 ? r.objects[0] as Promotion : null;
+		if (titanDraw == null || titanDraw.chestConfig == null)
+		{
+			return;
+		}
+		ChestConfig chest = titanDraw.chestConfig;
+		TipUtil.createCommonTip(StringConstants.replace(StringConstants.LUCKY_DRAW_INFO, chest.price + string.Empty, chest.name), payTitanDraw);
+	}
+
+	private static void payTitanDraw()
+	{
+		UIUtil.judgeTokenEnoughOrNotAndCallBack(titanDraw.chestConfig.price, takeTitanDraw);
+	}
+
+	private static void takeTitanDraw()
+	{
+		PromotionAction.takePromotionChest(titanDraw.label, false, showTitanDraw);
+	}
+
+	/// <summary>
+	/// The reveal of a single chest draw: the chest depot's scene and ShowChestUI listing the loot.
+	/// </summary>
+	private static void showTitanDraw(Result r)
+	{
+		UIUtil.removeAllUI();
+		ManorManager.getInstance().openChestDepot(false, r);
+		ShowChestUI ui = UIUtil.createComponentUI("ShowChestUI", null, true) as ShowChestUI;
+		UIUtil.addBGCB(ui.gameObject, ui.fanhui);
+		ui.setShowChestData(r, 0);
+		ManorManager.getInstance().chestDepot.showChestUI = ui;
 	}
 
 	public static void onClickQianDaoButton()

@@ -150,6 +150,7 @@ public class StringConstants
     public static readonly string VIEW_RESOURCES_INFO = "Total capacity:{0}\r\n Total output:{1}\r\n Production rate :{2}";
     public static readonly string REFRESH_SECRET_STORE = "Spend [ff00ff]{0} Diamonds[-] to refresh?";
     public static readonly string REFRESH_SECRET_STORE01 = "Spend [ff00ff]{0} Diamonds[-] to refresh the Guild Shop?";
+    public static readonly string LUCKY_DRAW_INFO = "Spend [ff00ff]{0} Diamonds[-] to draw from the [ffff00]{1}[-]?";
     public static readonly string ACTIVITY_DESCRIPTION = "Event beginns: [ff00ff]{0}[-]\r\n{1}\r\n Event end: [ffff00]{2}[-]";
     public static readonly string STAR_WAR_TOKEN_NOTENOUGH = "Insufficient GB Coin, unable to buy!";
 

@@ -14,7 +14,8 @@ namespace GameServer
     /// PLUNDER_TOKEN, ALLIANCE_TOKEN, STAR_WAR_TOKEN; amount), MISC (child type EXP, STAMINA, GAS,
     /// CRYSTAL, SWEEP_TICKET; amount) and ITEM_COMPLETE (className MaterialConfig, label, amount).
     /// A group whose rules carry a "weight" pays one of them, picked by weight; any other group pays
-    /// every rule. What is paid is added to the player and listed in a "LootResult".
+    /// every rule. What is paid is added to the player and listed in a "LootResult" (a material with
+    /// critMultiple 1: no draw doubles it).
     /// </summary>
     public class LootTableAction : ActionHandler
     {
@@ -102,6 +103,7 @@ namespace GameServer
                 Dictionary<string, object> material = Obj.New("Material79");
                 material["config"] = state.Config(rule.GetAttribute("label"));
                 material["count"] = Number(rule, "amount");
+                material["critMultiple"] = 1;
                 Obj.GetList(loot, "materialLootResult").Add(material);
                 return;
             }
