@@ -100,6 +100,14 @@ public class RewardJobTests
 			s.Script("call StorePanel.refreshButtonOnClick\nframes 2\ncall CommonTip.onConfirmButtonClick\nframes 5");
 			Assert.Contains("creditResource text=\"60\"", s.Run("show creditResource"));
 			Assert.Contains("goldResource text=\"400\"", s.Run("show goldResource"));
+			// The exchange stores: Warhound plans for 10 of the 30 almighty plans, an engine for 30 of the 40 equipment parts.
+			s.Script("call StorePanel.removeUIWithoutTween\nframes 2\ncall ManorUI.openConversionStorePanel\nframes 5");
+			s.Script("click LimitBagIcon(Clone)[Warhound plans]\nframes 3\ncall LimitBagPanel.buyBagButtonOnClick\nframes 5");
+			Assert.Contains("Label text=\"20\"", s.Run("show lantuBG"));
+			s.Script("call StorePanel.accessoryButtonOnclick\nframes 5\nclick LimitBagIcon(Clone)[Ion Engine]\nframes 3\ncall LimitBagPanel.buyBagButtonOnClick\nframes 5");
+			Assert.Contains("Label text=\"10\"", s.Run("show lingjianBG"));
+			Assert.Equal(12 + 5, GameServer.Armory.Count(Demo(s), "materials", "MAT_BP_WARHOUND"));
+			Assert.Equal(2, GameServer.Armory.Count(Demo(s), "accessorys", "ACC_ENGINE"));
 		}
 	}
 

@@ -4,7 +4,7 @@ using Xunit;
 
 /// <summary>
 /// The rules the reward jobs rest on, through the game's own code: loot tables, card renewal,
-/// VIP gates, store prices and sold-out lists.
+/// VIP gates, store prices (in currencies and in materials) and sold-out lists.
 /// </summary>
 public class RewardRuleTests
 {
@@ -54,6 +54,21 @@ public class RewardRuleTests
 			s.Script("click LimitBagIcon(Clone)\nframes 3\ncall LimitBagPanel.buyBagButtonOnClick\nframes 5");
 			Assert.Contains("VIP_LEVEL_NOT_ENOUGH", s.Run("show tip"));
 			Assert.Equal(1000, (int)s.Server.State.FindAccount("demo").Player["token"]);
+		}
+	}
+
+	[Fact]
+	public void AnExchangeIsRefusedWhenThePlayerNoLongerHoldsThePlansItCosts()
+	{
+		using (Session s = new Session())
+		{
+			System.Collections.Generic.Dictionary<string, object> demo = s.Server.State.FindAccount("demo").Player;
+			s.Script(Login + "\ncall ManorUI.openConversionStorePanel\nframes 5");
+			GameServer.Armory.Take(demo, "materials", "MAT_BP_ALMIGHTY", 25, "MATERIAL_NOT_ENOUGH");
+			s.Script("click LimitBagIcon(Clone)[Warhound plans]\nframes 3\ncall LimitBagPanel.buyBagButtonOnClick\nframes 5");
+			Assert.Contains("MATERIAL_NOT_ENOUGH", s.Run("show tip"));
+			Assert.Equal(5, GameServer.Armory.Count(demo, "materials", "MAT_BP_ALMIGHTY"));
+			Assert.Equal(12, GameServer.Armory.Count(demo, "materials", "MAT_BP_WARHOUND"));
 		}
 	}
 

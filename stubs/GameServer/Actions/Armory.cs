@@ -375,6 +375,9 @@ namespace GameServer
                 DeriveMech(state, player, mech);
             foreach (Dictionary<string, object> hero in Obj.Items(player, "heroes"))
                 DeriveHero(state, player, hero);
+            // The exchange stores' currencies: the stacks of almighty plans (type 5), advanced ones (6), equipment parts (7).
+            foreach (KeyValuePair<string, int> currency in new Dictionary<string, int> { { "almightyBP", 5 }, { "seniorAlmightyBP", 6 }, { "accessoryFragment", 7 } })
+                player[currency.Key] = Obj.Items(player, "materials").FirstOrDefault(m => Obj.GetInt(Obj.GetObj(m, "config"), "type") == currency.Value);
             // A pilot goes with its mecha (without the mecha again), and the mecha with its pilot.
             foreach (Dictionary<string, object> mech in Obj.Items(player, "mechs"))
             {

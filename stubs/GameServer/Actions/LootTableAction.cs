@@ -12,7 +12,8 @@ namespace GameServer
     /// the client draws (LootTableUI): a root, groups, and in each group "rule" elements:
     /// MONEY (child type GAME = money, TOKEN = diamonds, DUEL_TOWER_TOKEN, DUEL_EXPEDITION_TOWER,
     /// PLUNDER_TOKEN, ALLIANCE_TOKEN, STAR_WAR_TOKEN; amount), MISC (child type EXP, STAMINA, GAS,
-    /// CRYSTAL, SWEEP_TICKET; amount) and ITEM_COMPLETE (className MaterialConfig, label, amount).
+    /// CRYSTAL, SWEEP_TICKET; amount), ITEM_COMPLETE (className MaterialConfig, label, amount) and
+    /// ACCESSORY (a mecha part: label, amount).
     /// A group whose rules carry a "weight" pays one of them, picked by weight; any other group pays
     /// every rule. What is paid is added to the player and listed in a "LootResult" (a material with
     /// critMultiple 1: no draw doubles it).
@@ -107,6 +108,14 @@ namespace GameServer
                 Obj.GetList(loot, "materialLootResult").Add(material);
                 return;
             }
+            if (type == "ACCESSORY")
+            {
+                Dictionary<string, object> part = Obj.New("Accessory");
+                part["config"] = state.Config(rule.GetAttribute("label"));
+                part["count"] = Number(rule, "amount");
+                Obj.GetList(loot, "accLootResult").Add(part);
+                return;
+            }
             List<XmlElement> items = Elements(rule);
             if (items.Count == 0) return;
             XmlElement item = items[0];
@@ -153,7 +162,7 @@ namespace GameServer
             new[] { "plunderTokenLoot", "plunderToken" }, new[] { "starWarTokenLoot", "starWarToken" },
         };
 
-        /// <summary>Pays a LootResult to the request's player: currencies, materials, then experience.</summary>
+        /// <summary>Pays a LootResult to the request's player: currencies, materials, parts, then experience.</summary>
         internal static void Apply(Request request, Dictionary<string, object> loot)
         {
             Dictionary<string, object> player = request.Player;
@@ -166,6 +175,8 @@ namespace GameServer
             if (allianceToken != 0) player["allianceToken"] = Obj.GetDouble(player, "allianceToken") + allianceToken;
             foreach (Dictionary<string, object> material in Obj.Items(loot, "materialLootResult"))
                 Armory.Give(request.State, player, "materials", ManorRules.LabelOf(material), Obj.GetInt(material, "count"));
+            foreach (Dictionary<string, object> part in Obj.Items(loot, "accLootResult"))
+                Armory.Give(request.State, player, "accessorys", ManorRules.LabelOf(part), Obj.GetInt(part, "count"));
             AddExp(request, Obj.GetInt(loot, "expLoot"));
         }
 

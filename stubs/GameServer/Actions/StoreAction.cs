@@ -10,7 +10,8 @@ namespace GameServer
     /// <summary>
     /// StoreAction: the stores ("Store" configs, one per StoreType). A store sells loot tables
     /// (lootTableList); a good's requirements are its gates (PlayerAttributeReq paType 0 level,
-    /// 8 VIP level) and its prices (any other paType: that currency). A good is bought up to its
+    /// 8 VIP level) and its prices (any other paType: that currency; a MaterialReq: that material,
+    /// the exchange stores' plans and parts). Every price is charged. A good is bought up to its
     /// buyLimit (once when it has none) a day (UTC), or until the store is refreshed; the player's
     /// purchases go out as goodsSoldOut, JSON label → times bought. A store with a size shows that many of its goods
     /// (the first ones at start, a random pick after a paid refresh).
@@ -38,7 +39,7 @@ namespace GameServer
         /// <summary>
         /// buyGood(type, label): buys one good. STORE_NOT_FOUND, STORE_GOODS_NOT_FOUND,
         /// STORE_GOODS_SOLD_OUT, LEVEL_NOT_ENOUGH, VIP_LEVEL_NOT_ENOUGH, MONEY_NOT_ENOUGH,
-        /// TOKEN_NOT_ENOUGH, RESOURCE_NOT_ENOUGH. Answers the store, the player and the LootResult.
+        /// TOKEN_NOT_ENOUGH, RESOURCE_NOT_ENOUGH, MATERIAL_NOT_ENOUGH. Answers the store, the player and the LootResult.
         /// </summary>
         public object[] buyGood(Request request)
         {
@@ -91,7 +92,14 @@ namespace GameServer
             List<Dictionary<string, object>> prices = new List<Dictionary<string, object>>();
             foreach (Dictionary<string, object> requirement in Obj.Items(table, "requirementList"))
             {
-                if (Obj.ClassOf(requirement) != "PlayerAttributeReq") continue;
+                if (Obj.ClassOf(requirement) == "MaterialReq")
+                {
+                    if (Armory.Count(player, "materials", ManorRules.LabelOf(requirement)) < Obj.GetDouble(requirement, "value"))
+                        throw new GameException("MATERIAL_NOT_ENOUGH", ManorRules.LabelOf(requirement));
+                    prices.Add(requirement);
+                    continue;
+                }
+                if (Obj.ClassOf(requirement) != "PlayerAttributeReq") throw new GameException("CURRENCY_NOT_SUPPORTED", Obj.ClassOf(requirement));
                 int paType = Obj.GetInt(requirement, "paType");
                 double value = Obj.GetDouble(requirement, "value");
                 if (paType == 0)
@@ -113,6 +121,11 @@ namespace GameServer
             }
             foreach (Dictionary<string, object> price in prices)
             {
+                if (Obj.ClassOf(price) == "MaterialReq")
+                {
+                    Armory.Take(player, "materials", ManorRules.LabelOf(price), (int)Obj.GetDouble(price, "value"), "MATERIAL_NOT_ENOUGH");
+                    continue;
+                }
                 string key = Currencies[Obj.GetInt(price, "paType")][0];
                 double left = Obj.GetDouble(player, key) - Obj.GetDouble(price, "value");
                 player[key] = key == "allianceToken" ? (object)left : (int)left;
@@ -155,9 +168,19 @@ namespace GameServer
             Dictionary<string, object> view = Obj.New("Store");
             foreach (string key in new[] { "label", "name", "type", "refreshPrice", "nextRefreshHour" })
                 view[key] = store[key];
-            view["lootTableList"] = Goods(request, store).Select(g => (object)LootTableAction.Table(request.State, g)).ToList();
+            view["lootTableList"] = Goods(request, store).Select(g => (object)Priced(request, LootTableAction.Table(request.State, g))).ToList();
             Dictionary<string, object> soldOut = SoldOut(request, Obj.GetInt(store, "type").ToString(CultureInfo.InvariantCulture));
             view["goodsSoldOut"] = JsonSerializer.Serialize(soldOut);
+            return view;
+        }
+
+        /// <summary>A good as the player sees it: a price in a material carries how many of it the player holds.</summary>
+        private static Dictionary<string, object> Priced(Request request, Dictionary<string, object> table)
+        {
+            if (!Obj.Items(table, "requirementList").Any(r => Obj.ClassOf(r) == "MaterialReq")) return table;
+            Dictionary<string, object> view = (Dictionary<string, object>)Obj.DeepCopy(table);
+            foreach (Dictionary<string, object> price in Obj.Items(view, "requirementList").Where(r => Obj.ClassOf(r) == "MaterialReq"))
+                price["currentValue"] = (double)Armory.Count(request.Player, "materials", ManorRules.LabelOf(price));
             return view;
         }
 
