@@ -67,6 +67,14 @@ public class RewardJobTests
 			Assert.DoesNotContain("signWidget", s.Run("show infoWidget"));
 			s.Script("call NoticePanel.qianwangButtonOnclick\nframes 5");
 			Assert.Contains("SignUI(Clone)", s.Run("show"));
+			// The titan button draws from the titan lucky draw for 50 of the 80 diamonds; the next is short.
+			s.Script("call SignUI.onClickCloseBtn\nframes 3\ncall ManorUI.titanBtnClick\nframes 5");
+			Assert.Contains("50 Diamonds", s.Run("show tip"));
+			s.Script("call CommonTip.onConfirmButtonClick\nframes 5\nseconds 5");
+			Assert.Contains("MaterialIcon(Clone)", s.Run("show gridOne"));
+			Assert.Equal(30, (int)Demo(s)["token"]);
+			s.Script("call ShowChestUI.fanhui\nframes 5\ncall ManorUI.titanBtnClick\nframes 5\ncall CommonTip.onConfirmButtonClick\nframes 3");
+			Assert.Contains("Insufficient Diamonds", s.Run("show tip"));
 		}
 	}
 
@@ -84,6 +92,9 @@ public class RewardJobTests
 			s.Script("call ShowChestUI.fanhui\nframes 5\ncall ChestUI.jinbiTurnOverTenButton\nframes 3\nseconds 9");
 			Assert.Equal(10, System.Text.RegularExpressions.Regex.Matches(s.Run("show gridTen"), "MaterialIcon\\(Clone\\)").Count);
 			Assert.Equal(1200 - 900, (int)Demo(s)["money"]);
+			// The free diamond draw builds the drawn plan's mech in the 3-D reveal.
+			s.Script("call ShowChestUI.fanhui\nframes 5\ncall ChestUI.zuanshiTurnOverButton\nframes 3\nseconds 8");
+			Assert.Contains("Plan[-]", s.Run("show mechName"));
 		}
 	}
 
