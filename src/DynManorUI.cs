@@ -89,24 +89,16 @@ public static class DynManorUI
 	}
 
 	/// <summary>
-	/// The galaxy battle needs the level and a guild that has chosen its camp.
+	/// The galaxy battle needs the level; a player without a camp chooses one first (ManorUI.checkCamp),
+	/// and the galaxy opens once it is chosen.
 	/// </summary>
 	public static void onStarwarButton()
 	{
-		Player player = DataStore.currentPlayer;
 		if (!levelReached(DataStore.gameConfiguration.starWarLevelLimit, StringConstants.LEVEL_UNLOCK_STARWAR))
 		{
 			return;
 		}
-		if (player.alliance == null)
-		{
-			TipUtil.createInfoTip(StringConstants.ALLIANCE_LEADER_NO_SIDE2);
-		}
-		else if (player.alliance.camp == null)
-		{
-			TipUtil.createInfoTip(StringConstants.ALLIANCE_LEADER_NO_SIDE1);
-		}
-		else
+		if (mui.checkCamp(ManorManager.getInstance().openUniverse))
 		{
 			ManorManager.getInstance().openUniverse();
 		}

@@ -14,9 +14,10 @@ namespace GameServer
     public class StarWarAction : ActionHandler
     {
         /// <summary>
-        /// joinStarWar: the player's craft enters the war at its camp's home system, with full morale. Needs
-        /// the war fighting (STAR_WAR_NOT_FIGHTING), the level and an alliance with a camp (ALLIANCE_NO_CAMP);
-        /// STAR_WAR_JOINED. Answers the player's craft and star-war data, and the home system.
+        /// joinStarWar: the player's craft enters the war at its camp's home system, with full morale, under its
+        /// alliance's name if it has one. Needs the war fighting (STAR_WAR_NOT_FIGHTING), the level and the
+        /// player's camp (CAMP_NOT_CHOSEN); STAR_WAR_JOINED. Answers the player's craft and star-war data, and
+        /// the home system.
         /// </summary>
         public object[] joinStarWar(Request request)
         {
@@ -24,15 +25,15 @@ namespace GameServer
             Pvp.NeedLevel(player, Pvp.StarWarLevel);
             if (Obj.GetInt(StarWars.War(request), "status") != 1) throw new GameException("STAR_WAR_NOT_FIGHTING");
             Dictionary<string, object> alliance = Obj.GetObj(player, "alliance");
-            if (alliance == null || Obj.GetObj(alliance, "camp") == null) throw new GameException("ALLIANCE_NO_CAMP");
+            Dictionary<string, object> camp = Obj.GetObj(player, "camp");
+            if (camp == null) throw new GameException("CAMP_NOT_CHOSEN");
             if (Obj.GetObj(player, "spaceCraft") != null) throw new GameException("STAR_WAR_JOINED");
-            Dictionary<string, object> camp = Obj.GetObj(alliance, "camp");
             Dictionary<string, object> home = Obj.Items(StarWars.Galaxy(request), "solarList")
                 .First(s => Obj.GetBool(s, "isHomeStar") && StarWars.Side(s) == Obj.GetInt(camp, "side"));
             Dictionary<string, object> craft = Obj.New("SpaceCraft");
             craft["id"] = request.State.NextId();
             craft["name"] = player["name"];
-            craft["allianceName"] = alliance["name"];
+            craft["allianceName"] = alliance == null ? string.Empty : alliance["name"];
             craft["serverShortName"] = "S";
             craft["solarId"] = home["id"];
             craft["status"] = 0;
@@ -273,12 +274,13 @@ namespace GameServer
             return crafts.ToArray<object>();
         }
 
-        /// <summary>viewStarWarAllianceRanking(starWarId): the alliances of the war by the score of their crafts.</summary>
+        /// <summary>viewStarWarAllianceRanking(starWarId): the alliances of the war by the score of their crafts (of players in one).</summary>
         public object[] viewStarWarAllianceRanking(Request request)
         {
             CheckWar(request);
             List<Dictionary<string, object>> alliances = Social.Alliances(request.State);
-            return Obj.Items(StarWars.Galaxy(request), "crafts").GroupBy(c => Obj.GetString(c, "allianceName"))
+            return Obj.Items(StarWars.Galaxy(request), "crafts").Where(c => !string.IsNullOrEmpty(Obj.GetString(c, "allianceName")))
+                .GroupBy(c => Obj.GetString(c, "allianceName"))
                 .Select(g =>
                 {
                     Dictionary<string, object> alliance = Obj.New("Alliance");

@@ -12,7 +12,7 @@ namespace GameServer
     /// systems held by camps (a camp's home system cannot be taken), linked by routes that cost He3 to travel;
     /// the war (StarWar, fighting while the server runs, its times set from the first look at it) and the
     /// crafts in it (SpaceCraft: the players who joined, and the players of other servers already there).
-    /// <para>A player of the star-war level whose alliance has a camp joins with a craft at its camp's home
+    /// <para>A player of the star-war level who has chosen a camp joins with a craft at its camp's home
     /// system; it warps along a route to a system of its camp, or attacks a neighbouring system of another
     /// (or no) camp: a battle against its garrison that takes the system for the camp and scores for the
     /// craft, for some morale. Each player's starWarData holds the war's resources collected for it as time
