@@ -89,24 +89,16 @@ public static class DynManorUI
 	}
 
 	/// <summary>
-	/// The galaxy battle needs the level and a guild that has chosen its camp.
+	/// The galaxy battle needs the level; a player without a camp chooses one first (ManorUI.checkCamp),
+	/// and the galaxy opens once it is chosen.
 	/// </summary>
 	public static void onStarwarButton()
 	{
-		Player player = DataStore.currentPlayer;
 		if (!levelReached(DataStore.gameConfiguration.starWarLevelLimit, StringConstants.LEVEL_UNLOCK_STARWAR))
 		{
 			return;
 		}
-		if (player.alliance == null)
-		{
-			TipUtil.createInfoTip(StringConstants.ALLIANCE_LEADER_NO_SIDE2);
-		}
-		else if (player.alliance.camp == null)
-		{
-			TipUtil.createInfoTip(StringConstants.ALLIANCE_LEADER_NO_SIDE1);
-		}
-		else
+		if (mui.checkCamp(ManorManager.getInstance().openUniverse))
 		{
 			ManorManager.getInstance().openUniverse();
 		}
@@ -323,11 +315,48 @@ public static class DynManorUI
 	}
 
 	/// <summary>
-	/// The titan button shows while the titan lucky draw runs; it opens the events.
+	/// The titan button shows while the titan lucky draw runs: it draws once from it, at the draw's
+	/// price once confirmed and paid in diamonds, and the chests' reveal shows what came out.
 	/// </summary>
 	public static void titanBtnClick()
 	{
-		UIUtil.createComponentUI("NoticePanel", null, true);
+		PromotionAction.viewPromotion("PROMOTION_LUCKY_DRAW_RANKING", confirmTitanDraw);
+	}
+
+	private static Promotion titanDraw;
+
+	private static void confirmTitanDraw(Result r)
+	{
+		titanDraw = r.objects.Length > 0 ? r.objects[0] as Promotion : null;
+		if (titanDraw == null || titanDraw.chestConfig == null)
+		{
+			return;
+		}
+		ChestConfig chest = titanDraw.chestConfig;
+		TipUtil.createCommonTip(StringConstants.replace(StringConstants.LUCKY_DRAW_INFO, chest.price + string.Empty, chest.name), payTitanDraw);
+	}
+
+	private static void payTitanDraw()
+	{
+		UIUtil.judgeTokenEnoughOrNotAndCallBack(titanDraw.chestConfig.price, takeTitanDraw);
+	}
+
+	private static void takeTitanDraw()
+	{
+		PromotionAction.takePromotionChest(titanDraw.label, false, showTitanDraw);
+	}
+
+	/// <summary>
+	/// The reveal of a single chest draw: the chest depot's scene and ShowChestUI listing the loot.
+	/// </summary>
+	private static void showTitanDraw(Result r)
+	{
+		UIUtil.removeAllUI();
+		ManorManager.getInstance().openChestDepot(false, r);
+		ShowChestUI ui = UIUtil.createComponentUI("ShowChestUI", null, true) as ShowChestUI;
+		UIUtil.addBGCB(ui.gameObject, ui.fanhui);
+		ui.setShowChestData(r, 0);
+		ManorManager.getInstance().chestDepot.showChestUI = ui;
 	}
 
 	public static void onClickQianDaoButton()

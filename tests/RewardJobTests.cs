@@ -71,6 +71,14 @@ public class RewardJobTests
 			Assert.DoesNotContain("signWidget", s.Run("show infoWidget"));
 			s.Script("call NoticePanel.qianwangButtonOnclick\nframes 5");
 			Assert.Contains("SignUI(Clone)", s.Run("show"));
+			// The titan button draws from the titan lucky draw for 50 of the 80 diamonds; the next is short.
+			s.Script("call SignUI.onClickCloseBtn\nframes 3\ncall ManorUI.titanBtnClick\nframes 5");
+			Assert.Contains("50 Diamonds", s.Run("show tip"));
+			s.Script("call CommonTip.onConfirmButtonClick\nframes 5\nseconds 5");
+			Assert.Contains("MaterialIcon(Clone)", s.Run("show gridOne"));
+			Assert.Equal(30, (int)Demo(s)["token"]);
+			s.Script("call ShowChestUI.fanhui\nframes 5\ncall ManorUI.titanBtnClick\nframes 5\ncall CommonTip.onConfirmButtonClick\nframes 3");
+			Assert.Contains("Insufficient Diamonds", s.Run("show tip"));
 		}
 	}
 
@@ -88,6 +96,9 @@ public class RewardJobTests
 			s.Script("call ShowChestUI.fanhui\nframes 5\ncall ChestUI.jinbiTurnOverTenButton\nframes 3\nseconds 9");
 			Assert.Equal(10, System.Text.RegularExpressions.Regex.Matches(s.Run("show gridTen"), "MaterialIcon\\(Clone\\)").Count);
 			Assert.Equal(1200 - 900, (int)Demo(s)["money"]);
+			// The free diamond draw builds the drawn plan's mech in the 3-D reveal.
+			s.Script("call ShowChestUI.fanhui\nframes 5\ncall ChestUI.zuanshiTurnOverButton\nframes 3\nseconds 8");
+			Assert.Contains("Plan[-]", s.Run("show mechName"));
 		}
 	}
 
@@ -104,6 +115,14 @@ public class RewardJobTests
 			s.Script("call StorePanel.refreshButtonOnClick\nframes 2\ncall CommonTip.onConfirmButtonClick\nframes 5");
 			Assert.Contains("creditResource text=\"60\"", s.Run("show creditResource"));
 			Assert.Contains("goldResource text=\"400\"", s.Run("show goldResource"));
+			// The exchange stores: Warhound plans for 10 of the 30 almighty plans, an engine for 30 of the 40 equipment parts.
+			s.Script("call StorePanel.removeUIWithoutTween\nframes 2\ncall ManorUI.openConversionStorePanel\nframes 5");
+			s.Script("click LimitBagIcon(Clone)[Warhound plans]\nframes 3\ncall LimitBagPanel.buyBagButtonOnClick\nframes 5");
+			Assert.Contains("Label text=\"20\"", s.Run("show lantuBG"));
+			s.Script("call StorePanel.accessoryButtonOnclick\nframes 5\nclick LimitBagIcon(Clone)[Ion Engine]\nframes 3\ncall LimitBagPanel.buyBagButtonOnClick\nframes 5");
+			Assert.Contains("Label text=\"10\"", s.Run("show lingjianBG"));
+			Assert.Equal(12 + 5, GameServer.Armory.Count(Demo(s), "materials", "MAT_BP_WARHOUND"));
+			Assert.Equal(2, GameServer.Armory.Count(Demo(s), "accessorys", "ACC_ENGINE"));
 		}
 	}
 
