@@ -122,19 +122,21 @@ public class SocialJobTests
 			s.Script("call SelectAllianceUI.quedingButton\nframes 5\ncall UIUtil.removeAllUI\ncall ChatWidget.openChatWindow\nframes 2");
 			s.Script("call ChatWindow.onClickTabBtnSide\nframes 2");
 			Assert.Contains("Please join a Camp first", s.Run("show tip"));
-			s.Script("call InfoTip.cb\ncall UIUtil.createComponentUI ChooseCampUI\nframes 3\ncall ChooseCampUI.chooseZiyou\nframes 3");
-
-			s.Script("type chatInput hello & all\ncall ChatWindow.onClickSendButton\nframes 3");
-			s.Script("call ChatWindow.onClickTabBtnSide\ntype chatInput camp talk\ncall ChatWindow.onClickSendButton\nframes 5");
-			Assert.Contains("chatContent text=\"camp talk\"", s.Run("show ChatWindow(Clone)/widget"));
+			s.Script("call InfoTip.cb\ntype chatInput hello & all\ncall ChatWindow.onClickSendButton\nframes 3");
 			s.Script("call ChatWindow.onClickTabBtnAlly\ntype chatInput guild talk\ncall ChatWindow.onClickSendButton\nframes 5");
-			string guild = s.Run("show ChatWindow(Clone)/widget");
-			Assert.Contains("chatContent text=\"guild talk\"", guild);
-			Assert.DoesNotContain("camp talk", guild);
+			Assert.Contains("chatContent text=\"guild talk\"", s.Run("show ChatWindow(Clone)/widget"));
 			s.Script("call ChatWindow.onClickTabBtnWorld\nframes 10");
 			string world = s.Run("show ChatWindow(Clone)/widget");
 			Assert.Contains("chatContent text=\"hello ＆ all\"", world);
 			Assert.Contains("created Guild [ee00ee]Nova Guard", world);
+
+			// Rex (camp Honor) talks in his camp; his guild's channel does not show it.
+			s.Script("call ManorUI.onLogoutButton\nframes 2\ncall CommonTip.onConfirmButtonClick\nframes 5");
+			LogIn(s, "rex");
+			s.Script("call ChatWidget.openChatWindow\nframes 2\ncall ChatWindow.onClickTabBtnSide\ntype chatInput camp talk\ncall ChatWindow.onClickSendButton\nframes 5");
+			Assert.Contains("chatContent text=\"camp talk\"", s.Run("show ChatWindow(Clone)/widget"));
+			s.Script("call ChatWindow.onClickTabBtnAlly\nframes 5");
+			Assert.DoesNotContain("camp talk", s.Run("show ChatWindow(Clone)/widget"));
 		}
 	}
 
