@@ -132,6 +132,7 @@ public class CampaignMapIcon : MonoBehaviour {
 		{
 			gameLevelUI.campaign = re.objects[0] as Campaign;
 			gameLevelUI.init();
+			GameManager.getInstance().manorChangeFunc = ManorManager.deleMCFOpenCampaignMap;
 		}else{
 			Debug.LogError("invalid result");
 		}

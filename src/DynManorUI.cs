@@ -65,8 +65,16 @@ public static class DynManorUI
 		}
 	}
 
+	/// <summary>
+	/// With no exploration left the button offers to buy one instead.
+	/// </summary>
 	public static void onExploreButtonClick()
 	{
+		if (DataStore.currentPlayer.exploreTimes <= 0)
+		{
+			buyExploreTimesOnClick();
+			return;
+		}
 		ExploreUI ui = UIUtil.createComponentUI("ExploreUI", null, true) as ExploreUI;
 		UIUtil.addBGCB(ui.gameObject, ui.fanhui);
 	}

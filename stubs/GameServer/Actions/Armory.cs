@@ -235,7 +235,20 @@ namespace GameServer
                 defend += Obj.GetDouble(bonus, "defend");
                 attack += Obj.GetDouble(bonus, "attack");
             }
-            return BattleData(b, Math.Round(hp), Math.Round(defend), Math.Round(attack));
+            Dictionary<string, object> data = BattleData(b, Math.Round(hp), Math.Round(defend), Math.Round(attack));
+            foreach (Dictionary<string, object> skill in Obj.Items(mech, "skillList").Take(1))
+                Obj.GetObj(data, "m_attr_attack")["_skillName"] = SkillSetting(ManorRules.ConfigOf(state, skill), Obj.GetInt(skill, "level"), Math.Round(attack));
+            return data;
+        }
+
+        /// <summary>A mecha skill's battle setting ("name:..;damage:..;range:..;scope:..") at a level, for the mecha's attack.</summary>
+        public static string SkillSetting(Dictionary<string, object> skillConfig, int level, double attack)
+        {
+            Dictionary<string, object> rules = ManorRules.Rules(skillConfig);
+            Dictionary<string, object> battle = Obj.GetObj(rules, "battle");
+            double percent = Obj.GetDouble(battle, "damage") + Obj.GetDouble(rules, "perLevel") * (level - 1);
+            return string.Format(CultureInfo.InvariantCulture, "name:{0};damage:{1};range:{2};scope:{3}", Obj.GetString(skillConfig, "name"),
+                Math.Round(attack * percent / 100), Obj.GetDouble(battle, "range"), Obj.GetDouble(battle, "scope"));
         }
 
         /// <summary>A BattleData with these values and the rest of <paramref name="b"/> (a body's base, or null for a part's bonus).</summary>

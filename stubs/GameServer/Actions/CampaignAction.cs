@@ -55,7 +55,7 @@ namespace GameServer
             if (defence && Obj.GetInt(player, "restDefCampaignTimes") <= 0) throw new GameException("DEFEND_CAMPAIGN_TIMES_USED_UP");
             if (Obj.GetInt(player, "stamina") < cost) throw new GameException("STAMINA_NOT_ENOUGH", cost.ToString());
             List<object> mechs = ChosenMechs(request.State, player, request.Get("mechIds", string.Empty));
-            List<object> soldiers = ChosenSoldiers(player, request.Get("soldierConfigLabels"));
+            List<object> soldiers = ChosenSoldiers(request.State, player, request.Get("soldierConfigLabels"));
 
             player["stamina"] = Obj.GetInt(player, "stamina") - cost;
             if (rushLimit > 0) progress["rushTimes"] = Obj.GetInt(progress, "rushTimes") + 1;
@@ -262,14 +262,14 @@ namespace GameServer
             {
                 Dictionary<string, object> mech = owned.FirstOrDefault(m => ((long)Obj.GetDouble(m, "id")).ToString() == id.Trim());
                 if (mech == null) throw new GameException("MECH_NOT_FOUND", id);
-                Dictionary<string, object> unit = Obj.New("BattleMech");
+                Dictionary<string, object> unit = Campaigns.Unit("BattleMech");
                 unit["mechId"] = Obj.GetDouble(mech, "id");
                 foreach (string key in new[] { "name", "level", "color", "strengthen", "maxHp", "generation", "model", "plus", "skillList" })
                 {
                     if (mech.ContainsKey(key)) unit[key] = Obj.DeepCopy(mech[key]);
                 }
                 string prefab = Obj.GetString(mech, "mainBodyPrefab");
-                Dictionary<string, object> body = Obj.New("BattleAccessory");
+                Dictionary<string, object> body = Campaigns.Unit("BattleAccessory");
                 body["type"] = 0;
                 body["position"] = 0;
                 body["prefab"] = prefab;
@@ -284,10 +284,11 @@ namespace GameServer
 
         /// <summary>
         /// The chosen soldiers as BattleSoldier units built from the player's Soldier objects (under
-        /// "soldiers", by their config's label); none when the player has none, so the campaign's own
-        /// soldiers are offered. A label the player has not unlocked is refused.
+        /// "soldiers", by their config's label), at the price and squad size of their config's rules;
+        /// none when the player has none, so the campaign's own soldiers are offered. A label the
+        /// player has not unlocked is refused.
         /// </summary>
-        internal static List<object> ChosenSoldiers(Dictionary<string, object> player, string labels)
+        internal static List<object> ChosenSoldiers(GameState state, Dictionary<string, object> player, string labels)
         {
             List<object> units = new List<object>();
             List<Dictionary<string, object>> owned = player.ContainsKey("soldiers") ? Obj.Items(player, "soldiers").ToList() : new List<Dictionary<string, object>>();
@@ -297,9 +298,12 @@ namespace GameServer
                 Dictionary<string, object> soldier = owned.FirstOrDefault(s => Obj.GetString(Obj.GetObj(s, "config"), "label") == label.Trim());
                 if (soldier == null || (soldier.ContainsKey("unlock") && !Obj.GetBool(soldier, "unlock")))
                     throw new GameException("SOLDIER_NOT_UNLOCKED", label);
-                Dictionary<string, object> unit = Obj.New("BattleSoldier");
+                Dictionary<string, object> unit = Campaigns.Unit("BattleSoldier");
                 unit["prefab"] = Obj.GetString(Obj.GetObj(soldier, "config"), "prefab");
                 unit["battleData"] = Obj.DeepCopy(Obj.GetObj(soldier, "battleData"));
+                Dictionary<string, object> rules = ManorRules.Rules(state.Config(label.Trim()));
+                unit["buildPrice"] = Obj.GetInt(rules, "buildPrice");
+                unit["buildCount"] = Obj.GetInt(rules, "buildCount");
                 units.Add(unit);
             }
             return units;

@@ -185,6 +185,14 @@ namespace GameServer
             return block;
         }
 
+        /// <summary>A new battle unit of that class, with its effects (none).</summary>
+        public static Dictionary<string, object> Unit(string className)
+        {
+            Dictionary<string, object> unit = Obj.New(className);
+            unit["effects"] = new List<object>();
+            return unit;
+        }
+
         /// <summary>A Player with only its id and the named values, to update the client's in place.</summary>
         public static Dictionary<string, object> PlayerPart(Dictionary<string, object> player, params string[] keys)
         {

@@ -141,7 +141,7 @@ namespace GameServer
             Dictionary<string, object> player = request.Player;
             List<object> mechs = CampaignAction.ChosenMechs(request.State, player, mechIds ?? "");
             if (mechs.Count == 0) throw new GameException("MECH_NOT_CHOSEN");
-            List<object> soldiers = string.IsNullOrEmpty(soldierLabels) ? new List<object>() : CampaignAction.ChosenSoldiers(player, soldierLabels);
+            List<object> soldiers = string.IsNullOrEmpty(soldierLabels) ? new List<object>() : CampaignAction.ChosenSoldiers(request.State, player, soldierLabels);
             Dictionary<string, object> campaign = (Dictionary<string, object>)Obj.DeepCopy(request.State.Config(template));
             campaign["id"] = request.State.NextId();
             foreach (Dictionary<string, object> team in Obj.Items(campaign, "battleTeamList"))
@@ -192,7 +192,7 @@ namespace GameServer
             {
                 Dictionary<string, object> config = ManorRules.ConfigOf(state, b);
                 int type = Obj.GetInt(config, "resourceType");
-                Dictionary<string, object> unit = Obj.New("BattleBuilding");
+                Dictionary<string, object> unit = Campaigns.Unit("BattleBuilding");
                 unit["prefab"] = Obj.GetString(config, "prefab");
                 unit["positionX"] = (Obj.GetInt(b, "x") + Obj.GetInt(config, "buildingSizeX") / 2.0) * Grid;
                 unit["positionY"] = 0.0;
