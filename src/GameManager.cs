@@ -515,6 +515,41 @@ public class GameManager : MonoBehaviour, IGameManager
 		return d.ToJson();
 	}
 
+	/// <summary>
+	/// What was taken of each resource building of the base, as a JSON object by building id:
+	/// {"id": amount}.
+	/// </summary>
+	private static string resourceInfoJson(CampaignServlet campaignS)
+	{
+		JsonData d = new JsonData();
+		d.SetJsonType(JsonType.Object);
+		foreach (BattleBuildingServlet building in campaignS.m_buildingList)
+		{
+			BattleResourceBuildingServlet res = building as BattleResourceBuildingServlet;
+			if ((object)res != null)
+				d[res.getStringID()] = res.getResourceTakenAmount();
+		}
+		return d.ToJson();
+	}
+
+	/// <summary>
+	/// The player's battleship skills as the battle left them, as a JSON object by skill type:
+	/// {"type": times left}.
+	/// </summary>
+	private static string shipSkillJson(Campaign campaign)
+	{
+		JsonData d = new JsonData();
+		d.SetJsonType(JsonType.Object);
+		foreach (BattleTeam team in campaign.battleTeamList)
+		{
+			if (team.staticFlag || team.battleShipSkillList == null)
+				continue;
+			foreach (BattleShipSkill skill in team.battleShipSkillList)
+				d[skill.type.ToString()] = skill.times;
+		}
+		return d.ToJson();
+	}
+
 	public void reportCampaignResult(CampaignRecord cRecord, HttpCommand.success successCallback, HttpCommand.fail failCallback = null)
 	{
 		CampaignAction.reportCampaignResult(currentCampaign.label, cpgResult(cRecord), lastDifficuty.ToString(), null, successCallback, failCallback);
@@ -526,13 +561,16 @@ public class GameManager : MonoBehaviour, IGameManager
 	}
 
 	/// <summary>
-	/// A plunder (or revenge) reports what the player took of the resources of the opponent's base.
+	/// A plunder (or revenge) reports what the player took of the resources of the opponent's base,
+	/// in all and building by building, and the battleship skills left.
 	/// </summary>
 	public void reportSiegeCampaignResult(CampaignRecord cRecord, HttpCommand.success successCallback, HttpCommand.fail failCallback = null)
 	{
 		cRecord.robbedGas = (int)BattleManager.getInstance().resPlayerCurrGas;
 		cRecord.robbedCrystal = (int)BattleManager.getInstance().resPlayerCurrCrystal;
-		PlayerAction.reportPlunderCampaignResult(defPlayerIDSiege, cpgResult(cRecord), cRecord.battleOrderXml, null, null, successCallback, failCallback);
+		cRecord.resourceInfoString = resourceInfoJson(BattleManager.getInstance().guideGetCampaignS());
+		cRecord.bbsInfo = shipSkillJson(cRecord.campaign);
+		PlayerAction.reportPlunderCampaignResult(defPlayerIDSiege, cpgResult(cRecord), cRecord.battleOrderXml, cRecord.resourceInfoString, cRecord.bbsInfo, successCallback, failCallback);
 	}
 
 	/// <summary>
@@ -545,9 +583,15 @@ public class GameManager : MonoBehaviour, IGameManager
 		BurningExpeditionAction.reportChallengeResult(yuanZhengOrder, cpgResult(cRecord), restHpJson(campaignS.getAttackSideUnits()), restHpJson(campaignS.getDefendSideUnits()), successCallback, failCallback);
 	}
 
+	/// <summary>
+	/// A solar war battle reports the share of the defenders' buildings it destroyed (none when the
+	/// system is held by mechs alone).
+	/// </summary>
 	public void reportSolarWarCampaignResult(CampaignRecord cRecord, HttpCommand.success successCallback, HttpCommand.fail failCallback = null)
 	{
-		StarWarAction.reportIndividualSolarCampaignResult(cpgResult(cRecord), 0f, successCallback);
+		CampaignServlet campaignS = BattleManager.getInstance().guideGetCampaignS();
+		cRecord.battleDamagePercent = campaignS.m_buildingList.Count > 0 ? BattleResultUtil.getBuildingDestroyPercent(campaignS) : 0f;
+		StarWarAction.reportIndividualSolarCampaignResult(cpgResult(cRecord), cRecord.battleDamagePercent, successCallback);
 	}
 
 	public void reportRebelPlanetCampaignResult(CampaignRecord cRecord, HttpCommand.success successCallback, HttpCommand.fail failCallback = null)
