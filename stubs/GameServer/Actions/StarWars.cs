@@ -205,11 +205,14 @@ namespace GameServer
                     }
         }
 
-        /// <summary>A star-war battle's record in the player's attack log (the defender a name: a system, rebels, a ship).</summary>
+        /// <summary>
+        /// A star-war battle's record in the player's attack log (the defender a name: a system, rebels, a ship);
+        /// its result the stars, as the logs read it.
+        /// </summary>
         public static Dictionary<string, object> Record(Request request, Dictionary<string, object> battle, string defender, Pvp.Report report, int scoreIncrease)
         {
             Dictionary<string, object> player = request.Player;
-            Dictionary<string, object> record = Pvp.Record(request, battle, null, defender, -1, report.Won ? Pvp.ResultWin : Pvp.ResultLose, report);
+            Dictionary<string, object> record = Pvp.Record(request, battle, null, defender, -1, report.Rank, report);
             Dictionary<string, object> craft = Obj.GetObj(player, "spaceCraft");
             record["attackerMorale"] = Obj.GetInt(craft, "morale");
             record["attackerScoreIncrease"] = scoreIncrease;
