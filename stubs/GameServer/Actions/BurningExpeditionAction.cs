@@ -195,7 +195,7 @@ namespace GameServer
         /// The player's expedition (made on first use, resets renewed on a new day), its mechs' restHp set to
         /// the expedition's.
         /// </summary>
-        private static Dictionary<string, object> Data(Request request)
+        internal static Dictionary<string, object> Data(Request request)
         {
             Dictionary<string, object> player = request.Player;
             Dictionary<string, object> data = Obj.GetObj(player, "burningExpedition");

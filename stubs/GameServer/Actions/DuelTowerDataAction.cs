@@ -214,7 +214,7 @@ namespace GameServer
         /// ship): the day's challenges and purchases renewed on a new day, the cooldown left, the prices, the
         /// seat with its reward and the next seat's.
         /// </summary>
-        private static Dictionary<string, object> Data(Request request, Dictionary<string, object> player)
+        internal static Dictionary<string, object> Data(Request request, Dictionary<string, object> player)
         {
             Dictionary<string, object> rules = request.State.Config("RULES_DUEL_TOWER");
             Dictionary<string, object> data = Obj.GetObj(player, "duelTowerData");

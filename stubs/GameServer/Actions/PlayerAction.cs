@@ -13,11 +13,17 @@ namespace GameServer
         /// <summary>ChatMessage.type of a player's message (2 is a system announce).</summary>
         private const int TypePlayer = 0;
 
-        /// <summary>initData(mid?, v): the account's Player, or no objects when it has none yet.</summary>
+        /// <summary>
+        /// initData(mid?, v): the account's Player (with its arena data and expedition, once its level opens
+        /// them), or no objects when it has none yet.
+        /// </summary>
         public object[] initData(Request request)
         {
-            if (request.Account.Player == null) return new object[0];
-            return new object[] { request.Account.Player };
+            Dictionary<string, object> player = request.Account.Player;
+            if (player == null) return new object[0];
+            if (Obj.GetDouble(player, "level") >= Pvp.DuelTowerLevel) DuelTowerDataAction.Data(request, player);
+            if (Obj.GetDouble(player, "level") >= Pvp.ExpeditionLevel) BurningExpeditionAction.Data(request);
+            return new object[] { player };
         }
 
         /// <summary>createPlayer(name, sex): makes the account's player from the template.</summary>
