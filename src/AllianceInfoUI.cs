@@ -349,9 +349,14 @@ public class AllianceInfoUI : PopFVUI
         }
     }
 
+    /// <summary>
+    /// Back from a zerg attack the alliance screen opens on its campaign tab, in a panel of its own
+    /// as the HUD's button opens it.
+    /// </summary>
     public static void deleMCFgotoAllienceCpgUI()
     {
-        AllianceInfoUI info = UIUtil.createComponentUI("AllianceInfoUI") as AllianceInfoUI;
+        AllianceInfoUI info = UIUtil.createComponentUI("AllianceInfoUI", null, true) as AllianceInfoUI;
+        info.gotoCampaignPanel = true;
     }
 
     public void onClickMechTeamButton()

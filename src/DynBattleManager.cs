@@ -1179,9 +1179,19 @@ public class DynBattleManager : MonoBehaviour, IBattleManager
 		showResultPanel(loot);
 	}
 
+	/// <summary>
+	/// A zerg attack's result tells the waves destroyed; another's whether it was won, and its stars.
+	/// </summary>
 	private void showResultPanel(LootResult loot)
 	{
-		BattleResultUtil.showResultPanel(status == BattleManager.BATTLE_WIN, loot, battleRank);
+		if (campaign.isZergAtk())
+		{
+			BattleResultUtil.showResultZergAtk(campaignS.clearWaves, loot, campaignS.maxWaves);
+		}
+		else
+		{
+			BattleResultUtil.showResultPanel(status == BattleManager.BATTLE_WIN, loot, battleRank);
+		}
 		status = BattleManager.BATTLE_SHOW_RESULT;
 	}
 	#endregion

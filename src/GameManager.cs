@@ -550,8 +550,16 @@ public class GameManager : MonoBehaviour, IGameManager
 		return d.ToJson();
 	}
 
+	/// <summary>
+	/// A zerg attack of the alliance reports the waves it destroyed and the battleship skills left.
+	/// </summary>
 	public void reportCampaignResult(CampaignRecord cRecord, HttpCommand.success successCallback, HttpCommand.fail failCallback = null)
 	{
+		if (currentCampaign.isZergAtk())
+		{
+			AllianceAction.reportAllianceZergAtkCampaignResult(currentCampaign.label, cRecord.clearWaves, shipSkillJson(cRecord.campaign), successCallback);
+			return;
+		}
 		CampaignAction.reportCampaignResult(currentCampaign.label, cpgResult(cRecord), lastDifficuty.ToString(), null, successCallback, failCallback);
 	}
 

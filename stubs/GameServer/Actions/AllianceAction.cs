@@ -21,7 +21,7 @@ namespace GameServer
         private const int FirstMemberLimit = 20, MemberLimitPerLevel = 5;
         private const double ExpPerLevel = 1000.0;
         private const int AdmitAnyone = 0, AdmitNoOne = 2;
-        private const string ZergAtkBlock = "CB_ALLIANCE_ZERG_ATK", DailyLoot = "LOOT_ALLIANCE_DAILY";
+        private const string ZergAtkBlock = "CB_ALLIANCE_ZERG_ATK", ZergAtk = "ZERG_ATK", DailyLoot = "LOOT_ALLIANCE_DAILY";
 
         /// <summary>viewAlliance(id?): that alliance with its members; without id the player's, or nothing when it has none.</summary>
         public object[] viewAlliance(Request request)
@@ -312,19 +312,43 @@ namespace GameServer
         {
             Social.Begin(request);
             Social.OwnAlliance(request);
-            int level = (int)Obj.GetDouble(request.Player, "level");
             Dictionary<string, object> block = Obj.New("CampaignBlock");
             block["label"] = ZergAtkBlock;
             List<object> campaigns = Obj.GetList(block, "campaignList");
             foreach (Dictionary<string, object> config in request.State.Configs.Values
-                .Where(c => Obj.ClassOf(c) == "Campaign" && (Obj.GetString(c, "label") ?? "").Contains("ZERG_ATK"))
+                .Where(c => Obj.ClassOf(c) == "Campaign" && (Obj.GetString(c, "label") ?? "").Contains(ZergAtk))
                 .OrderBy(c => Obj.GetInt(c, "levelLowerLimit")))
             {
-                Dictionary<string, object> campaign = new Dictionary<string, object>(config);
-                campaign["enterable"] = level >= Obj.GetInt(config, "levelLowerLimit");
-                campaigns.Add(campaign);
+                campaigns.Add(Campaigns.View(request, Obj.GetString(config, "label"), Campaigns.DifficultyNormal));
             }
             return new object[] { block, Obj.GetObj(request.Player, "allianceData") };
+        }
+
+        /// <summary>
+        /// reportAllianceZergAtkCampaignResult(cpgLabel, passedWaves, bssInfos?): the end of the zerg attack
+        /// started last (casCampaign). It spends one of today's attempts (ZERG_ATK_TIMES_USED_UP) and pays the
+        /// campaign's loot once for each wave destroyed, at most its waves. Answers the LootResult, the
+        /// player's values and its alliance record.
+        /// </summary>
+        public object[] reportAllianceZergAtkCampaignResult(Request request)
+        {
+            Social.Begin(request);
+            Social.OwnAlliance(request);
+            Dictionary<string, object> player = request.Player;
+            string label = request.Get("cpgLabel");
+            Dictionary<string, object> battle = CampaignAction.StartedBattle(player, label);
+            if (!label.Contains(ZergAtk)) throw new GameException("CAMPAIGN_NOT_ZERG_ATK", label);
+            Dictionary<string, object> data = Obj.GetObj(player, "allianceData");
+            if (Obj.GetInt(data, "restZergAtkCampaignTimes") <= 0) throw new GameException("ZERG_ATK_TIMES_USED_UP");
+            int waves = request.GetInt("passedWaves");
+            int maxWaves = Obj.Items(battle, "battleTeamList").Where(t => Obj.GetBool(t, "staticFlag"))
+                .SelectMany(t => Obj.Items(t, "battleSoldierList")).Select(u => Obj.GetInt(u, "wave")).DefaultIfEmpty(0).Max();
+            if (waves < 0 || waves > maxWaves) throw new GameException("PARAM_INVALID", "passedWaves");
+
+            player.Remove("campaignBattle");
+            data["restZergAtkCampaignTimes"] = Obj.GetInt(data, "restZergAtkCampaignTimes") - 1;
+            Dictionary<string, object> loot = LootTableAction.Pay(request, Obj.GetObj(battle, "lootTable"), waves);
+            return new object[] { loot, Campaigns.PlayerPart(player, Campaigns.LootKeys.Concat(new[] { "allianceToken" }).ToArray()), data };
         }
 
         /// <summary>The parameters founding and modifying share; a missing optional one keeps its value.</summary>

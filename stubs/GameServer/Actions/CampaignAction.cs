@@ -226,7 +226,7 @@ namespace GameServer
         }
 
         /// <summary>The battle the player started last, when it is of that campaign.</summary>
-        private static Dictionary<string, object> StartedBattle(Dictionary<string, object> player, string label)
+        internal static Dictionary<string, object> StartedBattle(Dictionary<string, object> player, string label)
         {
             Dictionary<string, object> battle = Obj.GetObj(player, "campaignBattle");
             if (battle == null || Obj.GetString(battle, "label") != label) throw new GameException("CAMPAIGN_NOT_STARTED", label);
