@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using GameServer;
 using Xunit;
 
 public class BattleJobTests
@@ -44,6 +46,55 @@ public class BattleJobTests
 	}
 
 	[Fact]
+	public void AMapCampaignSellsTheSoldiersAtTheirPriceCastsTheMechSkillAndEndsBackOnTheMap()
+	{
+		using (Session s = new Session())
+		{
+			s.Script("type userNameInput zed\ntype passWordInput zed\ncall LoginUI.onLoginButtonClick\nframes 30\ncall ManorUI.onCampaignButtonClick\nframes 10");
+			s.Script("click iconPanel/CampaignMapIcon(Clone)#0\nframes 10\nclick attackButton\nframes 10");
+			s.Script("click storedMechListView/grid/ArmorIcon(Clone)\nclick storedSoldierListView/grid/SimpleSoldierIcon(Clone)\nclick confirmButton\nframes 3\ncall CommonTip.onConfirmButtonClick\nframes 10");
+			// The Firebats cost 30 of the battle's money a squad of one.
+			Assert.Contains("price text=\"30\"", s.Run("show BattleUI(Clone)/sbWidget"));
+			s.Script("click SoldierButton(Clone)\ntap Raptor(Clone)\nframes 10");
+			Assert.Contains("moneyValue text=\"170\"", s.Run("show BattleUI(Clone)/moneyValue"));
+			Assert.Contains("text=\"1/20\"", s.Run("show BattleUI(Clone)/soldierBuildLimitLabel"));
+			Assert.Contains("winWidget", s.FightToTheEnd());
+
+			// The map opens again after the battle, also after one on the elite side.
+			s.Script("call DropListPane.exitBattle\nframes 40");
+			Assert.Contains("labelBlockName text=\"Outpost Ridge\"", s.Run("show CampaignMapUI(Clone)"));
+			s.Script("call CampaignMapUI.eliteButtonClick\nframes 10\nclick iconPanel/CampaignMapIcon(Clone)\nframes 10\nclick attackButton\nframes 10");
+			s.Script("click confirmButton\nframes 3\ncall CommonTip.onConfirmButtonClick\nframes 10");
+			// Once its energy is full, the Raptor's skill aims within its scope and strikes.
+			s.Script("frames 500\nclick HeroButton(Clone)\nframes 2");
+			Assert.Contains("RangeIndicator(Clone)", s.Run("show Raptor(Clone)"));
+			s.Script("tap BattleGround 50 90\nframes 4");
+			Assert.Contains("SkillCast(Clone)", s.Run("show Raptor(Clone)"));
+			Assert.Contains("winWidget", s.FightToTheEnd());
+			s.Script("call DropListPane.exitBattle\nframes 40");
+			Assert.Contains("labelBlockName text=\"Outpost Ridge\"", s.Run("show CampaignMapUI(Clone)"));
+			s.Script("call CampaignMapUI.normalButtonOnClick\nframes 10");
+			Assert.Contains("CampaignName text=\"Ridge Fortress\"", s.Script("click iconPanel/CampaignMapIcon(Clone)#1\nframes 10\nshow GameLevelUI(Clone)"));
+			Assert.Equal(0, s.ScriptErrors);
+		}
+	}
+
+	[Fact]
+	public void AZergAttackOfTheAlliancePaysForEachWaveDestroyedAndSpendsAnAttempt()
+	{
+		using (Session s = new Session())
+		{
+			s.Script("type userNameInput ace\ntype passWordInput ace\ncall LoginUI.onLoginButtonClick\nframes 30\ncall MissionAwardUI.fanhui\nframes 3");
+			s.Script("call GameManager.startPVEBattle ZERG_ATK_1 7001,7011 SC_MARINE 0 0\nframes 10");
+			string result = s.FightToTheEnd();
+			Assert.Contains("waveLabel text=\"Wipe out [ff7f00]3[-] group insects\"", result);
+			Assert.Contains("money text=\"300\"", result);
+			Dictionary<string, object> ace = s.Server.State.FindAccount("ace").Player;
+			Assert.Equal(2, Obj.GetInt(Obj.GetObj(ace, "allianceData"), "restZergAtkCampaignTimes"));
+		}
+	}
+
+	[Fact]
 	public void TheReplayOfAFoughtBattleReachesTheSameEnd()
 	{
 		using (Session s = new Session())
@@ -59,6 +110,13 @@ public class BattleJobTests
 			string replay = s.FightToTheEnd();
 			Assert.Contains("winWidget", replay);
 			Assert.Equal(fight, s.Run("call DynBattleManager.getTotalFrames") + " stars " + Stars(s));
+
+			// The defence log in the mails holds its battle: Vex's plunder is replayed to its star.
+			s.Script("call DropListPane.exitBattle\nframes 10\ncall ManorUI.onEmailButtonClick\nframes 5\ncall EmailPanel.DefenseBattleLogButtonOnClick\nframes 5");
+			s.Script("call CampaignRecordItem.viewViedoButtonOnClick\nframes 20");
+			Assert.Contains("replayUI", s.Run("show BattleUI(Clone)"));
+			s.FightToTheEnd();
+			Assert.Equal(1, Stars(s));
 		}
 	}
 }

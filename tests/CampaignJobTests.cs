@@ -46,6 +46,29 @@ public class CampaignJobTests
 	}
 
 	[Fact]
+	public void RidgeFortressFallsWithThreeStarsToMechasRaisedToLevelTenAndTheBlocksBoxPays()
+	{
+		using (Session s = new Session())
+		{
+			Stars(s, "CPG_1_1", 3);
+			Stars(s, "CPG_1_3", 3);
+			foreach (Dictionary<string, object> mech in (List<object>)Demo(s)["mechs"])
+				((Dictionary<string, object>)((List<object>)mech["accessoryList"])[0])["level"] = 10;
+			s.Script(Login + "\ncall ManorUI.onCampaignButtonClick\nframes 10\nclick iconPanel/CampaignMapIcon(Clone)#1\nframes 10\nclick attackButton\nframes 10");
+			s.Script("click storedMechListView/grid/ArmorIcon(Clone)#0\nclick storedMechListView/grid/ArmorIcon(Clone)#1\nclick storedSoldierListView/grid/SimpleSoldierIcon(Clone)");
+			s.Script("click confirmButton\nframes 3\ncall CommonTip.onConfirmButtonClick\nframes 10");
+			string won = s.FightToTheEnd();
+			Assert.Contains("star3", won);
+			Assert.Contains("winWidget", won);
+			// Every campaign of the block has three stars: its box pays.
+			s.Script("call DropListPane.exitBattle\nframes 40\ncall CampaignMapUI.viewAwardLoottable\nframes 10");
+			Assert.Contains("sprite=yz_baoxiang2", s.Run("show awardBox"));
+			Assert.Equal(80 + 50, Demo(s)["token"]);
+			Assert.Equal(0, s.ScriptErrors);
+		}
+	}
+
+	[Fact]
 	public void APassedCampaignIsSweptPaidForAndResetUntilTheStaminaRunsShort()
 	{
 		using (Session s = new Session())
@@ -73,12 +96,17 @@ public class CampaignJobTests
 	}
 
 	[Fact]
-	public void TheTimedDefenceIsListedFromTheChallengesAndItsLevelScreenOpens()
+	public void TheChallengesCountTheDaysAttemptsAndTheTimedDefenceIsHeldToTheEndOfItsWaves()
 	{
 		using (Session s = new Session())
 		{
-			Demo(s)["level"] = 5.0;
-			s.Script(Login + "\ncall ManorUI.onPVPClick\nframes 5\nclick scrollView/cardDefence\nframes 10");
+			Demo(s)["level"] = 15.0;
+			s.Script(Login + "\ncall ManorUI.onPVPClick\nframes 5");
+			// The challenges count down from what the login brought: the arena's attempts, the expedition's resets.
+			string challenges = s.Run("show ChallengeListUI(Clone)/scrollView");
+			Assert.Contains("Remaining Arena time(s) [00ff00]5[-]", challenges);
+			Assert.Contains("Remaining reset time(s) [00ff00]2[-]", challenges);
+			s.Script("click scrollView/cardDefence\nframes 10");
 			string list = s.Run("show DefendCpgUI(Clone)");
 			Assert.Contains("nameLabel text=\"Hold the Line\"", list);
 			Assert.Contains("Remaining defence time for today:3", list);
@@ -86,6 +114,12 @@ public class CampaignJobTests
 			string level = s.Run("show GameLevelUI(Clone)");
 			Assert.Contains("CampaignName text=\"Hold the Line\"", level);
 			Assert.Contains("chicken text=\"6/54\"", level);
+			// The raiders come in waves, the later ones once the earlier are beaten.
+			s.Script("click attackButton\nframes 10\nclick storedMechListView/grid/ArmorIcon(Clone)\nclick storedSoldierListView/grid/SimpleSoldierIcon(Clone)");
+			s.Script("click confirmButton\nframes 3\ncall CommonTip.onConfirmButtonClick\nframes 10");
+			Assert.Contains("winWidget", s.FightToTheEnd());
+			s.Script("call DropListPane.exitBattle\nframes 40");
+			Assert.Contains("Remaining defence time for today:2", s.Run("show DefendCpgUI(Clone)"));
 			Assert.Equal(0, s.ScriptErrors);
 		}
 	}
@@ -101,7 +135,10 @@ public class CampaignJobTests
 			Assert.Equal(0, Demo(s)["exploreTimes"]);
 			Assert.Equal(1200 + 50, Demo(s)["money"]);
 			int token = (int)Demo(s)["token"];
-			s.Script("call ExploreUI.fanhui\nframes 5\ncall ManorUI.buyExploreTimesOnClick\nframes 5\ncall CommonTip.onConfirmButtonClick\nframes 10");
+			// With none left, the explore button offers to buy one.
+			s.Script("call ExploreUI.fanhui\nframes 5\ncall ManorUI.onExploreButtonClick\nframes 5");
+			Assert.Contains("spend [ff00ff]20 Diamonds[-] to buy", s.Run("show tip"));
+			s.Script("call CommonTip.onConfirmButtonClick\nframes 10");
 			Assert.Equal(1, Demo(s)["exploreTimes"]);
 			Assert.Equal(token - 20, Demo(s)["token"]);
 			Assert.Equal(0, s.ScriptErrors);

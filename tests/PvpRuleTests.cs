@@ -94,6 +94,23 @@ public class PvpRuleTests
 	}
 
 	[Fact]
+	public void AStarWarAttackLeftAtOnceIsLoggedAsFailed()
+	{
+		using (Session s = new Session())
+		{
+			s.Script("type userNameInput ace\ntype passWordInput ace\ncall LoginUI.onLoginButtonClick\nframes 30\ncall MissionAwardUI.fanhui\nframes 3");
+			s.Script("call ManorUI.onStarwarButton\nframes 10\ntap Universe(Clone)\nframes 40\ntap Stellar_5(Clone)\nframes 5\ncall CommonTip.onConfirmButtonClick\nframes 60");
+			s.Script("click storedMechListView/grid/ArmorIcon(Clone)\nclick confirmButton\nframes 3\ncall CommonTip.onConfirmButtonClick\nframes 30");
+			s.Script("call BattleUI.clickPause\nframes 2\ncall CommonTip.onCancelButtonClick\nframes 90");
+			Assert.Contains("loseWidget", s.Run("show DropListPane(Clone)"));
+			s.Script("call DropListPane.exitBattle\nframes 60\nclick EmailButton/button\nframes 10\ncall EmailPanel.AttackBattleLogButtonOnClick\nframes 5");
+			string log = s.Run("show EmailPanel(Clone)/mailItemList");
+			Assert.Contains("opponentName text=\"Nexus\"", log);
+			Assert.Contains("battleResult text=\"Attack failed\"", log);
+		}
+	}
+
+	[Fact]
 	public void AnArenaBattleEndsLostWhenTimeIsUpAnExpeditionBattleOnlyWhenASideFalls()
 	{
 		bool isWin;
