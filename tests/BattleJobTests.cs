@@ -6,6 +6,13 @@ public class BattleJobTests
 {
 	private const string Login = "type userNameInput demo\ntype passWordInput demo\ncall LoginUI.onLoginButtonClick\nframes 10";
 
+	/// <summary>The level screen's attack: the first two mechas and the first soldiers, confirmed.</summary>
+	private static void Attack(Session s)
+	{
+		s.Script("click attackButton\nframes 10\nclick storedMechListView/grid/ArmorIcon(Clone)#0\nclick storedMechListView/grid/ArmorIcon(Clone)#1");
+		s.Script("click storedSoldierListView/grid/SimpleSoldierIcon(Clone)#0\nclick confirmButton\nframes 3\ncall CommonTip.onConfirmButtonClick\nframes 10");
+	}
+
 	private static int Stars(Session s)
 	{
 		return int.Parse(s.Run("call DynBattleManager.get_rank").Substring(2));
@@ -16,8 +23,8 @@ public class BattleJobTests
 	{
 		using (Session s = new Session())
 		{
-			s.Script(Login);
-			s.Script("call GameManager.startPVEBattle CPG_1_1 7001,7011 SC_MARINE 0 0\nframes 10");
+			s.Script(Login + "\ncall ManorUI.onCampaignButtonClick\nframes 10\nclick iconPanel/CampaignMapIcon(Clone)#0\nframes 10");
+			Attack(s);
 			string hud = s.Run("show BattleUI(Clone)");
 			Assert.Contains("HeroButton(Clone)", hud);
 			Assert.Contains("SoldierButton(Clone)", hud);
@@ -34,9 +41,9 @@ public class BattleJobTests
 			Assert.Contains("gas text=\"150\"", won);
 			Assert.Equal(3, Stars(s));
 
-			s.Script("call DropListPane.exitBattle\nframes 10");
-			Assert.Contains("ManorUI", s.Run("show"));
-			s.Script("call GameManager.startPVEBattle CPG_1_2 7001,7011 SC_MARINE 0 0\nframes 5");
+			// The army choice offers the same army again.
+			s.Script("call DropListPane.exitBattle\nframes 40\nclick iconPanel/CampaignMapIcon(Clone)#1\nframes 10");
+			s.Script("click attackButton\nframes 10\nclick confirmButton\nframes 3\ncall CommonTip.onConfirmButtonClick\nframes 10");
 			string lost = s.FightToTheEnd();
 			Assert.Contains("loseWidget", lost);
 			Assert.Contains("money text=\"0\"", lost);
@@ -88,12 +95,16 @@ public class BattleJobTests
 		using (Session s = new Session())
 		{
 			s.Script("type userNameInput ace\ntype passWordInput ace\ncall LoginUI.onLoginButtonClick\nframes 30\ncall MissionAwardUI.fanhui\nframes 3");
-			s.Script("call GameManager.startPVEBattle ZERG_ATK_1 7001,7011 SC_MARINE 0 0\nframes 10");
+			s.Script("call ManorUI.onAllianceButtonClick\nframes 5\ncall AllianceInfoUI.onClickCampaignButton\nframes 5\ncall AllianceCampaignIcon.onClickStartCampaign\nframes 5");
+			Attack(s);
 			string result = s.FightToTheEnd();
-			Assert.Contains("waveLabel text=\"Wipe out [ff7f00]3[-] group insects\"", result);
-			Assert.Contains("money text=\"300\"", result);
+			Assert.Contains("waveLabel text=\"Wipe out [ff7f00]2[-] group insects\"", result);
+			Assert.Contains("money text=\"600\"", result);
 			Dictionary<string, object> ace = s.Server.State.FindAccount("ace").Player;
 			Assert.Equal(2, Obj.GetInt(Obj.GetObj(ace, "allianceData"), "restZergAtkCampaignTimes"));
+			// Back on the alliance screen's zerg tab.
+			s.Script("call DropListPane.exitBattle\nframes 40");
+			Assert.Contains("chanceRemainLabel text=\"Today remaining 2\"", s.Run("show Panel/AllianceInfoUI(Clone)/campaignPanel"));
 		}
 	}
 
@@ -102,22 +113,22 @@ public class BattleJobTests
 	{
 		using (Session s = new Session())
 		{
-			s.Script(Login);
-			s.Script("call GameManager.startPVEBattle CPG_1_1 7001,7011 SC_MARINE 0 0\nframes 10");
-			s.Script("click SoldierButton(Clone)\ntap Raptor(Clone)\nframes 5");
+			// Ace challenges the arena's newest opponent with the Raptor; the arena's log replays it.
+			s.Script("type userNameInput ace\ntype passWordInput ace\ncall LoginUI.onLoginButtonClick\nframes 30\ncall MissionAwardUI.fanhui\nframes 3");
+			s.Script("call ManorUI.onArenaButtonClick\nframes 10\ncall OpponentIcon.challengeButtonOnClick\nframes 10");
+			s.Script("click storedMechListView/grid/ArmorIcon(Clone)\nclick confirmButton\nframes 3\ncall CommonTip.onConfirmButtonClick\nframes 10");
 			s.FightToTheEnd();
 			string fight = s.Run("call DynBattleManager.getTotalFrames") + " stars " + Stars(s);
 
-			s.Script("call DropListPane.exitBattle\nframes 10\ncall GameManager.doReplayBattle\nframes 5");
+			s.Script("call DropListPane.exitBattle\nframes 30\ncall ArenaUI.battleLogButtonOnClick\nframes 5\ncall BattleLogItem.buttonOnClick\nframes 20");
 			string hud = s.Run("show BattleUI(Clone)");
 			Assert.Contains("replayUI", hud);
 			Assert.DoesNotContain("menuBtn", hud);
-			string replay = s.FightToTheEnd();
-			Assert.Contains("winWidget", replay);
+			s.FightToTheEnd();
 			Assert.Equal(fight, s.Run("call DynBattleManager.getTotalFrames") + " stars " + Stars(s));
 
-			// The defence log in the mails holds its battle: Vex's plunder is replayed to its star.
-			s.Script("call DropListPane.exitBattle\nframes 10\ncall ManorUI.onEmailButtonClick\nframes 5\ncall EmailPanel.DefenseBattleLogButtonOnClick\nframes 5");
+			// The defence log in the mails holds its battle, replayed to its star.
+			s.Script("call DropListPane.exitBattle\nframes 30\ncall ManorUI.onEmailButtonClick\nframes 5\ncall EmailPanel.DefenseBattleLogButtonOnClick\nframes 5");
 			s.Script("call CampaignRecordItem.viewViedoButtonOnClick\nframes 20");
 			Assert.Contains("replayUI", s.Run("show BattleUI(Clone)"));
 			s.FightToTheEnd();

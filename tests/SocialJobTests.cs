@@ -119,7 +119,7 @@ public class SocialJobTests
 			LogIn(s, "zed");
 			s.Script("call ManorUI.onAllianceButtonClick\nframes 5\ncall SelectAllianceUI.createButton");
 			s.Run("type SelectAllianceUI(Clone)/inputname Nova Guard");
-			s.Script("call SelectAllianceUI.quedingButton\nframes 5\ncall UIUtil.removeAllUI\ncall ChatWidget.openChatWindow\nframes 2");
+			s.Script("call SelectAllianceUI.quedingButton\nframes 5\ncall AllianceInfoUI.fanhui\nframes 5\ncall ChatWidget.openChatWindow\nframes 2");
 			s.Script("call ChatWindow.onClickTabBtnSide\nframes 2");
 			Assert.Contains("Please join a Camp first", s.Run("show tip"));
 			s.Script("call InfoTip.cb\ntype chatInput hello & all\ncall ChatWindow.onClickSendButton\nframes 3");
