@@ -38,12 +38,12 @@ public class HttpCommand : MonoBehaviour, IHttpCommand
 
 	public void loginRequest(string un, string pw, HttpCommand.success fr, GameRoot.VVF f = null)
 	{
-		StartCoroutine(send(ServerInfo.curr.url + "/cm?&un=" + un + "&pw=" + pw + timeParam(), true, fr, null, f));
+		StartCoroutine(send(ServerInfo.curr.url + "/cm?&un=" + Uri.EscapeDataString(un) + "&pw=" + Uri.EscapeDataString(pw) + timeParam(), true, fr, null, f));
 	}
 
 	public void registerRequest(string un, string pw, HttpCommand.success fr)
 	{
-		StartCoroutine(send(ServerInfo.curr.url + "/cm?&un=" + un + "&pw=" + pw + "&register=true" + timeParam(), true, fr, null, null));
+		StartCoroutine(send(ServerInfo.curr.url + "/cm?&un=" + Uri.EscapeDataString(un) + "&pw=" + Uri.EscapeDataString(pw) + "&register=true" + timeParam(), true, fr, null, null));
 	}
 
 	public void actionRequest(string action, string command, string pr, HttpCommand.success fr, HttpCommand.fail fail = null)
@@ -90,7 +90,7 @@ public class HttpCommand : MonoBehaviour, IHttpCommand
 			if (fail != null)
 				fail(r);
 			else
-				TipUtil.createCommonTip(exceptionText(r.getExceptionKey()), null);
+				TipUtil.createCommonTip(exceptionText(r.getExceptionKey(), r.getExceptionArgs()), null);
 			if (loginFail != null)
 				loginFail();
 			yield break;
@@ -102,9 +102,9 @@ public class HttpCommand : MonoBehaviour, IHttpCommand
 	}
 
 	/// <summary>
-	/// The message shown for a server exception key.
+	/// The message shown for a server exception key: the game's own where it has one.
 	/// </summary>
-	private static string exceptionText(string key)
+	private static string exceptionText(string key, string args)
 	{
 		switch (key)
 		{
@@ -112,6 +112,89 @@ public class HttpCommand : MonoBehaviour, IHttpCommand
 			return StringConstants.PWD_ERR_RE_INPUT;
 		case "LOGIN_USER_UNKNOWN":
 			return StringConstants.USER_NAME_NOT_EXIT_RE_INPUT;
+		case "REGISTER_USER_EXISTS":
+			return StringConstants.USER_NAME_EXIT_RE_INPUT;
+		case "LOGIN_EMPTY":
+		case "REGISTER_EMPTY":
+			return StringConstants.ERR_INPUT_RE_INPUT;
+		case "GIFT_CODE_INVALID":
+			return StringConstants.EXCHANGE_CODE_ERR_OR_NO;
+		case "GIFT_CODE_USED":
+			return StringConstants.EXCHANGE_CODE_BEEN_USED;
+		case "TOKEN_NOT_ENOUGH":
+			return StringConstants.DIAMOND_NOT_ENOUGH;
+		case "MATERIAL_NOT_ENOUGH":
+			return StringConstants.MATERIAL_NOT_ENOUGH_NO_COMPOUND;
+		case "RESOURCE_NOT_ENOUGH":
+			return StringConstants.CANT_BUILD_RESOURCE;
+		case "RESOURCE_CAPACITY_NOT_ENOUGH":
+			return StringConstants.WAREHOUSE_CAPACITY_NOT_ENOUGH_UPGRADE;
+		case "RESOURCE_FULL":
+			return StringConstants.WAREHOUSE_FULL_NO_GAIN;
+		case "ENERGY_NOT_ENOUGH":
+			return StringConstants.CANT_BUILD_ENERGY;
+		case "SCV_NOT_ENOUGH":
+			return StringConstants.CANT_SCV_NOT_ENOUGH;
+		case "SCV_LIMIT":
+			return StringConstants.SCV_TIMES_LIMIT;
+		case "BUILDING_MAX_AMOUNT":
+			return StringConstants.CANT_BUILD_MORE;
+		case "BUILDING_MAX_LEVEL":
+			return StringConstants.BUILDING_FULL_LEVEL;
+		case "LEVEL_NOT_ENOUGH":
+			return string.Format(StringConstants.LEVEL_NOT_ENOUGH, args);
+		case "HERO_LEVEL_LIMIT":
+			return StringConstants.LEVEL_HIGHER_HERO_NO_UPGRADE;
+		case "VIP_LEVEL_NOT_ENOUGH":
+			return StringConstants.VIP_LEVEL_NOT_ENOUGH;
+		case "STAMINA_FULL":
+			return StringConstants.STAMINA_NO_BUY;
+		case "STAMINA_BUY_LIMIT":
+			return StringConstants.BUY_STAMINA_TOPLIMIT_NO_BUY;
+		case "GOLD_POINTING_LIMIT":
+			return StringConstants.TODAY_BUY_MONEY_TOPLIMIT;
+		case "BUY_RESOURCE_LIMIT":
+			return StringConstants.BUY_TIME_TOPLIMIT;
+		case "MECH_STAR_MAX":
+			return StringConstants.STAR_FULL_NO_REMAKE;
+		case "MECH_MODEL_MAX":
+			return StringConstants.MECH_TOP_NO_ADVANCE;
+		case "SKILL_LEVEL_MAX":
+			return StringConstants.REACHED_TOP_LEVEL;
+		case "REPLENISH_NO_TIMES_LEFT":
+			return StringConstants.TODAY_RE_SIGN_TIME_FINISH;
+		case "REGISTER_ALREADY_TODAY":
+			return StringConstants.TODAY_SIGNED;
+		case "REGISTER_TODAY_FIRST":
+			return StringConstants.TODAY_NOT_SIGN_USE_RE_SIGN;
+		case "DEFEND_CAMPAIGN_TIMES_USED_UP":
+			return StringConstants.DEFEND_CHALLAGE_TIME_OUT;
+		case "DUEL_TOWER_IN_CD":
+			return StringConstants.FREENZE_TIME_NO_CHALLENGE;
+		case "DUEL_TOWER_CHALLENGE_TIMES_USED_UP":
+			return StringConstants.CHALLENGE_TIMES_OUT_BUY_CHALLENGE;
+		case "STAR_WAR_TOKEN_NOT_ENOUGH":
+			return StringConstants.STAR_WAR_TOKEN_NOTENOUGH;
+		case "STAR_WAR_NO_MORALE":
+			return StringConstants.STAR_WAR_PLAYER_MORALE_0;
+		case "ALLIANCE_NOT_FOUND":
+			return StringConstants.ALLIANCE_NOT_EXIST;
+		case "ALLIANCE_NAME_EXISTS":
+			return StringConstants.ALLIANCE_NAME_REPEAT;
+		case "ALLIANCE_NAME_EMPTY":
+			return StringConstants.NANE_EMPTY_NOT_CREATE;
+		case "ALLIANCE_FULL":
+			return StringConstants.ALLIANCE_FULL_NOT_JOIN;
+		case "ALLIANCE_SIDE_DIFFERENT":
+			return StringConstants.ALLIANCE_NOTEQUAL_PLAYER_SIDE;
+		case "ALLIANCE_NONE":
+			return StringConstants.JOIN_ALLIANCE_FIRST;
+		case "ALLIANCE_EXPEL_SELF":
+			return StringConstants.NO_FIRE_SELF_QUIT;
+		case "ALLIANCE_EXPEL_OFFICER":
+			return StringConstants.NO_FIRE_JOB_MEMBER_QUIT;
+		case "CHAT_MESSAGE_EMPTY":
+			return StringConstants.NO_SEND_EMPTY_CONTENT;
 		default:
 			return StringConstants.UNKNOWN_ERR + " (" + key + ")";
 		}

@@ -43,4 +43,32 @@ public class AccountJobTests
 			Assert.DoesNotContain("LoadingUI", s.Run("show"));
 		}
 	}
+
+	[Fact]
+	public void ATakenNameIsRefusedInTheGamesWordsAndAPasswordWithAnAmpersandIsKeptWhole()
+	{
+		using (Session s = new Session())
+		{
+			s.Script("type userNameInput kai\ntype passWordInput other\ncall LoginUI.onRegisterButtonClick\nframes 3");
+			Assert.Contains("info text=\"User already exists, please try again.\"", s.Run("show tip"));
+			s.Script("call CommonTip.onConfirmButtonClick\ntype userNameInput quill\ntype passWordInput qu1ll&7b\ncall LoginUI.onRegisterButtonClick\nframes 3");
+			s.Script("type passWordInput qu1ll&xx\ncall LoginUI.onLoginButtonClick\nframes 3");
+			Assert.Contains("Incorrect password", s.Run("show tip"));
+		}
+	}
+
+	[Fact]
+	public void TheProfileBindsAPhoneNumberTheServerTakes()
+	{
+		using (Session s = new Session())
+		{
+			s.Script("type userNameInput demo\ntype passWordInput demo\ncall LoginUI.onLoginButtonClick\nframes 20\ncall ManorUI.onPlayerButtonClick\nframes 5");
+			// 1.5 is a number to the screen but no phone number to the server.
+			s.Script("call PlayerInfo.onClickBindingPhoneButton\nframes 5\ntype inputLabel 1.5\ncall BindingPhoneNumberUI.quedingButton\nframes 3");
+			Assert.Contains("PARAM_INVALID", s.Run("show tip"));
+			s.Script("call CommonTip.onConfirmButtonClick\ntype inputLabel 13712345678\ncall BindingPhoneNumberUI.quedingButton\nframes 3");
+			Assert.Contains("phoneNumber text=\"13712345678\"", s.Run("show PlayerInfo(Clone)"));
+			Assert.DoesNotContain("BindingPhoneNumberUI", s.Run("show"));
+		}
+	}
 }

@@ -105,7 +105,7 @@ public class BaseJobTests
 			Assert.Contains("CrystalAttributeIcon(Clone) [AttributeIcon, PressTip]\n      amountLabel text=\"1000\"", reward);
 			Assert.Equal(100, Value(s, "token"));
 			s.Script("call MissionAwardUI.fanhui\nframes 3\ncall PlayerInfo.giftBagButton\nframes 5\ncall UILabel.set_text WELCOME\ncall GiftBagUI.quedingButton\nframes 5");
-			Assert.Contains("GIFT_CODE_USED", s.Run("show tip"));
+			Assert.Contains("Exchange code has already been used", s.Run("show tip"));
 			s.Script("call ManorUI.onHeroButtonClick\nframes 10\ncall HeroInfoUI.setHeroHead\nframes 5");
 			Assert.Contains("Avatar set successfully!", s.Run("show tip"));
 			Assert.NotEqual("head_1", Demo(s)["prefab"]);

@@ -52,7 +52,7 @@ public class RewardRuleTests
 			s.Script(Login + "\ncall ManorUI.onStoreButtononClick\nframes 5\ncall StorePanel.vipButtonOnClick\nframes 5");
 			Assert.Contains("label text=\"Need VIP-5\"", s.Run("show vipGoodsList"));
 			s.Script("click LimitBagIcon(Clone)\nframes 3\ncall LimitBagPanel.buyBagButtonOnClick\nframes 5");
-			Assert.Contains("VIP_LEVEL_NOT_ENOUGH", s.Run("show tip"));
+			Assert.Contains("Insufficient Vip level", s.Run("show tip"));
 			Assert.Equal(1000, (int)s.Server.State.FindAccount("demo").Player["token"]);
 		}
 	}

@@ -20,6 +20,16 @@ namespace GameServer
             return new object[] { player };
         }
 
+        /// <summary>bindingPhoneNumber(phoneNumber): binds the number (up to 11 digits) to the player. PARAM_INVALID.</summary>
+        public object[] bindingPhoneNumber(Request request)
+        {
+            Dictionary<string, object> player = request.Player;
+            string number = request.Get("phoneNumber");
+            if (number.Length == 0 || number.Length > 11 || !number.All(char.IsAsciiDigit)) throw new GameException("PARAM_INVALID", "phoneNumber");
+            player["phoneNumber"] = double.Parse(number, System.Globalization.CultureInfo.InvariantCulture);
+            return new object[] { player };
+        }
+
         /// <summary>changeAvatar(heroId): the player's avatar becomes that hero's (its config's prefab). HERO_NOT_FOUND.</summary>
         public object[] changeAvatar(Request request)
         {

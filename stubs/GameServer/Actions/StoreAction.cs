@@ -96,7 +96,7 @@ namespace GameServer
                 double value = Obj.GetDouble(requirement, "value");
                 if (paType == 0)
                 {
-                    if (Obj.GetDouble(player, "level") < value) throw new GameException("LEVEL_NOT_ENOUGH");
+                    if (Obj.GetDouble(player, "level") < value) throw new GameException("LEVEL_NOT_ENOUGH", value.ToString(CultureInfo.InvariantCulture));
                 }
                 else if (paType == 8)
                 {
