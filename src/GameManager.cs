@@ -118,16 +118,24 @@ public class GameManager : MonoBehaviour, IGameManager
 			login.createPlayerUI();
 			return;
 		}
+		// LoginUI.createPlayerCB keeps the commander it has just created: after the intro CG, its
+		// first entry is the landing movie.
+		bool created = DataStore.currentPlayer != null && LoginManager.cgPlayed;
 		DataStore.currentPlayer = r.objects[0] as Player;
 		serverTime = r.getSystemTime();
-		enterGame();
+		enterGame(created ? ChangeSceneAction.VIEW_MOVIE : ChangeSceneAction.MANAGE_MANOR);
 	}
 
 	public void enterGame()
 	{
+		enterGame(ChangeSceneAction.MANAGE_MANOR);
+	}
+
+	private void enterGame(ChangeSceneAction action)
+	{
 		inGame = true;
 		listenDelta = 0;
-		GameRoot.loadScene(GameConstants.MANOR_SCENE_NAME, ChangeSceneAction.MANAGE_MANOR);
+		GameRoot.loadScene(GameConstants.MANOR_SCENE_NAME, action);
 	}
 
 	/// <summary>

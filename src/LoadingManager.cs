@@ -37,6 +37,9 @@ public class LoadingManager : ILoadingManager
 		case ChangeSceneAction.MANAGE_MANOR:
 			yield return gm.iEnumCreateManor(this);
 			break;
+		case ChangeSceneAction.VIEW_MOVIE:
+			new GameObject("Movie2Manager").AddComponent<Movie2Manager>();
+			break;
 		case ChangeSceneAction.SECTOR_BATTLE:
 			yield return gm.iEnumSectorBattle(this);
 			break;

@@ -71,4 +71,18 @@ public class AccountJobTests
 			Assert.DoesNotContain("BindingPhoneNumberUI", s.Run("show"));
 		}
 	}
+
+	[Fact]
+	public void ACommanderCreatedAfterTheIntroLandsByTheMovieThenEntersTheBase()
+	{
+		using (Session s = new Session())
+		{
+			s.Script("call LoginUI.playMovie\nseconds 26\ntype userNameInput hale\ntype passWordInput h4lepw\ncall LoginUI.onRegisterButtonClick\nframes 3\ncall InfoTip.cb\nframes 5");
+			s.Script("type nameInput Halcyon\nclick createButton\nframes 3\ncall InfoTip.cb\nseconds 9");
+			Assert.Contains("BuildingAssembly(Clone) [BuildingAssembly]", s.Run("show BuildingAssembly(Clone)"));
+			Assert.DoesNotContain("ManorUI", s.Run("show"));
+			s.Script("seconds 5\nframes 30");
+			Assert.Contains("playerName text=\"Halcyon\"", s.Run("show ManorUI(Clone)/playerName"));
+		}
+	}
 }
