@@ -181,7 +181,7 @@ public class GameManager : MonoBehaviour, IGameManager
 		listenTime = 0;
 		firstListen = true;
 		ManorManager.destroyInstance();
-		UIUtil.removeAllUI();
+		GameRoot.clearUI();
 		Application.LoadLevel("Login");
 		LoginUI login = UIUtil.createComponentUI("LoginUI") as LoginUI;
 		login.Custom();

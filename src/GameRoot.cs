@@ -113,12 +113,25 @@ public class GameRoot : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Destroys every child of the object (at the end of the frame).
+	/// Destroys every child of the object (at the end of the frame; inactive until then).
 	/// </summary>
 	public static void DestroyChildren(GameObject go)
 	{
 		foreach (Transform t in go.transform)
+		{
+			t.gameObject.SetActive(false);
 			Destroy(t.gameObject);
+		}
+	}
+
+	/// <summary>
+	/// Closes every window: the popup stack, the rest under the UI anchor, and the guide item.
+	/// </summary>
+	public static void clearUI()
+	{
+		UIUtil.removeAllUI();
+		DestroyChildren(uiAnchor);
+		DestroyChildren(uiRootComponent.transform.FindChild("GuidePanel").gameObject);
 	}
 
 	/// <summary>
@@ -129,8 +142,7 @@ public class GameRoot : MonoBehaviour
 	{
 		changeSceneAction = action;
 		loadingScene = true;
-		UIUtil.removeAllUI();
-		DestroyChildren(uiAnchor);
+		clearUI();
 		LoadingManager lm = new LoadingManager(sceneName);
 		lm.loadScene();
 		instance.StartCoroutine(lm.onLoadScene());

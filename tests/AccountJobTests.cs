@@ -85,4 +85,22 @@ public class AccountJobTests
 			Assert.Contains("playerName text=\"Halcyon\"", s.Run("show ManorUI(Clone)/playerName"));
 		}
 	}
+
+	[Fact]
+	public void LoggingOutClosesEveryWindowAndTheGuide()
+	{
+		using (Session s = new Session())
+		{
+			((System.Collections.Generic.Dictionary<string, object>)((System.Collections.Generic.List<object>)s.Server.State.FindAccount("demo").Player["dailyMissions"])[0])["goalProgress"] = 1;
+			s.Script("type userNameInput demo\ntype passWordInput demo\ncall LoginUI.onLoginButtonClick\nframes 20\ncall ManorUI.onDailyMissionButtonClick\nframes 5\ncall MissionIcon.completeButton\nframes 10\ncall LevelUpPane.RemoveUI\nframes 3");
+			Assert.Contains("GuideItem", s.Run("show GuidePanel"));
+			s.Script("call ManorUI.onLogoutButton\nframes 2\ncall CommonTip.onConfirmButtonClick\nframes 10");
+			string screen = s.Run("show");
+			Assert.DoesNotContain("GuideItem", screen);
+			Assert.DoesNotContain("MissionAwardUI", screen);
+			Assert.DoesNotContain("MissionUI", screen);
+			Assert.Contains("LoginUI(Clone)", screen);
+			Assert.Equal(0, s.ScriptErrors);
+		}
+	}
 }
