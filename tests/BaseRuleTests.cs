@@ -110,4 +110,22 @@ public class BaseRuleTests
 		Assert.Equal("3200/8000", tip.resouceCapacity.text);
 		Assert.Equal(StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.CRYSTAL], tip.resouceTypeLabel.text);
 	}
+
+	[Fact]
+	public void HandOfMidasSellsAtOnePriceThreeTimesThenDoubles()
+	{
+		using (Session s = new Session())
+		{
+			System.Collections.Generic.Dictionary<string, object> demo = s.Server.State.FindAccount("demo").Player;
+			demo["token"] = 300;
+			s.Script("type userNameInput demo\ntype passWordInput demo\ncall LoginUI.onLoginButtonClick\nframes 20\ncall ManorUI.openStoreGoodUI\nframes 5\ncall BuyGoldUI.onClickBuyGoldBtn\nframes 5\ncall BuyGoldUI.onClickBuyGoldMultiBtn\nframes 3");
+			// Two more at 10, then the price is 20.
+			Assert.Contains("Using 2 time Hand of Midas \n will cost [dd00dd] Diamond(s) 20[-]", s.Run("show tip"));
+			s.Script("call CommonTip.onConfirmButtonClick\nframes 60");
+			Assert.Equal(300 - 30, (int)demo["token"]);
+			Assert.Contains("creditCountLabel text=\"20\"", s.Run("show BuyGoldUI(Clone)"));
+			s.Script("call BuyGoldUI.onClickBuyGoldMultiBtn\nframes 3");
+			Assert.Contains("Using 3 time Hand of Midas \n will cost [dd00dd] Diamond(s) 60[-]", s.Run("show tip"));
+		}
+	}
 }

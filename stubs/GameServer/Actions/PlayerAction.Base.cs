@@ -11,6 +11,8 @@ namespace GameServer
         private const int MaxWorkers = 5;
         /// <summary>Stamina a purchase gives (BUY_STAMINA_INFO) and the stamina from which none is sold (STAMINA_NO_BUY).</summary>
         private const int StaminaPerBuy = 120, StaminaBuyCeiling = 600;
+        /// <summary>Hand of Midas purchases at one price before it doubles.</summary>
+        private const int GoldPointingSamePrice = 3;
 
         /// <summary>changePlayerColor(color): the player's colour (0xRRGGBB as a number).</summary>
         public object[] changePlayerColor(Request request)
@@ -106,8 +108,9 @@ namespace GameServer
 
         /// <summary>
         /// goldPointing: goldPointingBaseMoneyReward gold for goldPointingPrice gems,
-        /// goldPointingTimeLimit times; the price doubles after every goldPointingSamePriceTimes
-        /// purchases. Answers the player and the LootResult (moneyLoot). GOLD_POINTING_LIMIT, TOKEN_NOT_ENOUGH.
+        /// goldPointingTimeLimit times; goldPointingSamePriceTimes counts the purchases left at this
+        /// price, and the price doubles after every GoldPointingSamePrice purchases. Answers the
+        /// player and the LootResult (moneyLoot). GOLD_POINTING_LIMIT, TOKEN_NOT_ENOUGH.
         /// </summary>
         public object[] goldPointing(Request request)
         {
@@ -120,8 +123,13 @@ namespace GameServer
             loot["moneyLoot"] = Obj.GetInt(player, "goldPointingBaseMoneyReward");
             LootTableAction.Apply(request, loot);
             player["goldPointingTimes"] = times + 1;
-            int same = Obj.GetInt(player, "goldPointingSamePriceTimes");
-            if (same > 0 && (times + 1) % same == 0) player["goldPointingPrice"] = price * 2;
+            int same = Obj.GetInt(player, "goldPointingSamePriceTimes") - 1;
+            if (same <= 0)
+            {
+                player["goldPointingPrice"] = price * 2;
+                same = GoldPointingSamePrice;
+            }
+            player["goldPointingSamePriceTimes"] = same;
             return new object[] { player, loot };
         }
 
