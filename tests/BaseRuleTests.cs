@@ -128,4 +128,18 @@ public class BaseRuleTests
 			Assert.Contains("Using 3 time Hand of Midas \n will cost [dd00dd] Diamond(s) 60[-]", s.Run("show tip"));
 		}
 	}
+
+	[Fact]
+	public void ARefineryIsCollectedInWholeUnits()
+	{
+		using (Session s = new Session())
+		{
+			s.Script("type userNameInput demo\ntype passWordInput demo\ncall LoginUI.onLoginButtonClick\nframes 20\ntap GasRefinery(Clone)\nframes 15");
+			Assert.Contains("amountLabel text=\"+800\"", s.Run("show GatherGasIcon(Clone)"));
+			Assert.Equal(2600 + 800, (int)s.Server.State.FindAccount("demo").Player["gas"]);
+			// Nothing whole is left: a second tap selects the refinery and asks the server nothing.
+			s.Script("frames 45\ntap GasRefinery(Clone)\nframes 15");
+			Assert.DoesNotContain("NOTHING_TO_GATHER", s.Run("show tip"));
+		}
+	}
 }

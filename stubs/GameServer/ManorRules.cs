@@ -346,7 +346,10 @@ namespace GameServer
             Derive(state, player, request.Now);
         }
 
-        /// <summary>A refinery adds its speed (per hour) since it last produced, up to its capacity.</summary>
+        /// <summary>
+        /// A refinery adds its speed (per hour) since it last produced, in whole units (the time of
+        /// a part unit counts on), up to its capacity.
+        /// </summary>
         private static void Produce(GameState state, Dictionary<string, object> building, double now)
         {
             Dictionary<string, object> entry = LevelEntry(ConfigOf(state, building), Obj.GetInt(building, "level"));
@@ -354,7 +357,9 @@ namespace GameServer
             double since = building.ContainsKey("producedAt") ? Obj.GetDouble(building, "producedAt") : now;
             building["producedAt"] = now;
             if (speed <= 0 || Obj.GetInt(building, "status") == Constructing) return;
-            double resource = Obj.GetDouble(building, "resource") + speed * (now - since) / 3600000.0;
+            double units = Math.Floor(speed * (now - since) / 3600000.0);
+            double resource = Obj.GetDouble(building, "resource") + units;
+            if (resource < Obj.GetDouble(entry, "capacity")) building["producedAt"] = since + units * 3600000.0 / speed;
             building["resource"] = Math.Min(Obj.GetDouble(entry, "capacity"), resource);
         }
 
