@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -116,7 +117,7 @@ public class BaseRuleTests
 	{
 		using (Session s = new Session())
 		{
-			System.Collections.Generic.Dictionary<string, object> demo = s.Server.State.FindAccount("demo").Player;
+			Dictionary<string, object> demo = s.Server.State.FindAccount("demo").Player;
 			demo["token"] = 300;
 			s.Script("type userNameInput demo\ntype passWordInput demo\ncall LoginUI.onLoginButtonClick\nframes 20\ncall ManorUI.openStoreGoodUI\nframes 5\ncall BuyGoldUI.onClickBuyGoldBtn\nframes 5\ncall BuyGoldUI.onClickBuyGoldMultiBtn\nframes 3");
 			// Two more at 10, then the price is 20.
@@ -140,6 +141,22 @@ public class BaseRuleTests
 			// Nothing whole is left: a second tap selects the refinery and asks the server nothing.
 			s.Script("frames 45\ntap GasRefinery(Clone)\nframes 15");
 			Assert.DoesNotContain("NOTHING_TO_GATHER", s.Run("show tip"));
+		}
+	}
+
+	[Fact]
+	public void ATowerOffersItsAdvanceFromTheLevelItNeeds()
+	{
+		using (Session s = new Session())
+		{
+			string login = "type userNameInput demo\ntype passWordInput demo\ncall LoginUI.onLoginButtonClick\nframes 20\ntap LaserTower(Clone)\nframes 30";
+			s.Script(login);
+			Assert.DoesNotContain("label text=\"Evolve\"", s.Run("show buildingWidget"));
+			foreach (Dictionary<string, object> b in (List<object>)((Dictionary<string, object>)s.Server.State.FindAccount("demo").Player["manor"])["buildings"])
+				if ((string)((Dictionary<string, object>)b["config"])["label"] == "BC_LASER_TOWER")
+					b["level"] = 3;
+			s.Script("call ManorUI.onLogoutButton\nframes 2\ncall CommonTip.onConfirmButtonClick\nframes 5\n" + login);
+			Assert.Contains("label text=\"Evolve\"", s.Run("show buildingWidget"));
 		}
 	}
 }

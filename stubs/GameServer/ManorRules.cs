@@ -442,7 +442,8 @@ namespace GameServer
             List<object> requirements = next == null ? new List<object>() : LevelRequirements(player, config, next, ccView, ccLevel);
             view["requirementList"] = requirements;
             b["levelUpRequirementList"] = requirements;
-            view["advancedAbleList"] = Obj.GetList(rules, "advanceTo").Select(label => (object)AdvanceView(state, player, (string)label)).ToList();
+            view["advancedAbleList"] = level < Obj.GetInt(config, "advancedLevelReq") ? new List<object>()
+                : Obj.GetList(rules, "advanceTo").Select(label => (object)AdvanceView(state, player, (string)label)).ToList();
 
             List<object> removal = new List<object>();
             if (Obj.GetBool(config, "removeAble"))
