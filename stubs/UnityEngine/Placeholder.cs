@@ -7,12 +7,13 @@
 // scripts it names and the named children it lists:
 // { "components": ["TypeName", ...], "children": { "child/path": ["TypeName", ...], ... },
 //   "fields": { "field.subField": "child/path", "arrayField": ["child/a", "child/b"], "field": null },
-//   "events": { "field.eventList": "method" } }
+//   "events": { "field.eventList": "method" }, "inactive": ["child/path", ...] }
 // where "events" adds to an event list (a button's onClick, a tween's onFinished...) reached from the prefab's script
 // through its fields (or a component of a GameObject's, by its type's name) a call of the script's method, as the
 // inspector wires it (private methods too); and "fields" points a serialized reference field (reached from the prefab's script through its
-// fields) at a child or children (for an asset field: a blank asset of that name), as the prefab's
-// wiring would, or leaves it empty (null) where the code sets it. Blank renderers hold one blank material.
+// fields) at a child or children (for an asset field: a blank asset of that name; a string field takes the text), as the prefab's
+// wiring would, or leaves it empty (null) where the code sets it; "inactive" lists the children the prefab holds
+// inactive until the code shows them. Blank renderers hold one blank material.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -170,6 +171,9 @@ namespace UnityEngine
 					IList list = (IList)owner;
 					list.Add(Activator.CreateInstance(list.GetType().GetGenericArguments()[0], prefab.GetComponent(type), wire.Value.GetString()));
 				}
+			if (root.TryGetProperty("inactive", out fields))
+				foreach (JsonElement path in fields.EnumerateArray())
+					prefab.transform.Find(path.GetString()).gameObject.SetActive(false);
 			if (!root.TryGetProperty("fields", out fields))
 				return;
 			foreach (JsonProperty wire in fields.EnumerateObject())
@@ -201,9 +205,11 @@ namespace UnityEngine
 		}
 
 		/// <summary>The child at that path, as the GameObject, Transform or component a field of that type holds;
-		/// for an asset field (a clip, a material), a blank asset of that name.</summary>
+		/// for an asset field (a clip, a material), a blank asset of that name; for a string field, the text.</summary>
 		private static object Part(GameObject prefab, string childPath, Type type)
 		{
+			if (type == typeof(string))
+				return childPath;
 			if (!typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject))
 			{
 				Object blank = (Object)Activator.CreateInstance(type, true);
