@@ -11,11 +11,12 @@ public static class DynManorUI
 	}
 
 	/// <summary>
-	/// The rest of the HUD's start: the chat on the HUD and the guild's daily support.
+	/// The rest of the HUD's start: the chat and the hub (HybUI: the codex) on the HUD, and the guild's daily support.
 	/// </summary>
 	public static void dynStart()
 	{
 		UIUtil.createComponentUI("ChatWidget", mui.gameObject);
+		UIUtil.createComponentUI("HybUI", mui.gameObject);
 		ManorManager.getInstance().checkAllianceGift();
 	}
 

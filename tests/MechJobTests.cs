@@ -130,7 +130,7 @@ public class MechJobTests
 			Assert.Contains("numLabel text=\"(3/8)\"", where);
 			Assert.Contains("info text=\"ChestPlunder Shop\"", where);
 
-			s.Script("call PathwayUI.fanhui\ncall UIUtil.createComponentUI HybUI\ncall HybUI.onTujian\nframes 5");
+			s.Script("call PathwayUI.fanhui\ncall WeaponsDepotUI.fanhui\nframes 5\ncall HybUI.onTujian\nframes 5");
 			string codex = s.Run("show tj");
 			Assert.Contains("ArmorSprite sprite=Raptor", codex);
 			Assert.Contains("BlueprintSprite sprite=Hornet", codex);
