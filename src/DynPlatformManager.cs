@@ -20,7 +20,7 @@ public class DynPlatformManager : MonoBehaviour, IPlatformManager
 
 	public static bool showSwitchAccountBox { get; set; }
 	public static bool showVIP { get; set; } = true;
-	public static bool showAD { get; set; }
+	public static bool showAD { get; set; } = true;
 	public static bool allowPlatformCenter { get; set; }
 
 	/// <summary>
@@ -117,8 +117,13 @@ public class DynPlatformManager : MonoBehaviour, IPlatformManager
 	{
 	}
 
+	/// <summary>
+	/// The game's own AD popup, under the UI anchor beside the popup stack (it holds back nothing
+	/// that waits for the stack to close); its removeUIWithoutTween closes it.
+	/// </summary>
 	public void openFakeADView()
 	{
+		UIUtil.createComponentUI("ADBannerPanel");
 	}
 
 	public bool isAipaiAllow()

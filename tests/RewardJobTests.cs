@@ -132,6 +132,8 @@ public class RewardJobTests
 			string guide = s.Run("show GuidePanel");
 			Assert.Contains("GuideArrow(Clone)", guide);
 			Assert.Contains("Now let us take the initiative", guide);
+			// Level 4 is even: the platform's AD popup opens too.
+			Assert.Contains("ADBannerPanel(Clone) [ADBannerPanel]", s.Run("show Anchor"));
 			s.Script("click campaignButton\nframes 3");
 			Assert.DoesNotContain("GuideItem", s.Run("show GuidePanel"));
 		}
