@@ -24,12 +24,16 @@ namespace Start
 			"A name may end in #N (the N-th of that name under the step before it) and in [TEXT] (one whose subtree shows TEXT).";
 
 		/// <summary>
-		/// Creates the first scene's object: GameRoot builds its UI root and opens the login screen.
+		/// Creates the first scene's object: GameRoot builds its UI root and opens the login screen;
+		/// at the staff's start the staff's revenue screen (MoneyUI) opens instead.
 		/// </summary>
-		public void Boot()
+		public void Boot(bool staff = false)
 		{
+			GameRoot.staffStart = staff;
 			new GameObject("GameRoot").AddComponent<GameRoot>();
 			FrameLoop.RunFrames(1);
+			if (staff)
+				UIUtil.createComponentUI("MoneyUI");
 		}
 
 		/// <summary>

@@ -1,5 +1,6 @@
 // The start: creates the first scene's object (GameRoot) and runs the frame loop, one command a
-// line from standard input or from the script file given as the first argument.
+// line from standard input or from the script file given as the argument. With --staff first, the
+// staff's revenue screen (MoneyUI) opens in place of the login screen.
 using System;
 using System.IO;
 
@@ -9,9 +10,12 @@ namespace Start
 	{
 		public static int Main(string[] args)
 		{
+			bool staff = args.Length > 0 && args[0] == "--staff";
+			if (staff)
+				args = args[1..];
 			TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
 			Host host = new Host();
-			host.Boot();
+			host.Boot(staff);
 			Console.WriteLine(Host.Help);
 			string line;
 			while ((line = input.ReadLine()) != null)

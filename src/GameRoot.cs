@@ -4,7 +4,8 @@ using UnityEngine;
 /// The first scene's object. It builds the UI root that the scenes would have held (anchors, tip
 /// layer, screen overlays, popup background, loading label), the main camera with its sound
 /// player, and the services (HttpCommand, GameManager, the platform manager), reads the settings,
-/// and opens the login screen. Everything under it is kept through scene loads.
+/// and opens the login screen (not at the staff's start). Everything under it is kept through
+/// scene loads.
 /// </summary>
 public class GameRoot : MonoBehaviour
 {
@@ -44,6 +45,10 @@ public class GameRoot : MonoBehaviour
 
 	public static bool loadingScene;
 	public static ChangeSceneAction changeSceneAction;
+	/// <summary>
+	/// The staff's start: no login screen; the start opens the revenue screen (MoneyUI) instead.
+	/// </summary>
+	public static bool staffStart;
 
 	private static GameRoot instance;
 
@@ -98,6 +103,8 @@ public class GameRoot : MonoBehaviour
 
 	void Start()
 	{
+		if (staffStart)
+			return;
 		LoginUI login = UIUtil.createComponentUI("LoginUI") as LoginUI;
 		login.Custom();
 	}

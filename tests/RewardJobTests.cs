@@ -140,13 +140,24 @@ public class RewardJobTests
 	}
 
 	[Fact]
-	public void TheStaffScreenShowsTheServersFiguresAndTheTestToolsAreThereOnTheTestPlatform()
+	public void TheStaffStartShowsTheServersFigures()
+	{
+		using (Session s = new Session(staff: true))
+		{
+			s.Script("frames 5");
+			int players = s.Server.State.Accounts.FindAll(a => a.Player != null).Count;
+			string money = s.Run("show MoneyUI(Clone)");
+			Assert.Contains("Total role [ffff00]" + players + "[-]", money);
+			Assert.Contains("name text=\"Local\"", money);
+			Assert.DoesNotContain("LoginUI", s.Run("show"));
+		}
+	}
+
+	[Fact]
+	public void TheTestToolsAreThereOnTheTestPlatform()
 	{
 		using (Session s = new Session())
 		{
-			s.Script("call UIUtil.createComponentUI MoneyUI\nframes 5");
-			int players = s.Server.State.Accounts.FindAll(a => a.Player != null).Count;
-			Assert.Contains("Total role [ffff00]" + players + "[-]", s.Run("show MoneyUI(Clone)"));
 			s.Script("call LogDisplay.DebugLog ready\nframes 1");
 			Assert.Contains("LogDisplay", s.Run("show setLogWindowActive(Clone)"));
 			s.Script(Login);

@@ -74,4 +74,17 @@ public class RewardRuleTests
 			Assert.Contains("Unable to buy this package again today.", s.Run("show tip"));
 		}
 	}
+
+	[Fact]
+	public void TheStaffReportCountsTodaysPaidRecharges()
+	{
+		using (Session s = new Session())
+		{
+			GameServer.PlayerAction.ConfirmPayment(s.Server.State, "demo", "cc.monthcard");
+			s.Script(Login + "\ncall ManorUI.onRechargeButtonClick\nframes 5\nclick RechargeIcon(Clone)\nframes 3");
+			string[] report = new System.Net.Http.HttpClient().GetStringAsync("http://127.0.0.1:" + s.Server.Port + "/money?&id=1").Result.Split('\n');
+			Assert.Equal("today", report[8]);
+			Assert.Equal("25", report[9]);
+		}
+	}
 }

@@ -35,7 +35,8 @@ public sealed class Session : IDisposable
 		}
 	}
 
-	public Session()
+	/// <param name="staff">The staff's start (--staff): the revenue screen in place of the login screen.</param>
+	public Session(bool staff = false)
 	{
 		Server = GameServer.Server.Start(0, GameServer.Server.ShippedDataFolder);
 		dataFolder = Path.Combine(Path.GetTempPath(), "client-" + Guid.NewGuid().ToString("N"));
@@ -45,7 +46,7 @@ public sealed class Session : IDisposable
 		Type hostType = Type("Start", "Start.Host");
 		host = Activator.CreateInstance(hostType);
 		run = hostType.GetMethod("Run");
-		hostType.GetMethod("Boot").Invoke(host, null);
+		hostType.GetMethod("Boot").Invoke(host, new object[] { staff });
 		Type serverInfo = Type("Game", "ServerInfo");
 		foreach (object s in (IList)serverInfo.GetField("sil").GetValue(null))
 			serverInfo.GetField("url").SetValue(s, "http://127.0.0.1:" + Server.Port);

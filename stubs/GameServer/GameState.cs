@@ -22,6 +22,8 @@ namespace GameServer
         public readonly Dictionary<string, Dictionary<string, object>> Configs = new Dictionary<string, Dictionary<string, object>>();
         public readonly Dictionary<string, Account> Sessions = new Dictionary<string, Account>();
         public readonly List<ChatRecord> Chat = new List<ChatRecord>();
+        /// <summary>The paid recharges: the day (as Request.Today) and the money paid.</summary>
+        public readonly List<KeyValuePair<string, int>> Recharges = new List<KeyValuePair<string, int>>();
         /// <summary>The new-player template as read (config labels not yet replaced).</summary>
         public Dictionary<string, object> NewPlayerTemplate;
 

@@ -31,7 +31,13 @@ namespace GameServer
         /// <summary>The day of this request (UTC) as yyyy-MM-dd.</summary>
         public string Today()
         {
-            return DateTimeOffset.FromUnixTimeMilliseconds((long)Now).UtcDateTime.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+            return Day(Now);
+        }
+
+        /// <summary>The day (UTC) of a server time as yyyy-MM-dd.</summary>
+        public static string Day(double ms)
+        {
+            return DateTimeOffset.FromUnixTimeMilliseconds((long)ms).UtcDateTime.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
         }
 
         /// <summary>The account's player; PLAYER_NOT_CREATED when it has none yet.</summary>

@@ -238,8 +238,8 @@ namespace GameServer
         /// <summary>
         /// /money (id): the staff revenue report, one figure a line as the client's MoneyUI reads it:
         /// the server id, the total money recharged (the players' totalRMB), then label and value
-        /// pairs: online (accounts with a session), users (players), payers, today (no day-by-day
-        /// record is kept: "null") and accounts.
+        /// pairs: online (accounts with a session), users (players), payers, today (the money of
+        /// today's recharges) and accounts.
         /// </summary>
         private byte[] Money(Dictionary<string, string> parameters)
         {
@@ -253,7 +253,7 @@ namespace GameServer
                 "online", State.Sessions.Values.Distinct().Count().ToString(CultureInfo.InvariantCulture),
                 "users", players.Count.ToString(CultureInfo.InvariantCulture),
                 "payers", players.Count(p => Obj.GetInt(p, "totalRMB") > 0).ToString(CultureInfo.InvariantCulture),
-                "today", "null",
+                "today", State.Recharges.Where(r => r.Key == Request.Day(State.Now())).Sum(r => r.Value).ToString(CultureInfo.InvariantCulture),
                 "accounts", State.Accounts.Count.ToString(CultureInfo.InvariantCulture),
             };
             Log("  -> money report");

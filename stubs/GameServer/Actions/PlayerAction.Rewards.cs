@@ -100,7 +100,8 @@ namespace GameServer
 
         /// <summary>
         /// Credits a product to the request's player when a test confirmed its payment: its diamonds
-        /// (counted toward VIP), its price (totalRMB), a card's days, the purchase count (iapRecord).
+        /// (counted toward VIP), its price (totalRMB, and the day's record), a card's days, the
+        /// purchase count (iapRecord).
         /// See recharge.
         /// </summary>
         internal static void Credit(Request request, string productId)
@@ -119,7 +120,9 @@ namespace GameServer
             int credit = Obj.GetInt(product, "credit");
             player["token"] = Obj.GetInt(player, "token") + credit;
             player["totalCredit"] = Obj.GetInt(player, "totalCredit") + credit;
-            player["totalRMB"] = Obj.GetInt(player, "totalRMB") + (int)Math.Round(Obj.GetDouble(product, "price"));
+            int rmb = (int)Math.Round(Obj.GetDouble(product, "price"));
+            player["totalRMB"] = Obj.GetInt(player, "totalRMB") + rmb;
+            request.State.Recharges.Add(new KeyValuePair<string, int>(request.Today(), rmb));
             if (daysKey != null) player[daysKey] = Obj.GetInt(player, daysKey) + duration;
             Dictionary<string, object> record = JsonSerializer.Deserialize<Dictionary<string, int>>(Obj.GetString(player, "iapRecord") ?? "{}")
                 .ToDictionary(p => p.Key, p => (object)p.Value);
