@@ -41,7 +41,9 @@ public class RewardJobTests
 	{
 		using (Session s = new Session())
 		{
-			Demo(s)["loginDays"] = 7;
+			// Six login days, the last one before today: today's login is the seventh.
+			Demo(s)["loginDays"] = 6;
+			Demo(s)["lastLoginDay"] = "2000-01-01";
 			s.Script(Login + "\ncall ManorUI.onClickQianDaoButton\nframes 5\ncall SignUI.qiandaoButton\nframes 5");
 			Assert.Contains("Signed Days: 1", s.Run("show label31"));
 			s.Script("call SignUI.buqianButton\nframes 5");

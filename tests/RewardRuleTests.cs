@@ -87,4 +87,14 @@ public class RewardRuleTests
 			Assert.Equal("25", report[9]);
 		}
 	}
+
+	[Fact]
+	public void LoginsOnTheSameDayCountOneLoginDay()
+	{
+		using (Session s = new Session())
+		{
+			s.Script(Login + "\ncall ManorUI.onLogoutButton\nframes 2\ncall CommonTip.onConfirmButtonClick\nframes 5\n" + Login);
+			Assert.Equal(3, (int)s.Server.State.FindAccount("demo").Player["loginDays"]);
+		}
+	}
 }

@@ -222,6 +222,7 @@ namespace GameServer
                     if (account.Password != password) throw new GameException("LOGIN_PASSWORD_WRONG");
                     sessionId = Guid.NewGuid().ToString("N");
                     State.Sessions[sessionId] = account;
+                    if (account.Player != null) CountLoginDay(account.Player);
                 }
                 result = Result("ok", State.Now(), new List<object>(), new List<string>());
             }
@@ -233,6 +234,18 @@ namespace GameServer
             List<byte> body = new List<byte>(Encode(result));
             body.AddRange(Encoding.ASCII.GetBytes(">" + sessionId));
             return body.ToArray();
+        }
+
+        /// <summary>
+        /// A login on a new day counts one more login day (loginDays, which the seven-day login
+        /// reads); the count a player comes with includes the day of its first login here.
+        /// </summary>
+        private void CountLoginDay(Dictionary<string, object> player)
+        {
+            string today = Request.Day(State.Now());
+            string last = Obj.GetString(player, "lastLoginDay");
+            if (last != null && last != today) player["loginDays"] = Obj.GetInt(player, "loginDays") + 1;
+            player["lastLoginDay"] = today;
         }
 
         /// <summary>
