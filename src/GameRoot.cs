@@ -4,7 +4,8 @@ using UnityEngine;
 /// The first scene's object. It builds the UI root that the scenes would have held (anchors, tip
 /// layer, screen overlays, popup background, loading label), the main camera with its sound
 /// player, and the services (HttpCommand, GameManager, the platform manager), reads the settings,
-/// and opens the login screen. Everything under it is kept through scene loads.
+/// and opens the login screen (not at the staff's start). Everything under it is kept through
+/// scene loads.
 /// </summary>
 public class GameRoot : MonoBehaviour
 {
@@ -44,6 +45,10 @@ public class GameRoot : MonoBehaviour
 
 	public static bool loadingScene;
 	public static ChangeSceneAction changeSceneAction;
+	/// <summary>
+	/// The staff's start: no login screen; the start opens the revenue screen (MoneyUI) instead.
+	/// </summary>
+	public static bool staffStart;
 
 	private static GameRoot instance;
 
@@ -98,6 +103,8 @@ public class GameRoot : MonoBehaviour
 
 	void Start()
 	{
+		if (staffStart)
+			return;
 		LoginUI login = UIUtil.createComponentUI("LoginUI") as LoginUI;
 		login.Custom();
 	}
@@ -113,12 +120,25 @@ public class GameRoot : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Destroys every child of the object (at the end of the frame).
+	/// Destroys every child of the object (at the end of the frame; inactive until then).
 	/// </summary>
 	public static void DestroyChildren(GameObject go)
 	{
 		foreach (Transform t in go.transform)
+		{
+			t.gameObject.SetActive(false);
 			Destroy(t.gameObject);
+		}
+	}
+
+	/// <summary>
+	/// Closes every window: the popup stack, the rest under the UI anchor, and the guide item.
+	/// </summary>
+	public static void clearUI()
+	{
+		UIUtil.removeAllUI();
+		DestroyChildren(uiAnchor);
+		DestroyChildren(uiRootComponent.transform.FindChild("GuidePanel").gameObject);
 	}
 
 	/// <summary>
@@ -129,8 +149,7 @@ public class GameRoot : MonoBehaviour
 	{
 		changeSceneAction = action;
 		loadingScene = true;
-		UIUtil.removeAllUI();
-		DestroyChildren(uiAnchor);
+		clearUI();
 		LoadingManager lm = new LoadingManager(sceneName);
 		lm.loadScene();
 		instance.StartCoroutine(lm.onLoadScene());

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -109,5 +110,53 @@ public class BaseRuleTests
 		Assert.Equal("900" + StringConstants.HOUR, tip.resouceSpeed.text);
 		Assert.Equal("3200/8000", tip.resouceCapacity.text);
 		Assert.Equal(StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.CRYSTAL], tip.resouceTypeLabel.text);
+	}
+
+	[Fact]
+	public void HandOfMidasSellsAtOnePriceThreeTimesThenDoubles()
+	{
+		using (Session s = new Session())
+		{
+			Dictionary<string, object> demo = s.Server.State.FindAccount("demo").Player;
+			demo["token"] = 300;
+			s.Script("type userNameInput demo\ntype passWordInput demo\ncall LoginUI.onLoginButtonClick\nframes 20\ncall ManorUI.openStoreGoodUI\nframes 5\ncall BuyGoldUI.onClickBuyGoldBtn\nframes 5\ncall BuyGoldUI.onClickBuyGoldMultiBtn\nframes 3");
+			// Two more at 10, then the price is 20.
+			Assert.Contains("Using 2 time Hand of Midas \n will cost [dd00dd] Diamond(s) 20[-]", s.Run("show tip"));
+			s.Script("call CommonTip.onConfirmButtonClick\nframes 60");
+			Assert.Equal(300 - 30, (int)demo["token"]);
+			Assert.Contains("creditCountLabel text=\"20\"", s.Run("show BuyGoldUI(Clone)"));
+			s.Script("call BuyGoldUI.onClickBuyGoldMultiBtn\nframes 3");
+			Assert.Contains("Using 3 time Hand of Midas \n will cost [dd00dd] Diamond(s) 60[-]", s.Run("show tip"));
+		}
+	}
+
+	[Fact]
+	public void ARefineryIsCollectedInWholeUnits()
+	{
+		using (Session s = new Session())
+		{
+			s.Script("type userNameInput demo\ntype passWordInput demo\ncall LoginUI.onLoginButtonClick\nframes 20\ntap GasRefinery(Clone)\nframes 15");
+			Assert.Contains("amountLabel text=\"+800\"", s.Run("show GatherGasIcon(Clone)"));
+			Assert.Equal(2600 + 800, (int)s.Server.State.FindAccount("demo").Player["gas"]);
+			// Nothing whole is left: a second tap selects the refinery and asks the server nothing.
+			s.Script("frames 45\ntap GasRefinery(Clone)\nframes 15");
+			Assert.DoesNotContain("NOTHING_TO_GATHER", s.Run("show tip"));
+		}
+	}
+
+	[Fact]
+	public void ATowerOffersItsAdvanceFromTheLevelItNeeds()
+	{
+		using (Session s = new Session())
+		{
+			string login = "type userNameInput demo\ntype passWordInput demo\ncall LoginUI.onLoginButtonClick\nframes 20\ntap LaserTower(Clone)\nframes 30";
+			s.Script(login);
+			Assert.DoesNotContain("label text=\"Evolve\"", s.Run("show buildingWidget"));
+			foreach (Dictionary<string, object> b in (List<object>)((Dictionary<string, object>)s.Server.State.FindAccount("demo").Player["manor"])["buildings"])
+				if ((string)((Dictionary<string, object>)b["config"])["label"] == "BC_LASER_TOWER")
+					b["level"] = 3;
+			s.Script("call ManorUI.onLogoutButton\nframes 2\ncall CommonTip.onConfirmButtonClick\nframes 5\n" + login);
+			Assert.Contains("label text=\"Evolve\"", s.Run("show buildingWidget"));
+		}
 	}
 }

@@ -41,7 +41,9 @@ public class RewardJobTests
 	{
 		using (Session s = new Session())
 		{
-			Demo(s)["loginDays"] = 7;
+			// Six login days, the last one before today: today's login is the seventh.
+			Demo(s)["loginDays"] = 6;
+			Demo(s)["lastLoginDay"] = "2000-01-01";
 			s.Script(Login);
 			Assert.DoesNotContain("redPoint", s.Run("show diandaobutton"));
 			s.Script("call ManorUI.onClickQianDaoButton\nframes 5");
@@ -155,19 +157,32 @@ public class RewardJobTests
 			string guide = s.Run("show GuidePanel");
 			Assert.Contains("GuideArrow(Clone)", guide);
 			Assert.Contains("Now let us take the initiative", guide);
+			// Level 4 is even: the platform's AD popup opens too.
+			Assert.Contains("ADBannerPanel(Clone) [ADBannerPanel]", s.Run("show Anchor"));
 			s.Script("click campaignButton\nframes 3");
 			Assert.DoesNotContain("GuideItem", s.Run("show GuidePanel"));
 		}
 	}
 
 	[Fact]
-	public void TheStaffScreenShowsTheServersFiguresAndTheTestToolsAreThereOnTheTestPlatform()
+	public void TheStaffStartShowsTheServersFigures()
+	{
+		using (Session s = new Session(staff: true))
+		{
+			s.Script("frames 5");
+			int players = s.Server.State.Accounts.FindAll(a => a.Player != null).Count;
+			string money = s.Run("show MoneyUI(Clone)");
+			Assert.Contains("Total role [ffff00]" + players + "[-]", money);
+			Assert.Contains("name text=\"Local\"", money);
+			Assert.DoesNotContain("LoginUI", s.Run("show"));
+		}
+	}
+
+	[Fact]
+	public void TheTestToolsAreThereOnTheTestPlatform()
 	{
 		using (Session s = new Session())
 		{
-			s.Script("call UIUtil.createComponentUI MoneyUI\nframes 5");
-			int players = s.Server.State.Accounts.FindAll(a => a.Player != null).Count;
-			Assert.Contains("Total role [ffff00]" + players + "[-]", s.Run("show MoneyUI(Clone)"));
 			s.Script("call LogDisplay.DebugLog ready\ncall LogDisplay.InfoLog steady\nframes 1");
 			string log = s.Run("show setLogWindowActive(Clone)");
 			Assert.Contains("Debug : ready", log);

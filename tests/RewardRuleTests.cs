@@ -52,7 +52,7 @@ public class RewardRuleTests
 			s.Script(Login + "\ncall ManorUI.onStoreButtononClick\nframes 5\ncall StorePanel.vipButtonOnClick\nframes 5");
 			Assert.Contains("label text=\"Need VIP-5\"", s.Run("show vipGoodsList"));
 			s.Script("click LimitBagIcon(Clone)\nframes 3\ncall LimitBagPanel.buyBagButtonOnClick\nframes 5");
-			Assert.Contains("VIP_LEVEL_NOT_ENOUGH", s.Run("show tip"));
+			Assert.Contains("Insufficient Vip level", s.Run("show tip"));
 			Assert.Equal(1000, (int)s.Server.State.FindAccount("demo").Player["token"]);
 		}
 	}
@@ -66,7 +66,7 @@ public class RewardRuleTests
 			s.Script(Login + "\ncall ManorUI.openConversionStorePanel\nframes 5");
 			GameServer.Armory.Take(demo, "materials", "MAT_BP_ALMIGHTY", 25, "MATERIAL_NOT_ENOUGH");
 			s.Script("click LimitBagIcon(Clone)[Warhound plans]\nframes 3\ncall LimitBagPanel.buyBagButtonOnClick\nframes 5");
-			Assert.Contains("MATERIAL_NOT_ENOUGH", s.Run("show tip"));
+			Assert.Contains("Insufficient material", s.Run("show tip"));
 			Assert.Equal(5, GameServer.Armory.Count(demo, "materials", "MAT_BP_ALMIGHTY"));
 			Assert.Equal(12, GameServer.Armory.Count(demo, "materials", "MAT_BP_WARHOUND"));
 		}
@@ -87,6 +87,29 @@ public class RewardRuleTests
 			Assert.Contains("Daily purchase:2/2", s.Run("show limitGoodsList"));
 			s.Script("click LimitBagIcon(Clone)\nframes 3");
 			Assert.Contains("Unable to buy this package again today.", s.Run("show tip"));
+		}
+	}
+
+	[Fact]
+	public void TheStaffReportCountsTodaysPaidRecharges()
+	{
+		using (Session s = new Session())
+		{
+			GameServer.PlayerAction.ConfirmPayment(s.Server.State, "demo", "cc.monthcard");
+			s.Script(Login + "\ncall ManorUI.onRechargeButtonClick\nframes 5\nclick RechargeIcon(Clone)\nframes 3");
+			string[] report = new System.Net.Http.HttpClient().GetStringAsync("http://127.0.0.1:" + s.Server.Port + "/money?&id=1").Result.Split('\n');
+			Assert.Equal("today", report[8]);
+			Assert.Equal("25", report[9]);
+		}
+	}
+
+	[Fact]
+	public void LoginsOnTheSameDayCountOneLoginDay()
+	{
+		using (Session s = new Session())
+		{
+			s.Script(Login + "\ncall ManorUI.onLogoutButton\nframes 2\ncall CommonTip.onConfirmButtonClick\nframes 5\n" + Login);
+			Assert.Equal(3, (int)s.Server.State.FindAccount("demo").Player["loginDays"]);
 		}
 	}
 }

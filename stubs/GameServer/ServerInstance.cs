@@ -222,6 +222,7 @@ namespace GameServer
                     if (account.Password != password) throw new GameException("LOGIN_PASSWORD_WRONG");
                     sessionId = Guid.NewGuid().ToString("N");
                     State.Sessions[sessionId] = account;
+                    if (account.Player != null) CountLoginDay(account.Player);
                 }
                 result = Result("ok", State.Now(), new List<object>(), new List<string>());
             }
@@ -236,10 +237,22 @@ namespace GameServer
         }
 
         /// <summary>
+        /// A login on a new day counts one more login day (loginDays, which the seven-day login
+        /// reads); the count a player comes with includes the day of its first login here.
+        /// </summary>
+        private void CountLoginDay(Dictionary<string, object> player)
+        {
+            string today = Request.Day(State.Now());
+            string last = Obj.GetString(player, "lastLoginDay");
+            if (last != null && last != today) player["loginDays"] = Obj.GetInt(player, "loginDays") + 1;
+            player["lastLoginDay"] = today;
+        }
+
+        /// <summary>
         /// /money (id): the staff revenue report, one figure a line as the client's MoneyUI reads it:
         /// the server id, the total money recharged (the players' totalRMB), then label and value
-        /// pairs: online (accounts with a session), users (players), payers, today (no day-by-day
-        /// record is kept: "null") and accounts.
+        /// pairs: online (accounts with a session), users (players), payers, today (the money of
+        /// today's recharges) and accounts.
         /// </summary>
         private byte[] Money(Dictionary<string, string> parameters)
         {
@@ -253,7 +266,7 @@ namespace GameServer
                 "online", State.Sessions.Values.Distinct().Count().ToString(CultureInfo.InvariantCulture),
                 "users", players.Count.ToString(CultureInfo.InvariantCulture),
                 "payers", players.Count(p => Obj.GetInt(p, "totalRMB") > 0).ToString(CultureInfo.InvariantCulture),
-                "today", "null",
+                "today", State.Recharges.Where(r => r.Key == Request.Day(State.Now())).Sum(r => r.Value).ToString(CultureInfo.InvariantCulture),
                 "accounts", State.Accounts.Count.ToString(CultureInfo.InvariantCulture),
             };
             Log("  -> money report");

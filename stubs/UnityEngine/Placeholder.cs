@@ -12,7 +12,7 @@
 // through its fields (or a component of a GameObject's, by its type's name, or a child by its name) a call of the
 // script's method, as the inspector wires it (private methods too); "fields" points a serialized reference field
 // (reached from the prefab's script through its fields) at a child or children (for an asset field: a blank asset
-// of that name; a GameObject field that names no child: the prefab of that name), as the prefab's wiring would, in
+// of that name; a GameObject field that names no child: the prefab of that name; a string field: the text), as the prefab's wiring would, in
 // place of its blank child, or leaves it empty (null) where the code sets it; "inactive" lists the children the
 // prefab starts hidden. Blank renderers hold one blank material.
 using System;
@@ -207,9 +207,11 @@ namespace UnityEngine
 		}
 
 		/// <summary>The child at that path, as the GameObject, Transform or component a field of that type holds;
-		/// for an asset field (a clip, a material), a blank asset of that name.</summary>
+		/// for an asset field (a clip, a material), a blank asset of that name; for a string field, the text.</summary>
 		private static object Part(GameObject prefab, string childPath, Type type)
 		{
+			if (type == typeof(string))
+				return childPath;
 			if (!typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject))
 			{
 				Object blank = (Object)Activator.CreateInstance(type, true);
