@@ -142,9 +142,9 @@ namespace Start
 			if (pan == null)
 				throw new ArgumentException(target.name + " has no pan gesture");
 			// A finger moves a pixel or two at a time: the pan starts just past its threshold.
-			Vector2 from = ToScreen(target.transform.position);
-			int moves = 5 * Math.Max(1, (int)Math.Ceiling((ToScreen(point) - from).magnitude / 10f));
-			Vector2 step = (ToScreen(point) - from) / moves;
+			Vector2 from = ToScreen(target.transform.position), way = ToScreen(point) - from;
+			int moves = 5 * Math.Max(1, (int)Math.Ceiling(way.magnitude / 10f));
+			Vector2 step = way / moves;
 			pan.SendStart(from);
 			for (int i = 0; i < moves; i++)
 			{
@@ -283,12 +283,9 @@ namespace Start
 			int dot = words[0].LastIndexOf('.');
 			if (dot < words[0].LastIndexOf(']') || dot < 0)
 				throw new ArgumentException("TYPE.METHOD is needed");
-			string typeName = words[0].Substring(0, dot), methodName = words[0].Substring(dot + 1), shown = null;
-			if (typeName.EndsWith("]") && typeName.Contains('['))
-			{
-				shown = typeName.Substring(typeName.IndexOf('[') + 1).TrimEnd(']');
-				typeName = typeName.Substring(0, typeName.IndexOf('['));
-			}
+			Match typeStep = StepPattern.Match(words[0].Substring(0, dot));
+			string typeName = typeStep.Groups["name"].Value, methodName = words[0].Substring(dot + 1);
+			string shown = typeStep.Groups["text"].Success ? typeStep.Groups["text"].Value : null;
 			string[] args = words.Skip(1).ToArray();
 			Type type = AssetManager.findType(typeName);
 			if (type == null)
