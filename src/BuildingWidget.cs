@@ -369,13 +369,13 @@ public class BuildingWidget : MonoBehaviour
         BuildingFunction fun = (BuildingFunction) btn.GetComponent<NormalButton>().obj;
         if (fun == BuildingFunction.UPGRADE)
         {
-            BuildingInfoPanel bip = UIUtil.createComponentUI("BuildingInfoPanel") as BuildingInfoPanel;
+            BuildingInfoPanel bip = UIUtil.createComponentUI("BuildingInfoPanel", null, true) as BuildingInfoPanel;
             bip.init(building, true);
             UIUtil.addBGCB(bip.gameObject, bip.onRemove);
         }
         else if (fun == BuildingFunction.INFO)
         {
-            BuildingInfoPanel bip = UIUtil.createComponentUI("BuildingInfoPanel") as BuildingInfoPanel;
+            BuildingInfoPanel bip = UIUtil.createComponentUI("BuildingInfoPanel", null, true) as BuildingInfoPanel;
             bip.init(building, false);
             UIUtil.addBGCB(bip.gameObject, bip.onRemove);
         }
@@ -402,7 +402,7 @@ public class BuildingWidget : MonoBehaviour
         }
         else if (fun == BuildingFunction.RESERCH)
         {
-            ScienceTechPanel panel = UIUtil.createComponentUI("ScienceTechPanel") as ScienceTechPanel;
+            ScienceTechPanel panel = UIUtil.createComponentUI("ScienceTechPanel", null, true) as ScienceTechPanel;
             // Uses currentBuilding, the building the buttons were last built for, while other
             // actions use building, the latest one passed to init.
             panel.init(currentBuilding);
@@ -427,7 +427,7 @@ public class BuildingWidget : MonoBehaviour
         }
         else if (fun == BuildingFunction.SOLDIER)
         {
-            var panel = UIUtil.createComponentUI("SoldierListPanel") as SoldierListPanel;
+            var panel = UIUtil.createComponentUI("SoldierListPanel", null, true) as SoldierListPanel;
             UIUtil.addBGCB(panel.gameObject, panel.removeUIWithoutTween);
         }
         else if (fun == BuildingFunction.REMOVE)

@@ -77,7 +77,7 @@ public class DefeatTipsUI : PopFVUI {
 	
 	private static void deleMCFOpenTechWindow()
 	{
-		ScienceTechPanel window = UIUtil.createComponentUI("ScienceTechPanel") as ScienceTechPanel;
+		ScienceTechPanel window = UIUtil.createComponentUI("ScienceTechPanel", null, true) as ScienceTechPanel;
         window.showDefaultBuildingTech = true;
 	}
 	private static void deleMCFOpenMechWindow()
@@ -87,7 +87,7 @@ public class DefeatTipsUI : PopFVUI {
 	
 	private static void deleMCFOpenHeroWIndow()
 	{
-		HeroInfoUI window = UIUtil.createComponentUI("HeroInfoUI") as HeroInfoUI;
+		HeroInfoUI window = UIUtil.createComponentUI("HeroInfoUI", null, true) as HeroInfoUI;
         UIUtil.addBGCB(window.gameObject, window.goBack);
 	}
 }

@@ -131,13 +131,13 @@ public static class DynManorUI
 
 	public static void onHeroButtonClick()
 	{
-		HeroInfoUI ui = UIUtil.createComponentUI("HeroInfoUI") as HeroInfoUI;
+		HeroInfoUI ui = UIUtil.createComponentUI("HeroInfoUI", null, true) as HeroInfoUI;
 		UIUtil.addBGCB(ui.gameObject, ui.goBack);
 	}
 
 	public static void onScienceTechButtonClick()
 	{
-		ScienceTechPanel ui = UIUtil.createComponentUI("ScienceTechPanel") as ScienceTechPanel;
+		ScienceTechPanel ui = UIUtil.createComponentUI("ScienceTechPanel", null, true) as ScienceTechPanel;
 		ui.showDefaultBuildingTech = true;
 	}
 

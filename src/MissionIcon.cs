@@ -239,7 +239,7 @@ public class MissionIcon : MonoBehaviour
                     if (player.level >= DataStore.gameConfiguration.duelTowerLevelLimit)
                     {
                         missionUI.removeAllUI();
-                        ArenaUI arena = UIUtil.createComponentUI("ArenaUI", null) as ArenaUI;
+                        ArenaUI arena = UIUtil.createComponentUI("ArenaUI", null, true) as ArenaUI;
                     }
                     else
                     {
@@ -257,7 +257,7 @@ public class MissionIcon : MonoBehaviour
 
                     if (player.level >= DataStore.gameConfiguration.burningExpeditionLevelLimit)
                     {
-                        YuanZhengMapUI allianceInfo = UIUtil.createComponentUI("YuanZhengMapUI", null) as YuanZhengMapUI;
+                        YuanZhengMapUI allianceInfo = UIUtil.createComponentUI("YuanZhengMapUI", null, true) as YuanZhengMapUI;
                         UIUtil.addBGCB(allianceInfo.gameObject);
                     }
                     else
@@ -308,12 +308,12 @@ public class MissionIcon : MonoBehaviour
 
         if (re.objects == null || re.objects.Length <= 0)
         {
-            SelectAllianceUI SelectAlliance = UIUtil.createComponentUI("SelectAllianceUI", null) as SelectAllianceUI;
+            SelectAllianceUI SelectAlliance = UIUtil.createComponentUI("SelectAllianceUI", null, true) as SelectAllianceUI;
             UIUtil.addBGCB(SelectAlliance.gameObject, new GameRoot.VVF(SelectAlliance.fanhui));
         }
         else
         {
-            AllianceInfoUI allianceInfo = UIUtil.createComponentUI("AllianceInfoUI", null) as AllianceInfoUI;
+            AllianceInfoUI allianceInfo = UIUtil.createComponentUI("AllianceInfoUI", null, true) as AllianceInfoUI;
             allianceInfo.onClickCampaignButton();
             allianceInfo.gotoCampaignPanel = true;
             UIUtil.addBGCB(allianceInfo.gameObject, new GameRoot.VVF(allianceInfo.fanhui));

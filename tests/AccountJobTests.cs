@@ -92,7 +92,7 @@ public class AccountJobTests
 		using (Session s = new Session())
 		{
 			((System.Collections.Generic.Dictionary<string, object>)((System.Collections.Generic.List<object>)s.Server.State.FindAccount("demo").Player["dailyMissions"])[0])["goalProgress"] = 1;
-			s.Script("type userNameInput demo\ntype passWordInput demo\ncall LoginUI.onLoginButtonClick\nframes 20\ncall ManorUI.onDailyMissionButtonClick\nframes 5\ncall MissionIcon.completeButton\nframes 10\ncall LevelUpPane.RemoveUI\nframes 3");
+			s.Script("type userNameInput demo\ntype passWordInput demo\ncall LoginUI.onLoginButtonClick\nframes 20\ncall ManorUI.onDailyMissionButtonClick\nframes 5\ncall MissionIcon.completeButton\nframes 10\nclick LevelUpPane(Clone)/closeButton\nframes 3");
 			Assert.Contains("GuideItem", s.Run("show GuidePanel"));
 			s.Script("call ManorUI.onLogoutButton\nframes 2\ncall CommonTip.onConfirmButtonClick\nframes 10");
 			string screen = s.Run("show");

@@ -67,7 +67,7 @@ public class BaseJobTests
 			Assert.Contains("CreditAttributeIcon(Clone) [AttributeIcon, PressTip]\n      amountLabel text=\"20\"", reward);
 			Assert.Contains("CrystalAttributeIcon(Clone) [AttributeIcon, PressTip]\n      amountLabel text=\"1000\"", reward);
 			Assert.Equal(100, Value(s, "token"));
-			s.Script("call MissionAwardUI.fanhui\nframes 3\ncall PlayerInfo.giftBagButton\nframes 5\ncall UILabel.set_text WELCOME\ncall GiftBagUI.quedingButton\nframes 5");
+			s.Script("click MissionAwardUI(Clone)/quedingButton2\nframes 3\ncall PlayerInfo.giftBagButton\nframes 5\ncall UILabel.set_text WELCOME\ncall GiftBagUI.quedingButton\nframes 5");
 			Assert.Contains("Exchange code has already been used", s.Run("show tip"));
 			s.Script("call ManorUI.onHeroButtonClick\nframes 10\ncall HeroInfoUI.setHeroHead\nframes 5");
 			Assert.Contains("Avatar set successfully!", s.Run("show tip"));
@@ -120,12 +120,7 @@ public class BaseJobTests
 	{
 		using (Session s = new Session())
 		{
-			// The laser tower is dragged to cell (2, 10) (a building window turns the base's camera off).
-			s.Script(Login + "\ntap LaserTower(Clone)\nframes 30\ndrag LaserTower(Clone) 6.25 26.25\nframes 5");
-			Assert.Equal(2, (int)Building(s, "BC_LASER_TOWER")["x"]);
-			Assert.Equal(10, (int)Building(s, "BC_LASER_TOWER")["y"]);
-
-			s.Script("tap ResearchInstitute(Clone)\nframes 30");
+			s.Script(Login + "\ntap ResearchInstitute(Clone)\nframes 30");
 			Button(s, "Upgrade");
 			s.Script("click upgradeButton\nframes 30");
 			Assert.Equal(2, (int)Building(s, "BC_RESEARCH_INSTITUTE")["status"]);
@@ -159,6 +154,11 @@ public class BaseJobTests
 			Assert.Contains("text text=\"Removing reward\"", s.Run("show MissionAwardUI(Clone)"));
 			Assert.Null(Building(s, "BC_SHI_TOU"));
 			Assert.Equal(62 - 1 + 5, Value(s, "token"));
+
+			// After the building windows close, the base is seen and touched again: the laser tower is dragged to cell (2, 10).
+			s.Script("click MissionAwardUI(Clone)/quedingButton2\nframes 3\ntap LaserTower(Clone)\nframes 30\ndrag LaserTower(Clone) 6.25 26.25\nframes 5");
+			Assert.Equal(2, (int)Building(s, "BC_LASER_TOWER")["x"]);
+			Assert.Equal(10, (int)Building(s, "BC_LASER_TOWER")["y"]);
 		}
 	}
 

@@ -94,7 +94,7 @@ public class BattleJobTests
 	{
 		using (Session s = new Session())
 		{
-			s.Script("type userNameInput ace\ntype passWordInput ace\ncall LoginUI.onLoginButtonClick\nframes 30\ncall MissionAwardUI.fanhui\nframes 3");
+			s.Script("type userNameInput ace\ntype passWordInput ace\ncall LoginUI.onLoginButtonClick\nframes 30\nclick MissionAwardUI(Clone)/quedingButton2\nframes 3");
 			s.Script("call ManorUI.onAllianceButtonClick\nframes 5\ncall AllianceInfoUI.onClickCampaignButton\nframes 5\ncall AllianceCampaignIcon.onClickStartCampaign\nframes 5");
 			Attack(s);
 			string result = s.FightToTheEnd();
@@ -114,7 +114,7 @@ public class BattleJobTests
 		using (Session s = new Session())
 		{
 			// Ace challenges the arena's newest opponent with the Raptor; the arena's log replays it.
-			s.Script("type userNameInput ace\ntype passWordInput ace\ncall LoginUI.onLoginButtonClick\nframes 30\ncall MissionAwardUI.fanhui\nframes 3");
+			s.Script("type userNameInput ace\ntype passWordInput ace\ncall LoginUI.onLoginButtonClick\nframes 30\nclick MissionAwardUI(Clone)/quedingButton2\nframes 3");
 			s.Script("call ManorUI.onArenaButtonClick\nframes 10\ncall OpponentIcon.challengeButtonOnClick\nframes 10");
 			s.Script("click storedMechListView/grid/ArmorIcon(Clone)\nclick confirmButton\nframes 3\ncall CommonTip.onConfirmButtonClick\nframes 10");
 			s.FightToTheEnd();

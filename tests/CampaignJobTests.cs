@@ -64,6 +64,9 @@ public class CampaignJobTests
 			s.Script("call DropListPane.exitBattle\nframes 40\ncall CampaignMapUI.viewAwardLoottable\nframes 10");
 			Assert.Contains("sprite=yz_baoxiang2", s.Run("show awardBox"));
 			Assert.Equal(80 + 50, Demo(s)["token"]);
+			// The map's close button returns to the base's HUD.
+			s.Script("click MissionAwardUI(Clone)/quedingButton2\nframes 3\nclick CampaignMapUI(Clone)/cpgMapWidget/closeBtn\nframes 10");
+			Assert.Contains("mainWidget", s.Run("show Anchor/ManorUI(Clone)"));
 			Assert.Equal(0, s.ScriptErrors);
 		}
 	}

@@ -126,7 +126,7 @@ public class MechJobTests
 		{
 			// The alliance star ship's team (MechTeamUI's "my team", from the guild screen) goes to the
 			// server: ace, leader of the Silver Comets, sends the Raptor.
-			s.Script("type userNameInput ace\ntype passWordInput ace\ncall LoginUI.onLoginButtonClick\nframes 30\ncall MissionAwardUI.removeUIWithoutTween");
+			s.Script("type userNameInput ace\ntype passWordInput ace\ncall LoginUI.onLoginButtonClick\nframes 30\nclick MissionAwardUI(Clone)/quedingButton2");
 			s.Script("call ManorUI.onAllianceButtonClick\nframes 10\ncall AllianceInfoUI.onClickMechTeamButton\nframes 10\ncall MechTeamUI.onClickmyTeam\nframes 10");
 			s.Script("click storedMechListView/grid/ArmorIcon(Clone)#1\nframes 3\nclick confirmButton\nframes 3\ncall CommonTip.onConfirmButtonClick\nframes 20");
 			Dictionary<string, object> army = (Dictionary<string, object>)s.Server.State.FindAccount("ace").Player["starShipArmy"];

@@ -177,10 +177,12 @@ public class PvpJobTests
 			Assert.Contains("BuringExpeditionTokenAttributeIcon", s.Run("show MissionAwardUI(Clone)"));
 			Assert.Equal(20, Ace(s)["burningExpeditionToken"]);
 
-			s.Script("call MissionAwardUI.fanhui\ncall YuanZhengMapUI.onClickResetProgressBtn\nframes 3\ncall CommonTip.onConfirmButtonClick\nframes 5");
+			s.Script("click MissionAwardUI(Clone)/quedingButton2\ncall YuanZhengMapUI.onClickResetProgressBtn\nframes 3\ncall CommonTip.onConfirmButtonClick\nframes 5");
 			Assert.Contains("Remaining times for today:1", s.Run("show YuanZhengMapUI(Clone)/labelRTRemain"));
 			Assert.Equal(-1, Obj.GetInt(Obj.GetObj(Ace(s), "burningExpedition"), "lastPass"));
 			Assert.Empty(Obj.GetObj(Ace(s), "expeditionHp"));
+			s.Script("click YuanZhengMapUI(Clone)/closeBtn\nframes 5");
+			Assert.DoesNotContain("YuanZhengMapUI(Clone)", s.Run("show"));
 		}
 	}
 

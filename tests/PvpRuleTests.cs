@@ -98,7 +98,7 @@ public class PvpRuleTests
 	{
 		using (Session s = new Session())
 		{
-			s.Script("type userNameInput ace\ntype passWordInput ace\ncall LoginUI.onLoginButtonClick\nframes 30\ncall MissionAwardUI.fanhui\nframes 3");
+			s.Script("type userNameInput ace\ntype passWordInput ace\ncall LoginUI.onLoginButtonClick\nframes 30\nclick MissionAwardUI(Clone)/quedingButton2\nframes 3");
 			s.Script("call ManorUI.onStarwarButton\nframes 10\ntap Universe(Clone)\nframes 40\ntap Stellar_5(Clone)\nframes 5\ncall CommonTip.onConfirmButtonClick\nframes 60");
 			s.Script("click storedMechListView/grid/ArmorIcon(Clone)\nclick confirmButton\nframes 3\ncall CommonTip.onConfirmButtonClick\nframes 30");
 			s.Script("call BattleUI.clickPause\nframes 2\ncall CommonTip.onCancelButtonClick\nframes 90");

@@ -33,6 +33,8 @@ public class RewardJobTests
 			s.Script("call MissionUI.dailyMissionOnClick\nframes 3\ncall MissionIcon.completeButton\nframes 5");
 			Assert.Contains("EXPAttributeIcon(Clone)", s.Run("show MissionAwardUI(Clone)"));
 			Assert.Equal(1250, (int)Demo(s)["money"]);
+			s.Script("click MissionAwardUI(Clone)/quedingButton2\nframes 3\nclick MissionUI(Clone)/closeButton\nframes 5");
+			Assert.DoesNotContain("MissionUI(Clone)", s.Run("show"));
 		}
 	}
 
@@ -79,7 +81,7 @@ public class RewardJobTests
 			s.Script("call CommonTip.onConfirmButtonClick\nframes 5\nseconds 5");
 			Assert.Contains("MaterialIcon(Clone)", s.Run("show gridOne"));
 			Assert.Equal(30, (int)Demo(s)["token"]);
-			s.Script("call ShowChestUI.fanhui\nframes 5\ncall ManorUI.titanBtnClick\nframes 5\ncall CommonTip.onConfirmButtonClick\nframes 3");
+			s.Script("click ShowChestUI(Clone)/quedingButton\nframes 5\ncall ManorUI.titanBtnClick\nframes 5\ncall CommonTip.onConfirmButtonClick\nframes 3");
 			Assert.Contains("Insufficient Diamonds", s.Run("show tip"));
 		}
 	}
@@ -95,11 +97,11 @@ public class RewardJobTests
 			Assert.Contains("Insufficient Diamonds", s.Run("show tip"));
 			s.Script("call ChestUI.jinbiTurnOverButton\nframes 3\nseconds 5");
 			Assert.Contains("MaterialIcon(Clone)", s.Run("show gridOne"));
-			s.Script("call ShowChestUI.fanhui\nframes 5\ncall ChestUI.jinbiTurnOverTenButton\nframes 3\nseconds 9");
+			s.Script("click ShowChestUI(Clone)/quedingButton\nframes 5\ncall ChestUI.jinbiTurnOverTenButton\nframes 3\nseconds 9");
 			Assert.Equal(10, System.Text.RegularExpressions.Regex.Matches(s.Run("show gridTen"), "MaterialIcon\\(Clone\\)").Count);
 			Assert.Equal(1200 - 900, (int)Demo(s)["money"]);
 			// The free diamond draw builds the drawn plan's mech in the 3-D reveal.
-			s.Script("call ShowChestUI.fanhui\nframes 5\ncall ChestUI.zuanshiTurnOverButton\nframes 3\nseconds 8");
+			s.Script("click ShowChestUI(Clone)/quedingButton\nframes 5\ncall ChestUI.zuanshiTurnOverButton\nframes 3\nseconds 8");
 			Assert.Contains("Plan[-]", s.Run("show mechName"));
 		}
 	}
@@ -153,7 +155,7 @@ public class RewardJobTests
 			BoughtToday(s);
 			s.Script(Login + "\ncall ManorUI.onDailyMissionButtonClick\nframes 3\ncall MissionIcon.completeButton\nframes 10");
 			Assert.Contains("levelLabel text=\"3  ->  4\"", s.Run("show LevelUpPane(Clone)"));
-			s.Script("call LevelUpPane.RemoveUI\nframes 3");
+			s.Script("click LevelUpPane(Clone)/closeButton\nframes 3");
 			string guide = s.Run("show GuidePanel");
 			Assert.Contains("GuideArrow(Clone)", guide);
 			Assert.Contains("Now let us take the initiative", guide);

@@ -10,7 +10,7 @@
 //   "events": { "field.eventList": "method" }, "inactive": ["child/path", ...] }
 // where "events" adds to an event list (a button's onClick, a tween's onFinished...) reached from the prefab's script
 // through its fields (or a component of a GameObject's, by its type's name, or a child by its name) a call of the
-// script's method, as the inspector wires it (private methods too); "fields" points a serialized reference field
+// script's method ("field.method": of the script in that field), as the inspector wires it (private methods too); "fields" points a serialized reference field
 // (reached from the prefab's script through its fields) at a child or children (for an asset field: a blank asset
 // of that name; a GameObject field that names no child: the prefab of that name; a string field: the text), as the prefab's wiring would, in
 // place of its blank child, or leaves it empty (null) where the code sets it; "inactive" lists the children the
@@ -175,7 +175,11 @@ namespace UnityEngine
 						owner = f != null ? f.GetValue(owner) : part == null ? go.transform.Find(name).gameObject : go.GetComponent(part) ?? go.AddComponent(part);
 					}
 					IList list = (IList)owner;
-					list.Add(Activator.CreateInstance(list.GetType().GetGenericArguments()[0], prefab.GetComponent(type), wire.Value.GetString()));
+					object target = prefab.GetComponent(type);
+					string[] method = wire.Value.GetString().Split('.');
+					for (int i = 0; i < method.Length - 1; i++)
+						target = target.GetType().GetField(method[i]).GetValue(target);
+					list.Add(Activator.CreateInstance(list.GetType().GetGenericArguments()[0], target, method[method.Length - 1]));
 				}
 			if (!root.TryGetProperty("fields", out fields))
 				return;
