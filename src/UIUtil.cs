@@ -696,15 +696,15 @@ public partial class UIUtil
 			//mech
 			if(localLootResult.mechTechPointLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.mechTechPointLoot,PlayerAttribute.MECH_TECH_POINT,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.MECH_TECH_POINT],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[19],null,"top");
 			}//soldier
 			if(localLootResult.soldierTechPointLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.soldierTechPointLoot,PlayerAttribute.SOLDIER_TECH_POINT,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.SOLDIER_TECH_POINT],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[18],null,"top");
 			}//building
 			if(localLootResult.buildingTechPointLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.buildingTechPointLoot,PlayerAttribute.BUILDING_TECH_POINT,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.BUILDING_TECH_POINT],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[20],null,"top");
 			}//sweepTicket
 			if(localLootResult.sweepTicketLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.sweepTicketLoot,PlayerAttribute.SWEEP_TICKET,attributeGrid.gameObject);
@@ -717,32 +717,32 @@ public partial class UIUtil
 			//plunderToken
 			if(localLootResult.plunderTokenLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.plunderTokenLoot,PlayerAttribute.PLUNDER_TOKEN,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.PLUNDER_TOKEN],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[17],null,"top");
 			}//plunderTimes
 			if(localLootResult.plunderTimesLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.plunderTimesLoot,PlayerAttribute.PLUNDER_TIMES,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.PLUNDER_TIMES],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[21],null,"top");
 			}//allianceToken
 			if(localLootResult.allianceTokenLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.allianceTokenLoot,PlayerAttribute.ALLIANCE_TOKEN,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.ALLIANCE_TOKEN],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[22],null,"top");
 			}//ionCannonTimes
 			if(localLootResult.ionCannonTimesLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.ionCannonTimesLoot,PlayerAttribute.IONCANNON_TIMES,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.IONCANNON_TIMES],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[23],null,"top");
 			}//missibleBombingTimes
 			if(localLootResult.missibleBombingTimesLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.missibleBombingTimesLoot,PlayerAttribute.MISSIBLEBOMBING_TIMES,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.MISSIBLEBOMBING_TIMES],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[24],null,"top");
 			}//massTreatmentTimes
 			if(localLootResult.massTreatmentTimesLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.massTreatmentTimesLoot,PlayerAttribute.MASSTREATMENT_TIMES,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.MASSTREATMENT_TIMES],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[25],null,"top");
 			}//starWarToken
 
 			if (localLootResult.starWarTokenLoot != 0){
 				AttributeIcon ai = AttributeIcon.CreateAttributeIcon((float)localLootResult.starWarTokenLoot,PlayerAttribute.STAR_WAR_TOKEN,attributeGrid.gameObject);
-				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.STAR_WAR_TOKEN],null,"top");
+				TipUtil.createPressTip(ai.gameObject,StringConstants.PLAYER_ATTRIBUTE_NAME[26],null,"top");
 			}
 			//dataObjectLoot
 			for (int i = 0; i < dataObjectLoot.Count; i++) {
@@ -841,13 +841,13 @@ public partial class UIUtil
 			//科技值
 			//mech
 			if(localLootResult.mechTechPointLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.MECH_TECH_POINT],localLootResult.mechTechPointLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[19],localLootResult.mechTechPointLoot+"", nameColor,numColor);
 			}//soldier
 			if(localLootResult.soldierTechPointLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.SOLDIER_TECH_POINT],localLootResult.soldierTechPointLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[18],localLootResult.soldierTechPointLoot+"", nameColor,numColor);
 			}//building
 			if(localLootResult.buildingTechPointLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.BUILDING_TECH_POINT],localLootResult.buildingTechPointLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[20],localLootResult.buildingTechPointLoot+"", nameColor,numColor);
 			}//sweepTicket
 			if(localLootResult.sweepTicketLoot != 0){
 				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.SWEEP_TICKET],localLootResult.sweepTicketLoot+"", nameColor,numColor);
@@ -857,22 +857,22 @@ public partial class UIUtil
 			}
 			//plunderToken
 			if(localLootResult.plunderTokenLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.PLUNDER_TOKEN],localLootResult.plunderTokenLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[17],localLootResult.plunderTokenLoot+"", nameColor,numColor);
 			}//plunderTimes
 			if(localLootResult.plunderTimesLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.PLUNDER_TIMES],localLootResult.plunderTimesLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[21],localLootResult.plunderTimesLoot+"", nameColor,numColor);
 			}//allianceToken
 			if(localLootResult.allianceTokenLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.ALLIANCE_TOKEN],localLootResult.allianceTokenLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[22],localLootResult.allianceTokenLoot+"", nameColor,numColor);
 			}//ionCannonTimes
 			if(localLootResult.ionCannonTimesLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.IONCANNON_TIMES],localLootResult.ionCannonTimesLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[23],localLootResult.ionCannonTimesLoot+"", nameColor,numColor);
 			}//missibleBombingTimes
 			if(localLootResult.missibleBombingTimesLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.MISSIBLEBOMBING_TIMES],localLootResult.missibleBombingTimesLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[24],localLootResult.missibleBombingTimesLoot+"", nameColor,numColor);
 			}//massTreatmentTimes
 			if(localLootResult.massTreatmentTimesLoot != 0){
-				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[(int)PlayerAttribute.MASSTREATMENT_TIMES],localLootResult.massTreatmentTimesLoot+"", nameColor,numColor);
+				addDesToList(reList,StringConstants.PLAYER_ATTRIBUTE_NAME[25],localLootResult.massTreatmentTimesLoot+"", nameColor,numColor);
 			}
 		}
 		return reList;

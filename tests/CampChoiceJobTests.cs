@@ -9,7 +9,7 @@ public class CampChoiceJobTests
 {
 	private static string Login(string user)
 	{
-		return "type userNameInput " + user + "\ntype passWordInput " + user + "\ncall LoginUI.onLoginButtonClick\nframes 30\ncall MissionAwardUI.fanhui\nframes 2";
+		return "type userNameInput " + user + "\ntype passWordInput " + user + "\ncall LoginUI.onLoginButtonClick\nframes 30";
 	}
 
 	private static Dictionary<string, object> Player(Session s, string user)
@@ -24,7 +24,6 @@ public class CampChoiceJobTests
 		{
 			s.Script(Login("nox") + "\ncall ManorUI.onStarwarButton\nframes 10");
 			Assert.Contains("awardZhixu [AttributeIcon]", s.Run("show ChooseCampUI(Clone)"));
-			Assert.DoesNotContain("StellarServlet", s.Run("show Universe(Clone)"));
 			s.Script("call ChooseCampUI.chooseZhixu\nframes 40");
 			Assert.Contains("StellarServlet", s.Run("show Universe(Clone)"));
 			Assert.Equal("CAMP_ORDER", (string)((Dictionary<string, object>)Player(s, "nox")["camp"])["label"]);
@@ -39,7 +38,7 @@ public class CampChoiceJobTests
 		{
 			Player(s, "ozzy")["level"] = 20.0;
 			Player(s, "ozzy").Remove("camp");
-			s.Script(Login("ozzy") + "\ncall ManorUI.onStarwarButton\nframes 10");
+			s.Script(Login("ozzy") + "\nclick MissionAwardUI(Clone)/quedingButton2\nframes 2\ncall ManorUI.onStarwarButton\nframes 10");
 			Assert.Contains("Would you like to follow leader's selection to join? Honor", s.Run("show AllianceMemberCampUI(Clone)"));
 			s.Script("click AllianceMemberCampUI(Clone)/button1\nframes 5");
 			Assert.Equal("CAMP_HONOR", (string)((Dictionary<string, object>)Player(s, "ozzy")["camp"])["label"]);

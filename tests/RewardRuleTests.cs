@@ -30,6 +30,16 @@ public class RewardRuleTests
 	}
 
 	[Fact]
+	public void ALootsLinesNameItsAttributesAsTheNameTableHoldsThem()
+	{
+		LootResult loot = new LootResult();
+		loot.soldierTechPointLoot = 4;
+		loot.plunderTimesLoot = 1;
+		loot.allianceTokenLoot = 2;
+		Assert.Equal(new[] { "Soldier Tech point[-]X4[-]", "Plunder time[-]X1[-]", "Guild coin[-]X2[-]" }, UIUtil.processLootResult(loot, "", ""));
+	}
+
+	[Fact]
 	public void ACardCanBeRenewedOnlyWhileNoMoreDaysRemainThanOneCardLasts()
 	{
 		using (Session s = new Session())

@@ -58,12 +58,14 @@ public sealed class Session : IDisposable
 		return context.LoadFromAssemblyName(new AssemblyName(assembly)).GetType(name, true);
 	}
 
-	/// <summary>Runs a start command and returns what it prints.</summary>
+	/// <summary>Runs a start command and returns what it prints; a command that cannot run fails the test.</summary>
 	public string Run(string command)
 	{
 		try
 		{
-			return (string)run.Invoke(host, new object[] { command });
+			string output = (string)run.Invoke(host, new object[] { command });
+			Assert.False(output != null && output.StartsWith("cannot run: "), command + ": " + output);
+			return output;
 		}
 		catch (TargetInvocationException e)
 		{

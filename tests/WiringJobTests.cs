@@ -78,7 +78,7 @@ public class WiringJobTests
 			Assert.Contains("revengeButton", s.Run("show EmailPanel(Clone)/mailItemList"));
 			Dictionary<string, object> mail = (Dictionary<string, object>)Obj.GetList(s.Server.State.FindAccount("demo").Player, "defencePlunderMails")[0];
 			Obj.GetObj(mail, "campaignRecord")["revengeAble"] = false;
-			s.Script("call EmailPanel.fanhui\nframes 5\n" + open);
+			s.Script("call EmailPanel.removeUIWithoutTween\nframes 5\n" + open);
 			string log = s.Run("show EmailPanel(Clone)/mailItemList");
 			Assert.Contains("opponentName text=\"Vex\"", log);
 			Assert.DoesNotContain("revengeButton", log);
@@ -90,7 +90,7 @@ public class WiringJobTests
 	{
 		using (Session s = new Session())
 		{
-			s.Script(Login("luna") + "\ncall MissionAwardUI.fanhui\nframes 2\ncall ManorUI.onAllianceButtonClick\nframes 5");
+			s.Script(Login("luna") + "\nclick MissionAwardUI(Clone)/quedingButton2\nframes 2\ncall ManorUI.onAllianceButtonClick\nframes 5");
 			s.Script("click AllianceMemberIcon(Clone)\nframes 3");
 			Assert.Contains("AllianceMemberPanel(Clone)", s.Run("show"));
 			s.Script("call AllianceMemberPanel.removeUIWithoutTween\nframes 3\ncall AllianceInfoUI.onClickCampaignButton\nframes 5");
