@@ -175,20 +175,15 @@ namespace UnityEngine
 						owner = f != null ? f.GetValue(owner) : part == null ? go.transform.Find(name).gameObject : go.GetComponent(part) ?? go.AddComponent(part);
 					}
 					IList list = (IList)owner;
-					object target = prefab.GetComponent(type);
 					string[] method = wire.Value.GetString().Split('.');
-					for (int i = 0; i < method.Length - 1; i++)
-						target = target.GetType().GetField(method[i]).GetValue(target);
-					list.Add(Activator.CreateInstance(list.GetType().GetGenericArguments()[0], target, method[method.Length - 1]));
+					list.Add(Activator.CreateInstance(list.GetType().GetGenericArguments()[0], Reach(prefab.GetComponent(type), method), method[method.Length - 1]));
 				}
 			if (!root.TryGetProperty("fields", out fields))
 				return;
 			foreach (JsonProperty wire in fields.EnumerateObject())
 			{
-				object owner = prefab.GetComponent(type);
 				string[] path = wire.Name.Split('.');
-				for (int i = 0; i < path.Length - 1; i++)
-					owner = owner.GetType().GetField(path[i]).GetValue(owner);
+				object owner = Reach(prefab.GetComponent(type), path);
 				FieldInfo f = owner.GetType().GetField(path[path.Length - 1]);
 				object value = null;
 				if (wire.Value.ValueKind == JsonValueKind.Array)
@@ -208,6 +203,14 @@ namespace UnityEngine
 					FrameLoop.DestroyNow(blank.gameObject);
 				f.SetValue(owner, value);
 			}
+		}
+
+		/// <summary>The object that a path of public fields, less its last name, reaches from the owner.</summary>
+		private static object Reach(object owner, string[] path)
+		{
+			for (int i = 0; i < path.Length - 1; i++)
+				owner = owner.GetType().GetField(path[i]).GetValue(owner);
+			return owner;
 		}
 
 		/// <summary>The child at that path, as the GameObject, Transform or component a field of that type holds;
