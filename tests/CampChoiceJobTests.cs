@@ -7,11 +7,6 @@ using Xunit;
 /// </summary>
 public class CampChoiceJobTests
 {
-	private static string Login(string user)
-	{
-		return "type userNameInput " + user + "\ntype passWordInput " + user + "\ncall LoginUI.onLoginButtonClick\nframes 30";
-	}
-
 	private static Dictionary<string, object> Player(Session s, string user)
 	{
 		return s.Server.State.FindAccount(user).Player;
@@ -22,7 +17,7 @@ public class CampChoiceJobTests
 	{
 		using (Session s = new Session())
 		{
-			s.Script(Login("nox") + "\ncall ManorUI.onStarwarButton\nframes 10");
+			s.Script(Session.Login("nox") + "\ncall ManorUI.onStarwarButton\nframes 10");
 			Assert.Contains("awardZhixu [AttributeIcon]", s.Run("show ChooseCampUI(Clone)"));
 			s.Script("call ChooseCampUI.chooseZhixu\nframes 40");
 			Assert.Contains("StellarServlet", s.Run("show Universe(Clone)"));
@@ -38,7 +33,7 @@ public class CampChoiceJobTests
 		{
 			Player(s, "ozzy")["level"] = 20.0;
 			Player(s, "ozzy").Remove("camp");
-			s.Script(Login("ozzy") + "\nclick MissionAwardUI(Clone)/quedingButton2\nframes 2\ncall ManorUI.onStarwarButton\nframes 10");
+			s.Script(Session.Login("ozzy") + "\nclick MissionAwardUI(Clone)/quedingButton2\nframes 2\ncall ManorUI.onStarwarButton\nframes 10");
 			Assert.Contains("Would you like to follow leader's selection to join? Honor", s.Run("show AllianceMemberCampUI(Clone)"));
 			s.Script("click AllianceMemberCampUI(Clone)/button1\nframes 5");
 			Assert.Equal("CAMP_HONOR", (string)((Dictionary<string, object>)Player(s, "ozzy")["camp"])["label"]);

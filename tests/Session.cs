@@ -52,6 +52,12 @@ public sealed class Session : IDisposable
 			serverInfo.GetField("url").SetValue(s, "http://127.0.0.1:" + Server.Port);
 	}
 
+	/// <summary>The login screen's steps for that account (password = user name), and 30 frames for the base to open.</summary>
+	public static string Login(string user)
+	{
+		return "type userNameInput " + user + "\ntype passWordInput " + user + "\ncall LoginUI.onLoginButtonClick\nframes 30";
+	}
+
 	/// <summary>A type of the client, as this session loaded it.</summary>
 	public Type Type(string assembly, string name)
 	{

@@ -11,7 +11,7 @@ public class SocialJobTests
 {
 	private static void LogIn(Session s, string user)
 	{
-		s.Script("type userNameInput " + user + "\ntype passWordInput " + user + "\ncall LoginUI.onLoginButtonClick\nframes 30");
+		s.Script(Session.Login(user));
 	}
 
 	[Fact]

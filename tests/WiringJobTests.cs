@@ -8,11 +8,6 @@ using Xunit;
 /// </summary>
 public class WiringJobTests
 {
-	private static string Login(string name)
-	{
-		return "type userNameInput " + name + "\ntype passWordInput " + name + "\ncall LoginUI.onLoginButtonClick\nframes 30";
-	}
-
 	[Fact]
 	public void TheIntroMovieLaunchesItsDropPodsAndEndsOnTheLoginScreen()
 	{
@@ -36,7 +31,7 @@ public class WiringJobTests
 			foreach (Dictionary<string, object> b in Obj.Items(Obj.GetObj(s.Server.State.FindAccount("ace").Player, "manor"), "buildings"))
 				if (ManorRules.LabelOf(b) == "BC_LASER_TOWER")
 					b["level"] = 3;
-			s.Script(Login("ace") + "\ntap LaserTower(Clone)\nframes 30\nclick NormalButton(Clone)[Evolve]\nframes 10");
+			s.Script(Session.Login("ace") + "\ntap LaserTower(Clone)\nframes 30\nclick NormalButton(Clone)[Evolve]\nframes 10");
 			Assert.Contains("labelNextName text=\"Pulse Laser Tower\"", s.Run("show BuildingAdvancePanel(Clone)"));
 			// Without Structure Armor the confirm does nothing.
 			s.Script("click confirmBtn\nframes 5");
@@ -59,7 +54,7 @@ public class WiringJobTests
 	{
 		using (Session s = new Session())
 		{
-			s.Script(Login("demo") + "\ncall ManorUI.onMechButtonClick\nframes 5\nclick grid1/MechPane(Clone)\nframes 10");
+			s.Script(Session.Login("demo") + "\ncall ManorUI.onMechButtonClick\nframes 5\nclick grid1/MechPane(Clone)\nframes 10");
 			Assert.Contains("orgLabel text=\"900\"", s.Run("show WeaponInfo(Clone)"));
 			s.Script("call WeaponInfo.shengji\nframes 90");
 			string info = s.Run("show WeaponInfo(Clone)");
@@ -74,7 +69,7 @@ public class WiringJobTests
 		using (Session s = new Session())
 		{
 			string open = "call ManorUI.onEmailButtonClick\nframes 5\ncall EmailPanel.DefenseBattleLogButtonOnClick\nframes 5";
-			s.Script(Login("demo") + "\n" + open);
+			s.Script(Session.Login("demo") + "\n" + open);
 			Assert.Contains("revengeButton", s.Run("show EmailPanel(Clone)/mailItemList"));
 			Dictionary<string, object> mail = (Dictionary<string, object>)Obj.GetList(s.Server.State.FindAccount("demo").Player, "defencePlunderMails")[0];
 			Obj.GetObj(mail, "campaignRecord")["revengeAble"] = false;
@@ -90,7 +85,7 @@ public class WiringJobTests
 	{
 		using (Session s = new Session())
 		{
-			s.Script(Login("luna") + "\nclick MissionAwardUI(Clone)/quedingButton2\nframes 2\ncall ManorUI.onAllianceButtonClick\nframes 5");
+			s.Script(Session.Login("luna") + "\nclick MissionAwardUI(Clone)/quedingButton2\nframes 2\ncall ManorUI.onAllianceButtonClick\nframes 5");
 			s.Script("click AllianceMemberIcon(Clone)\nframes 3");
 			Assert.Contains("AllianceMemberPanel(Clone)", s.Run("show"));
 			s.Script("call AllianceMemberPanel.removeUIWithoutTween\nframes 3\ncall AllianceInfoUI.onClickCampaignButton\nframes 5");
