@@ -98,6 +98,8 @@ public class AccessoryIcon: MonoBehaviour {
 					accLabel=localAccConfig.getLabel();
 				} else if(acccon != null){
 						haveData = true;
+						localAcc = null;
+						localAccessoryReq = null;
 						localAccConfig = acccon;
 						localType = localAccConfig.type;
 				}	
