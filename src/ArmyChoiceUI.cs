@@ -476,11 +476,12 @@ public class ArmyChoiceUI : PopFVUI
         else
             return;
 
-        // The destroyed-unit tip only warns. Execution continues, so the unit can still be
-        // selected.
-        if (selectType == SelectType.YUANZHENG_ATTACK_MECH && mech.restHp <= 0f)
+        // The destroyed-unit tip blocks selecting the unit. An already selected unit can still be
+        // unselected.
+        if (selectType == SelectType.YUANZHENG_ATTACK_MECH && mech.restHp <= 0f && !mech.selected)
         {
             TipUtil.createInfoTip(StringConstants.DESTROYED_MECH_NOT_BATTLE);
+            return;
         }
 
         if (mech.isCommandShip())

@@ -169,6 +169,11 @@ public class PvpJobTests
 			Assert.Matches("\"restHp\":[1-9]", infos);
 
 			s.Script("call YuanZhengOppoInfoUI.onClickStartBattleBtn\nframes 10");
+			// The Raptor is out: a click on it tells so and leaves the team as it was.
+			string choice = s.Run("show ArmyChoiceUI(Clone)");
+			s.Script("click ArmyChoiceUI(Clone)/storedMechListView/grid/ArmorIcon(Clone)#1\nframes 5");
+			Assert.Contains("Destroyed Mecha can not participate", s.Run("show tip"));
+			Assert.Equal(choice, s.Run("show ArmyChoiceUI(Clone)"));
 			ChooseArmy(s, new[] { 0 });
 			Assert.Contains("winWidget", s.FightToTheEnd());
 			s.Script("call DropListPane.exitBattle\nframes 30");
