@@ -77,7 +77,12 @@ public class BattleMechServlet : BattleUnitServlet
                 {
                     // The blocking mech records this one, so a tap on the front mech can also
                     // reach the hidden one.
-                    blocker = hit.collider.GetComponent<BattleMechServlet>();
+                    BattleMechServlet newBlocker = hit.collider.GetComponent<BattleMechServlet>();
+                    if (blocker != null && blocker != newBlocker && blocker.blockTarget == this)
+                    {
+                        blocker.blockTarget = null;
+                    }
+                    blocker = newBlocker;
                     blocker.blockTarget = this;
                 }
                 else
