@@ -366,9 +366,8 @@ public class BattleSoldier:BattleUnit{
 		bs.positionX = pos.x;
 		bs.positionY = pos.y;
 		bs.positionZ = pos.z;
-		// bs is new, so its rotation is still the default and this branch depends on what
-		// unitRotation defaults to.
-		if (bs.unitRotation != Vector3.zero) {
+		// The source rotation is copied only when it is not zero.
+		if (this.unitRotation != Vector3.zero) {
 			bs.rotationX = this.rotationX;
 			bs.rotationY = this.rotationY;
 			bs.rotationZ = this.rotationZ;
@@ -376,8 +375,7 @@ public class BattleSoldier:BattleUnit{
 		bs.prefab = this.prefab;
 		bs.wave = this.wave;
 		// Throws if effects is null; the array is copied but the Effect objects are shared.
-		bs.effects = new Effect[this.effects.Length];
-		this.effects.CopyTo (bs.effects, 0);
+		bs.effects = (Effect[])this.effects.Clone ();
 		bs.battleData = this.battleData.CloneData ();
 		return bs;
 	}
