@@ -2024,14 +2024,14 @@ public class BattleUnitServlet : MonoBehaviour, BattleLogicFrameInterface
     public Vector3 findNearestPassablePointApex(Vector3 point,bool fitRadius = false)
     {
         IGrid grid = GridManager.instance.GetGrid(point);
-        Cell sampleCell = grid.GetCell(this.transform.position,true);
+        Cell sampleCell = grid.GetCell(point,true);
         CellMatrix z = sampleCell.parent;
         int cellspan = 1;
         if (fitRadius)
         {
             cellspan = (int)unitServlet.radius;
         }
-        // The check is made on the cell under this unit's own position.
+        // The check is made on the cell under the requested point.
         if (sampleCell.canPlace(cellspan, apex_unit.attributes))
         {
             return point;
