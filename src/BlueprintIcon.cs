@@ -147,8 +147,8 @@ public class BlueprintIcon : MonoBehaviour {
 		
 		
 		
-		// This branch runs after the material branch. With no accessory it hides the count even
-		// when a material was shown above.
+		// This branch runs after the material branch. With no accessory it hides the count only
+		// when no material was shown above.
 		if (localAccConfig!=null)
         {
 			
@@ -207,7 +207,7 @@ public class BlueprintIcon : MonoBehaviour {
                 }
             }
         }
-        else
+        else if (localMaterial == null)
         {
             blueprintCount.gameObject.SetActive(false);
         }
