@@ -166,10 +166,9 @@ public class Building : DataObject {
           } else {
             long totalRes = (long)manor.player.getResource((PlayerAttribute)paReq.paType);
             if (totalRes < paReq.value) {
-              // The last resource requirement checked decides the status, so an earlier shortfall
-              // can be overwritten by a later ALLOW.
+              // A shortfall in any resource requirement keeps the status at ALLOW_NO_RES.
               status = BuildingLevelUpStatus.ALLOW_NO_RES;
-            } else {
+            } else if (status != BuildingLevelUpStatus.ALLOW_NO_RES) {
               status = BuildingLevelUpStatus.ALLOW;
             }
           }
