@@ -52,7 +52,7 @@ public class BuildingCategoryIcon : MonoBehaviour
 		availableBuildingAmount = amount;
 	}
 
-	void Start ()
+	void Awake ()
 	{
 		availbleAmount.text = StringConstants.MANOR_BUILDING_CATEGORY_COUNT_ICON;
 		name.text = StringConstants.MANOR_BUILDING_CATEGORY_NAME_ICON;
