@@ -125,6 +125,15 @@ public class BuildingInfoPanel : FVUI
 	{
 		isCommomTip = false;
 		tokenEnough = false;
+		if (buildingIcon != null) {
+			GameObject.Destroy (buildingIcon.gameObject);
+		}
+		for (int i = attributeGrid.transform.childCount - 1; i >= 0; i--) {
+			GameObject.Destroy (attributeGrid.transform.GetChild (i).gameObject);
+		}
+		foreach (AttributeIcon icon in upgradePane.GetComponentsInChildren<AttributeIcon> (true)) {
+			GameObject.Destroy (icon.gameObject);
+		}
 		init (building, true);
 	}
 
@@ -148,6 +157,7 @@ public class BuildingInfoPanel : FVUI
         if (upgrade)
         {
 			canBuild = true;
+			needToken = 0;
             infoPane.SetActive(false);
             upgradePane.SetActive(true);
 			// At the level limit no requirements are checked, and the button is disabled.
@@ -186,7 +196,7 @@ public class BuildingInfoPanel : FVUI
 								// Shortfall example: a cost of 5000 with 3200 held gives temp
 								// 1800, which is converted to a gem count for the tip.
 								double temp = reqAttr.value - reqAttr.currentValue;
-								needToken = Util.calcResourceToGems(temp);
+								needToken += Util.calcResourceToGems(temp);
 								// The reason text is built only for paType 14 and 13. Other
 								// resource types keep whatever reason was set earlier.
 								if (reqAttr.paType == 14) {
@@ -194,9 +204,7 @@ public class BuildingInfoPanel : FVUI
 								} else if (reqAttr.paType == 13) {
 									reason = StringConstants.replace (StringConstants.CANT_BUILD_RESOURCE_NOT_ENOUGH, new string[2] {needToken + "", temp + StringConstants.PLAYER_ATTRIBUTE_NAME [reqAttr.paType]});
 								}
-								if (needToken <= player.token) {
-									tokenEnough = true;
-								}
+								tokenEnough = needToken <= player.token;
 							}
 						}
 						else if (reqAttr.value > reqAttr.currentValue)
