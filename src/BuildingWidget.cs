@@ -272,10 +272,14 @@ public class BuildingWidget : MonoBehaviour
             button.chaichuIcon.gameObject.SetActive(true);
         }
 
-        // removeMoneyEnough and removeLevelEnough are set only when a matching requirement exists.
-        // Otherwise they keep the values from an earlier building, or false if none was ever set.
+        // removeMoneyEnough and removeLevelEnough start as satisfied and are lowered only when a
+        // matching requirement is not met.
         if (fun == BuildingFunction.REMOVE)
         {
+            removeMoneyEnough = true;
+            removeLevelEnough = true;
+            removeLevel = -1;
+            removeNeedValue = 0;
             if (building != null && building.removeRequirementList != null)
             {
                 for (int i = 0; i < building.removeRequirementList.Length; i++)
