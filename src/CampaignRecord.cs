@@ -55,8 +55,8 @@ public class CampaignRecord : DataObject {
   }
   public bool isWin{
     get{
-      // Draws (3) count as wins here, because the test is only result >= 1.
-      return result >= 1;
+      // Draws (3) count as wins here.
+      return result == 1 || result == 3;
     }
   }
   public int robbedGas {

@@ -77,6 +77,17 @@ public class PvpJobTests
 	}
 
 	[Fact]
+	public void AnAttackTheAttackerLostShowsInTheDefenceLogAsADefenceWon()
+	{
+		using (Session s = new Session())
+		{
+			Obj.GetObj((Dictionary<string, object>)Obj.GetList(Ace(s), "defencePlunderMails")[0], "campaignRecord")["result"] = 2;
+			s.Script(Login + "\ncall ManorUI.onEmailButtonClick\nframes 5\ncall EmailPanel.DefenseBattleLogButtonOnClick\nframes 5");
+			Assert.Contains("battleResult text=\"Defence scceeded\"", s.Run("show EmailPanel(Clone)/mailItemList"));
+		}
+	}
+
+	[Fact]
 	public void ARevengeFromADefenceLogAttacksTheAttackerOnce()
 	{
 		using (Session s = new Session())
