@@ -95,10 +95,10 @@ public class DirectionalFlyItem : MonoBehaviour, BattleLogicFrameInterface
 			// A lifeTime of zero or less means the item never expires.
 			if (this.timer >= this.lifeTime && this.lifeTime > 0f)
 			{
-				if (this.m_hitEffect)
+				if (this.m_hitEffect && !this.hit)
 				{
-					// The hit effect is spawned on every frame until destroyDelay has run out, not
-					// once.
+					// The hit effect is spawned once, when the life time is first reached.
+					this.hit = true;
 					Game79Spawner.Spawn(this.m_hitEffect, base.transform.position, Quaternion.LookRotation(-base.transform.forward), false);
 				}
 				if (this.destroyDelay > 0f)
