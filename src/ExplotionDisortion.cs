@@ -64,7 +64,10 @@ public class ExplotionDisortion : MonoBehaviour
 		}
 		else
 		{
-			this.tweenScale.enabled = false;
+			if (this.tweenScale != null)
+			{
+				this.tweenScale.enabled = false;
+			}
 			base.transform.localScale = new Vector3(1f, this.yScale, 1f) * this.scale;
 		}
 		// Every enable adds a distortion user to the camera, and OnDisable removes one, so the two
