@@ -36,15 +36,15 @@ public class Extend9ScaleSprite: MonoBehaviour {
 		angleUL.height = (int)(centerRect.y - totalRect.y)+2;
 
 		angleUR.transform.localPosition = new Vector2(totalRect.x,0);
-		angleUR.width = (int)(centerRect.xMax - totalRect.xMax)+2;
+		angleUR.width = (int)(totalRect.xMax - centerRect.xMax)+2;
 		angleUR.height = (int)(centerRect.y - totalRect.y)+2;
 
 		angleDL.transform.localPosition = totalRect.position;
 		angleDL.width = (int)(centerRect.x - totalRect.x)+2;
 		angleDL.height = (int)(centerRect.yMax - totalRect.yMax)+2;
 
-		angleDR.transform.localPosition = totalRect.position;
-		angleDR.width = (int)(centerRect.x - totalRect.x)+2;
+		angleDR.transform.localPosition = new Vector2(centerRect.xMax, centerRect.yMax);
+		angleDR.width = (int)(totalRect.xMax - centerRect.xMax)+2;
 		angleDR.height = (int)(centerRect.yMax - totalRect.yMax)+2;
 	}
 
