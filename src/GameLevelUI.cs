@@ -221,8 +221,12 @@ public class GameLevelUI : PopFVUI
 			
 			describe.text = campaign.description;
 			CampaignName.text = campaign.templeteName;
-			// Stars are added as new children on every call, and Update calls this again whenever
-			// stamina changes.
+			// Old stars are removed before new ones are added, since Update calls this again
+			// whenever stamina changes.
+			for (int i = starList.transform.childCount - 1; i >= 0; i--)
+			{
+				GameObject.Destroy(starList.transform.GetChild(i).gameObject);
+			}
 			if (campaign.score > 0 && campaign.maxScore == 3)
 			{
 				for (int i = 0; i < campaign.score; i++)
