@@ -416,6 +416,8 @@ public class HeroInfoUI : PopFVUI
 		defLabel.text = "0";
 		hpLabel.text = "0";
         skillLabel.text = string.Empty;
+        skillLabel2.text = string.Empty;
+        skillLelel2Label.text = string.Empty;
 		
 		if (currentHero != null)
 		{
