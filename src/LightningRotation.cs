@@ -14,8 +14,8 @@ public class LightningRotation : MonoBehaviour
 	void Update () {
 
         Debug.Log(ps.startRotation);
-        // Half a turn past the object's yaw; yaw 90 gives 270.
-        ps.startRotation = transform.rotation.eulerAngles.y + 180;
+        // Half a turn past the object's yaw; yaw 90 gives 270 degrees, set in radians.
+        ps.startRotation = (transform.rotation.eulerAngles.y + 180) * Mathf.Deg2Rad;
         Debug.Log(transform.rotation.eulerAngles.y + " " + ps.startRotation);
     }
 }
