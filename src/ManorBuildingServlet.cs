@@ -139,8 +139,8 @@ public  class ManorBuildingServlet :ManorUnitServlet
 		if (buildingTag != null)
 		{
 			buildingTag.gameObject.SetActive(false);
-			// The tag is destroyed here as a component, not as a game object.
-			GameObject.Destroy(buildingTag);
+			// The tag is destroyed here together with its game object.
+			GameObject.Destroy(buildingTag.gameObject);
 			buildingTag = null;
 		}
 
