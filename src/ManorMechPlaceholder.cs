@@ -91,7 +91,12 @@ public class ManorMechPlaceholder : ManorBuildingServlet
 
     public override void OnDisable()
     {
-        // Only the reference is dropped. The spawned model is a child of this object.
+        // The spawned model is despawned and the mech cleared, so the next refresh spawns it again.
+        if (defendMechS != null)
+        {
+            Game79Spawner.Destroy(defendMechS.gameObject, false);
+        }
+        defendMech = null;
         defendMechS = null;
         base.OnDisable();
     }
