@@ -254,6 +254,14 @@ public class MapScreen : MonoBehaviour
 		
 		if(currentWei != targetWei || currentJing != targetJing || currentDistance != targetDistance)
 		{
+			if(targetJing - currentJing > 180f)
+			{
+				currentJing += 360f;
+			}
+			else if(targetJing - currentJing < -180f)
+			{
+				currentJing -= 360f;
+			}
 			Vector2 jingWei = new Vector2(currentJing, currentWei);
 			// Current angles chase the target at up to 80 degrees per second along a straight line
 			// in (jing, wei) space. For example, at 60 fps a step moves at most about 1.33 degrees
