@@ -416,7 +416,7 @@ public class MechDepot : MonoBehaviour {
 		if (list.Count > 0) {
 			model.setSubUnitServlets(list.ToArray());
 			if (effectModel != null) {
-				effectModel.setSubUnitServlets(list.ToArray());
+				effectModel.setSubUnitServlets(effectList.ToArray());
 			}
 		}
 	}
@@ -436,7 +436,7 @@ public class MechDepot : MonoBehaviour {
 			if (mirror) {
 				subServlet.transform.localScale = new Vector3(subServlet.transform.localScale.x * -1f,subServlet.transform.localScale.y,subServlet.transform.localScale.z);
 			}
-			if (create || addStar) {
+			if (create || addStar || jinjie) {
 				gameObject = (GameObject)Instantiate(subPrefab);
 				subEffectServlet = gameObject.GetComponent<UnitServlet>();
 				subEffectServlet.transform.parent = effectModel.m_model.transform;
