@@ -30,6 +30,7 @@ public class MultiPhaseFlyItem : MonoBehaviour
 	private int lastPhase = -1;
 	private float speed;
 	private float palstance;
+	private Vector3 originalScale;
 	private void Start()
 	{
 		// Both phases start at -1, so phaseEnd would destroy the item if called before any phase
@@ -38,7 +39,7 @@ public class MultiPhaseFlyItem : MonoBehaviour
 		this.lastPhase = -1;
 		this.phaseItemList = new Dictionary<int, MultiPhaseFlyItem.EFIPhaseItem>();
 		this.phaseTimer = 0f;
-		this.startDelay = 0f;
+		this.startDelay = Mathf.Max(this.startDelay, 0f);
 		this.destoryDelay = 0f;
 	}
 	private void phaseEnd()
@@ -57,8 +58,12 @@ public class MultiPhaseFlyItem : MonoBehaviour
 		if (this.startDelay > 0f)
 		{
 			this.startDelay -= deltaTime;
+			if (base.transform.localScale != Vector3.zero)
+			{
+				this.originalScale = base.transform.localScale;
+			}
 			// Kept at zero scale, and so hidden, until the start delay has run out.
-			base.transform.localScale = Vector3.zero;
+			base.transform.localScale = (this.startDelay > 0f) ? Vector3.zero : this.originalScale;
 		}
 		else
 		{
