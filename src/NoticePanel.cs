@@ -92,7 +92,7 @@ public class NoticePanel : PopFVUI {
     public void viewAnnoucementListCallBack(Result res = null)
     {
         // An empty or missing result leaves the list cleared and the detail area unchanged.
-        if (res != null && res.objects != null && res.objects.Length > 0)
+        if (isNoticeButtonOnClick && res != null && res.objects != null && res.objects.Length > 0)
         {
             List<Mail> noticeList = new List<Mail>();
             for (int i = 0; i < res.objects.Length; i++)
@@ -121,7 +121,7 @@ public class NoticePanel : PopFVUI {
     }
     public void viewPromotionListCallBack(Result res)
     {
-        if (res != null && res.objects != null && res.objects.Length > 0)
+        if (!isNoticeButtonOnClick && res != null && res.objects != null && res.objects.Length > 0)
         {
             List<Promotion> actList = new List<Promotion>();
             for (int i = 0; i < res.objects.Length; i++)
@@ -196,12 +196,12 @@ public class NoticePanel : PopFVUI {
         }
     }
     /// <summary>
-    /// One callback handles both modes. The reply is read by the mode at the time it arrives, so
-    /// switching tabs while a request is pending can show the reply in the wrong layout.
+    /// One callback handles both modes. The reply is read by the mode at the time it arrives, and
+    /// a reply whose type does not match that mode is ignored.
     /// </summary>
     public void viewAnnoucementCallBack(Result res = null)
     {
-        if (res != null)
+        if (res != null && (isNoticeButtonOnClick ? res.objects[0] is Mail : res.objects[0] is Promotion))
         {
             if (isNoticeButtonOnClick)
             {
