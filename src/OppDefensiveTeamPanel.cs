@@ -48,9 +48,13 @@ public class OppDefensiveTeamPanel : MonoBehaviour {
             DuelTowerData duelTowerData = player.duelTowerData;
             ranking.text = StringConstants.LAST_RANKING + duelTowerData.ranking;
             winTimes.text = StringConstants.WIN_COUNT + duelTowerData.winTotal;
-            // Assumes duelTowerData and duelTowerDefenceArmy are present whenever no loot table is
-            // given.
-            power.text = StringConstants.FIGHT_POWER + player.duelTowerDefenceArmy.fightingCapacity;
+            // Assumes duelTowerData is present whenever no loot table is given; duelTowerDefenceArmy
+            // may be missing.
+            if (player.duelTowerDefenceArmy != null) {
+                power.text = StringConstants.FIGHT_POWER + player.duelTowerDefenceArmy.fightingCapacity;
+            } else {
+                power.text = StringConstants.FIGHT_POWER;
+            }
 
             if (player.alliance != null) {
                 allianceLabel.text = StringConstants.BELONG_ALLIANCE + player.alliance.name;
@@ -59,7 +63,7 @@ public class OppDefensiveTeamPanel : MonoBehaviour {
             }
 
             // An army with no mechs leaves the team grid empty.
-            if (player.duelTowerDefenceArmy.mechList!=null && player.duelTowerDefenceArmy.mechList.Length > 0) {
+            if (player.duelTowerDefenceArmy != null && player.duelTowerDefenceArmy.mechList!=null && player.duelTowerDefenceArmy.mechList.Length > 0) {
                 Mech[] mechList = player.duelTowerDefenceArmy.mechList;
                 foreach (var mech in mechList) {
                     ArmorIcon ai = ArmorIcon.CreateArmorIcon(oppDefesiveTeamList.gameObject, false);
