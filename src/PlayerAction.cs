@@ -5,8 +5,8 @@ using UnityEngine;
 public class PlayerAction
 {
     /// <summary>
-    /// All player requests go under this action name. Every value is appended without URL encoding,
-    /// so text such as names or chat with '&amp;' or '=' would split into extra fields.
+    /// All player requests go under this action name. Values are appended as given, except the
+    /// typed commander name, which is URL encoded so '&amp;' or '=' stay inside the field.
     /// </summary>
     private static string action = "PlayerAction";
 
@@ -16,7 +16,7 @@ public class PlayerAction
     public static void createPlayer(string name, string sex, HttpCommand.success actionCallback)
     {
         string requestAction = "createPlayer";
-        string requestContent = "&name=" + name + "&sex=" + sex;
+        string requestContent = "&name=" + Uri.EscapeDataString(name) + "&sex=" + sex;
         HttpCommand.getInstance().actionRequest(action, requestAction, requestContent, actionCallback, null);
     }
 

@@ -26,8 +26,9 @@ public class AccountJobTests
 			s.Script("call InfoTip.cb\nframes 3");
 			string create = s.Run("show CreatePlayerUI(Clone)");
 			Assert.Matches("nameInput input=\"[A-Z][a-z]+[A-Z][a-z]+\"", create);
-			s.Script("click createButton\nframes 3");
+			s.Script("type nameInput Rock&Roll=1\nclick createButton\nframes 3");
 			Assert.Contains("welcome, our conquest", s.Run("show tip"));
+			Assert.Equal("Rock&Roll=1", s.Server.State.FindAccount("newbie").Player["name"]);
 			Assert.Equal(0, s.ScriptErrors);
 		}
 	}
