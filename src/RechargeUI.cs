@@ -370,8 +370,11 @@ public class RechargeUI : PopFVUI
             vipSlider.value = 1;
         }
 
-        // Pages are stepped from the grid's current offset, not reset first. Each step stops at
+        // Pages are stepped from page 0, which is reset first. Each step stops at
         // page 15.
+        vipLevleInt = 0;
+        vipLevelLabel.text = vipLevleInt.ToString();
+        vipGrid.transform.localPosition = new Vector3(0, vipGrid.transform.localPosition.y, vipGrid.transform.localPosition.z);
         for (int i = 0; i < DataStore.currentPlayer.vipLevel; i++) {
             rithtButton();
         }
@@ -436,12 +439,17 @@ public class RechargeUI : PopFVUI
 
     /// <summary>
     /// Expects vip elements with a level attribute "0" to "15", each holding privilege elements
-    /// with a description. Other tags and levels are skipped. Labels are appended, so a second call
-    /// adds a second set.
+    /// with a description. Other tags and levels are skipped. Existing labels are removed first, so
+    /// a second call replaces the set.
     /// </summary>
     public void readVipPrivilegeSetting(string setting) {
         if (setting == null) {
             return;
+        }
+        foreach (VIPInfoIcon vipIcon in new VIPInfoIcon[] { icon0, icon1, icon2, icon3, icon4, icon5, icon6, icon7, icon8, icon9, icon10, icon11, icon12, icon13, icon14, icon15 }) {
+            foreach (Transform child in vipIcon.grid.gameObject.transform) {
+                Destroy(child.gameObject);
+            }
         }
         Mono.Xml.SecurityParser parser = new Mono.Xml.SecurityParser();
         parser.LoadXml(setting);
