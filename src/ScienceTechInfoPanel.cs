@@ -19,6 +19,8 @@ public class ScienceTechInfoPanel : PopFVUI {
 	private ScienceTechPanel scienceTechPanel;
 	PlayerAttributeReq playerAttributeReq;
 	PlayerAttributeReq playerAtrributeReq2;
+	private AttributeIcon iconOne;
+	private AttributeIcon iconTwo;
 	
 	// Use this for initialization
 	public void Start () {
@@ -57,11 +59,15 @@ public class ScienceTechInfoPanel : PopFVUI {
 			playerAttributeReq=tech.config.requirementList[2] as PlayerAttributeReq;
 			playerAtrributeReq2=tech.config.requirementList[3] as PlayerAttributeReq;
 		}
+		if(iconOne!=null) UnityEngine.Object.Destroy(iconOne.gameObject);
+		if(iconTwo!=null) UnityEngine.Object.Destroy(iconTwo.gameObject);
 		AttributeIcon one=AttributeIcon.CreateAttributeIcon((float)playerAttributeReq.value,(PlayerAttribute)playerAttributeReq.paType,transform.gameObject,0);
+		iconOne=one;
 		one.transform.localPosition=new UnityEngine.Vector3(0,-150,0);
 		
 		UILabel l1=one.GetComponentInChildren<UILabel>();
 		AttributeIcon two=AttributeIcon.CreateAttributeIcon((float)playerAtrributeReq2.value,(PlayerAttribute)playerAtrributeReq2.paType,transform.gameObject,0);
+		iconTwo=two;
 		two.transform.localPosition=new UnityEngine.Vector3(0,-120,0);
 		UILabel l2=two.GetComponentInChildren<UILabel>();
 		l1.text=playerAttributeReq.value+string.Empty;
