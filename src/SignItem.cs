@@ -7,6 +7,7 @@ using UnityEngine;
 public class SignItem : MonoBehaviour {
 
     int index;
+    [SerializeField]
     UILabel itemNameLabel;
     string name;
     public UIGrid itemGrid;
