@@ -142,9 +142,11 @@ public class SignUI : PopFVUI {
             MonthlyRegister monRe = r.objects[i] as MonthlyRegister;
             if(monRe != null) {
                 localMoRe = monRe;
-                // buqianAttribute is created in init, so this needs the promotion result to have
+                // buqianAttribute is created in init, so it is set only when the promotion result
                 // held a Promotion.
-                buqianAttribute.setAmount(localMoRe.replenishSignPrice);
+                if(buqianAttribute != null) {
+                    buqianAttribute.setAmount(localMoRe.replenishSignPrice);
+                }
                 label31.text = string.Format(StringConstants.MONTH_TOTAL_SIGN, localMoRe.totalRegisterDays);
                 shengyuBuqian.text = StringConstants.LAST_RE_SIGN_TIME + localMoRe.restReplenishSignTimes + "[-]";
                 // The reward setting text is split on braces, commas, quotes and colons into
