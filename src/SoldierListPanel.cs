@@ -171,8 +171,8 @@ public class SoldierListPanel : PopFVUI {
 	}
 	/// <summary>
 	/// Only techs with levelLimit 1 are shown. Existing icons are reused by counting down from the
-	/// last child, which needs at least as many children as qualifying techs. Otherwise icons are
-	/// created in reverse array order.
+	/// last child; more techs get new icons, and icons left over are hidden. With no icons yet, icons
+	/// are created in reverse array order.
 	/// </summary>
 	public void viewSoldierTech(Tech[] tech)
 	{
@@ -185,8 +185,21 @@ public class SoldierListPanel : PopFVUI {
 				{
 					if(tech[i].config.levelLimit == 1)
 					{
-						soldierTechList.GetChild(--j).GetComponent<SoldierTechIcon>().init(tech[i]);
+						if(j > 0)
+						{
+							Transform child = soldierTechList.transform.GetChild(--j);
+							child.gameObject.SetActive(true);
+							child.GetComponent<SoldierTechIcon>().init(tech[i]);
+						}
+						else
+						{
+							SoldierTechIcon.createSoldierTechIcon(tech[i], soldierTechList.gameObject);
+						}
 					}
+				}
+				for(int k = 0; k < j; k++)
+				{
+					soldierTechList.transform.GetChild(k).gameObject.SetActive(false);
 				}
 			}
 			else 
@@ -200,6 +213,13 @@ public class SoldierListPanel : PopFVUI {
 				}
 			}
 
+		}
+		else
+		{
+			for(int k = 0; k < soldierTechList.transform.childCount; k++)
+			{
+				soldierTechList.transform.GetChild(k).gameObject.SetActive(false);
+			}
 		}
 		soldierTechList.Reposition();
 	}

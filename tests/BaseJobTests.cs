@@ -221,6 +221,7 @@ public class BaseJobTests
 			string tank = s.Run("show SoldierListPanel(Clone)");
 			Assert.Contains("soldierName text=\"Siege Tank\"", tank);
 			Assert.Contains("tipInfo text=\"Requires Barracks level 4\"", tank);
+			Assert.DoesNotContain("Stim Pack", tank);
 			Assert.Equal(0, s.ScriptErrors);
 		}
 	}
