@@ -52,9 +52,9 @@ public class StarWarAction
     public static void reportIndividualSolarCampaignResult(string cpgResult, float battleDamagePercent, HttpCommand.success actionCallback)
     {
         string requestAction = "reportIndividualSolarCampaignResult";
-        // The float is formatted with the current culture, so where the decimal mark is a comma,
-        // 0.5 is sent as "0,5".
-        string requestContent = "&cpgResult=" + cpgResult + "&battleDamagePercent=" + battleDamagePercent;
+        // The float is formatted with the invariant culture, so 0.5 is always sent as "0.5",
+        // whatever the device locale.
+        string requestContent = "&cpgResult=" + cpgResult + "&battleDamagePercent=" + battleDamagePercent.ToString(System.Globalization.CultureInfo.InvariantCulture);
         HttpCommand.getInstance().actionRequest(action, requestAction, requestContent, actionCallback, null);
     }
 
