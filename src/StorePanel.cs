@@ -501,15 +501,14 @@ public class StorePanel : PopFVUI {
 					}
 					
 					StoreIcon1 goodsIcon = null;
-					// The background grid keeps at most 8 slots. Below 8 a new icon is created;
-					// from 8 on, the existing slot at index i is reused and relabelled. More than
-					// 8 entries would index past the reused children.
-					if(this.goodsBGList.GetChildList().Count < 8)
+					// The background grid keeps at most 8 slots. An existing slot at index i is
+					// reused and relabelled; a new icon is created only when no slot exists there.
+					if(this.goodsBGList.GetChildList().Count <= i)
 					{
 						goodsIcon = StoreIcon1.createStoreIcon(this.goodsBGList.gameObject);
 						goodsIcon.name.text = this.store.lootTableList[i].name;
 						
-					}else if(this.goodsBGList.GetChildList().Count >= 8)
+					}else if(this.goodsBGList.GetChildList().Count > i)
 					{
 						goodsIcon = this.goodsBGList.GetChild(i).GetComponent<StoreIcon1>();
 						goodsIcon.name.text = this.store.lootTableList[i].name;
