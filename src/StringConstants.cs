@@ -840,12 +840,12 @@ public class StringConstants
 			time %= AN_HOUR ;
 			maxUnit--;
 		}	
-		if (time > A_MINIUTE && maxUnit > 0) {
+		if ((time > A_MINIUTE || shortTime.Length > 0) && maxUnit > 0) {
 			int min = (int)(time/A_MINIUTE);
 			shortTime += (min < 10 ?  "0"+min : (string.Empty + min)) + ":";
 			time %= A_MINIUTE;	maxUnit--;
 		}
-		if (time > 0 && maxUnit > 0){
+		if ((time > 0 || shortTime.Length > 0) && maxUnit > 0){
 			int sec = ((int)time);
 			shortTime += (sec < 10 ?  "0"+sec : (string.Empty + sec)) + string.Empty;
 		}
