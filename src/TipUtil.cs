@@ -81,6 +81,9 @@ public class TipUtil {
 	/// currPressTip, so the press tip must still exist when this runs.
 	/// </summary>
 	public static void viewHeroConfigCallback (Result r) {
+		if (currPressTip == null) {
+			return;
+		}
 		GameObject go_1 = currPressTip.transform.FindChild ("RankSprite1").gameObject;
 		UISprite rank1 = go_1.GetComponent<UISprite> ();
 		GameObject go_2 = currPressTip.transform.FindChild ("RankSprite2").gameObject;
@@ -246,11 +249,11 @@ public class TipUtil {
 			// 1 move up 100 + 50 + 20 = 170.
 			currPressTip.transform.position = go.transform.position;
 			if ("bottom".Equals (localDirection)) {
-				currPressTip.transform.localPosition -= new Vector3 (0.0f, textHegiht / 2f - iconHegiht / 2f - 20f, 0f);
+				currPressTip.transform.localPosition -= new Vector3 (0.0f, textHegiht / 2f + iconHegiht / 2f + 20f, 0f);
 			} else if ("right".Equals (localDirection)) {
 				currPressTip.transform.localPosition += new Vector3 (textWigth / 2f + iconWidth / 2f + 20f, 0.0f, 0f);
 			} else if ("left".Equals (localDirection)) {
-				currPressTip.transform.localPosition -= new Vector3 (textWigth / 2f - iconWidth / 2f - 20f, 0.0f, 0f);
+				currPressTip.transform.localPosition -= new Vector3 (textWigth / 2f + iconWidth / 2f + 20f, 0.0f, 0f);
 			} else {
 				currPressTip.transform.localPosition += new Vector3 (0.0f, textHegiht / 2f + iconHegiht / 2f + 20f, 0f);
 			}
