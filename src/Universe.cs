@@ -266,9 +266,12 @@ public class Universe : MonoBehaviour
 						if (stellarServlet != null) {
 								targetStellar = stellarServlet;
 						} else {
-								// A null argument means the player's own system, so
-								// currentPlayerSolar must be set by then.
+								// A null argument means the player's own system, when
+								// currentPlayerSolar is set.
 								targetStellar = currentPlayerSolar;
+						}
+						if (targetStellar == null) {
+								return;
 						}
 						// Planets are fetched only when not loaded yet. Otherwise the transition
 						// starts at once with a null result.
@@ -366,7 +369,7 @@ public class Universe : MonoBehaviour
 		{
 				// In jumpSolar's checks, starWar.status 0 means not started and 2 or 3 means
 				// finished.
-				if (DataStore.currentPlayer.spaceCraft == null && galaxy.starWar.status == 1) {
+				if (DataStore.currentPlayer.spaceCraft == null && galaxy.starWar != null && galaxy.starWar.status == 1) {
 						StarWarAction.joinStarWar (joinCallback);
 				}
 		}
@@ -412,7 +415,7 @@ public class Universe : MonoBehaviour
 
 						// The cost changes only when a route links the two systems. Otherwise the
 						// previous shared static value is used.
-						StarRoute route = galaxy.getLinkRoute (solar, currentPlayerSolar.solar);
+						StarRoute route = currentPlayerSolar == null ? null : galaxy.getLinkRoute (solar, currentPlayerSolar.solar);
 						if (route != null) {
 								jumpHe3Need = (int)route.he3Need;
 						}
