@@ -31,6 +31,7 @@ public class ViewModeManorManager : MonoBehaviour {
 	private LoadingUI lui;
 	private SiegeStartPoint siegeStartPoint;
 	private bool inited = false;
+	private bool gesturesAdded = false;
 	private Manor manor;
 	
 	[HideInInspector]
@@ -159,8 +160,8 @@ public class ViewModeManorManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Builds the whole view for the opponent. Gesture components are added on every call, so
-	/// calling it again on the same background adds a second set of handlers.
+	/// Builds the whole view for the opponent. Gesture components are added on the first call
+	/// only, so calling it again does not add a second set of handlers.
 	/// </summary>
 	public void viewPlayerManorCallback(Result re)
 	{
@@ -182,6 +183,7 @@ public class ViewModeManorManager : MonoBehaviour {
 
 		refreshCamera();
 		
+		if (!gesturesAdded) {
 		PressGesture pressGesture = background.gameObject.AddComponent<PressGesture>();
         pressGesture.Pressed += onPressed;
 		
@@ -203,6 +205,8 @@ public class ViewModeManorManager : MonoBehaviour {
 		
 		ScaleGesture unitLayerScaleGesture = m_unitLayer.gameObject.AddComponent<ScaleGesture>();
 		unitLayerScaleGesture.Scaled += onBackgroundScale;
+		gesturesAdded = true;
+		}
 		
 		inited = true;
 		
