@@ -194,16 +194,17 @@ public class WeaponsDepotUI : PopFVUI
         grid1.transform.localScale = Vector3.one * GameRoot.uiScaleWithDesign;
         int columns = 2;
         float spa = 200f * GameRoot.uiScaleWithDesign;
-        // Section offsets are only recomputed when at least one mech is owned; localMech must be
-        // non-null here or this line throws.
-        if (localMech.Length > 0)
+        // Section offsets are recomputed whenever there is at least one owned mech or blueprint;
+        // a missing mech list counts as no mechs.
+        int ownedCount = localMech != null ? localMech.Length : 0;
+        if (ownedCount > 0 || localAcclist.Count > 0)
         {
             grid2.gameObject.SetActive(superMechCount > 0 ? true : false);
             line.gameObject.SetActive(superMechCount > 0 ? true : false);
             // Rows used by n items in 2 columns, computed as n/2 + n%2, e.g. 5 mechs give 2 + 1 =
             // 3 rows, so the line sits 3 * spa + 30 below grid1.
-            line.transform.localPosition = new Vector3(line.transform.localPosition.x, grid1.transform.localPosition.y - ((localMech.Length / columns + localMech.Length % columns) * spa + 30), 0);
-            grid2.transform.localPosition = new Vector3(grid2.transform.localPosition.x, grid1.transform.localPosition.y - ((localMech.Length / columns + localMech.Length % columns) * spa + 60), 0);
+            line.transform.localPosition = new Vector3(line.transform.localPosition.x, grid1.transform.localPosition.y - ((ownedCount / columns + ownedCount % columns) * spa + 30), 0);
+            grid2.transform.localPosition = new Vector3(grid2.transform.localPosition.x, grid1.transform.localPosition.y - ((ownedCount / columns + ownedCount % columns) * spa + 60), 0);
 
             grid3.gameObject.SetActive(zhujianCount > 0 ? true : false);
             line2.gameObject.SetActive(zhujianCount > 0 ? true : false);
