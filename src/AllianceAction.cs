@@ -1,9 +1,10 @@
+using System;
 using UnityEngine;
 
 /// <summary>
 /// Static request helpers for the server's "AllianceAction" handler. Each one builds a query
 /// fragment of "&amp;key=value" pairs and passes it to HttpCommand.actionRequest with the callback.
-/// Values are concatenated exactly as given.
+/// Values are concatenated as given, except typed text (alliance name, QQ, post), which is URL encoded.
 /// </summary>
 public class AllianceAction
 {
@@ -57,12 +58,11 @@ public class AllianceAction
     public static void foundAlliance(string allianceName, string allianceQQ, string aaType, string admittanceLevel, string innerPost, HttpCommand.success actionCallback, string mengZhuLine = "")
     {
         string actionName = "foundAlliance";
-        string param = "&allianceName=" + allianceName + "&aaType=" + aaType;
-        // Only an exact empty string leaves this field out. A null value still appends
-        // "&allianceQQ=" with nothing after it.
+        string param = "&allianceName=" + Uri.EscapeDataString(allianceName) + "&aaType=" + aaType;
+        // Only an exact empty string leaves this field out.
         if (allianceQQ != string.Empty)
         {
-            param = param + "&allianceQQ=" + allianceQQ;
+            param = param + "&allianceQQ=" + Uri.EscapeDataString(allianceQQ);
         }
         if (admittanceLevel != string.Empty)
         {
@@ -70,13 +70,13 @@ public class AllianceAction
         }
         if (innerPost != string.Empty)
         {
-            param = param + "&innerPost=" + innerPost;
+            param = param + "&innerPost=" + Uri.EscapeDataString(innerPost);
         }
         // mengZhuLine defaults to "". Because IsNullOrEmpty is used here, both null and "" leave
         // the field out.
         if (!string.IsNullOrEmpty(mengZhuLine))
         {
-            param += "&mengZhuLine=" + mengZhuLine;
+            param += "&mengZhuLine=" + Uri.EscapeDataString(mengZhuLine);
         }
         HttpCommand.getInstance().actionRequest(action, actionName, param, actionCallback);
     }
@@ -116,7 +116,7 @@ public class AllianceAction
     public static void applyForJoin(string name, HttpCommand.success actionCallback)
     {
         string actionName = "applyForJoin";
-        string param = "&name=" + name;
+        string param = "&name=" + Uri.EscapeDataString(name);
         HttpCommand.getInstance().actionRequest(action, actionName, param, actionCallback);
     }
 
@@ -159,7 +159,7 @@ public class AllianceAction
         string param = "&aaType=" + aaType;
         if (allianceQQ != string.Empty)
         {
-            param = param + "&allianceQQ=" + allianceQQ;
+            param = param + "&allianceQQ=" + Uri.EscapeDataString(allianceQQ);
         }
         if (admittanceLevel != string.Empty)
         {
@@ -167,11 +167,11 @@ public class AllianceAction
         }
         if (innerPost != string.Empty)
         {
-            param = param + "&innerPost=" + innerPost;
+            param = param + "&innerPost=" + Uri.EscapeDataString(innerPost);
         }
         if (!string.IsNullOrEmpty(mengZhuLine))
         {
-            param += "&mengZhuLine=" + mengZhuLine;
+            param += "&mengZhuLine=" + Uri.EscapeDataString(mengZhuLine);
         }
         HttpCommand.getInstance().actionRequest(action, actionName, param, actionCallback);
     }
