@@ -501,8 +501,8 @@ public class StorePanel : PopFVUI {
 					}
 					
 					StoreIcon1 goodsIcon = null;
-					// The background grid keeps at most 8 slots. An existing slot at index i is
-					// reused and relabelled; a new icon is created only when no slot exists there.
+					// An existing background slot at index i is reused and relabelled; a new icon
+					// is created only when no slot exists there.
 					if(this.goodsBGList.GetChildList().Count <= i)
 					{
 						goodsIcon = StoreIcon1.createStoreIcon(this.goodsBGList.gameObject);
