@@ -176,7 +176,7 @@ public class SoldierListPanel : PopFVUI {
 	/// </summary>
 	public void viewSoldierTech(Tech[] tech)
 	{
-		if(tech != null && tech.Length > 0)
+		if(tech != null)
 		{
 			if(soldierTechList.transform.childCount > 0)
 			{
@@ -213,13 +213,6 @@ public class SoldierListPanel : PopFVUI {
 				}
 			}
 
-		}
-		else
-		{
-			for(int k = 0; k < soldierTechList.transform.childCount; k++)
-			{
-				soldierTechList.transform.GetChild(k).gameObject.SetActive(false);
-			}
 		}
 		soldierTechList.Reposition();
 	}
