@@ -179,10 +179,8 @@ public class ShowChestUI : PopFVUI
 					}
 				}
 			}
-			// Started once per result object, so several objects stack repeat calls; CancelInvoke
-			// stops them all.
-			InvokeRepeating("showChestList",0.3f,0.3f);
 		}
+		InvokeRepeating("showChestList",0.3f,0.3f);
 	}
 	
 	public void showChestList()

@@ -97,7 +97,10 @@ public class RewardJobTests
 			Assert.Contains("Insufficient Diamonds", s.Run("show tip"));
 			s.Script("call ChestUI.jinbiTurnOverButton\nframes 3\nseconds 5");
 			Assert.Contains("MaterialIcon(Clone)", s.Run("show gridOne"));
-			s.Script("click ShowChestUI(Clone)/quedingButton\nframes 5\ncall ChestUI.jinbiTurnOverTenButton\nframes 3\nseconds 9");
+			s.Script("click ShowChestUI(Clone)/quedingButton\nframes 5\ncall ChestUI.jinbiTurnOverTenButton\nframes 3\nseconds 4.4");
+			// The ten draws are revealed one at a time, 0.3 s apart, after the 4 s wait.
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(s.Run("show gridTen"), "MaterialIcon\\(Clone\\)"));
+			s.Script("seconds 4.6");
 			Assert.Equal(10, System.Text.RegularExpressions.Regex.Matches(s.Run("show gridTen"), "MaterialIcon\\(Clone\\)").Count);
 			Assert.Equal(1200 - 900, (int)Demo(s)["money"]);
 			// The free diamond draw builds the drawn plan's mech in the 3-D reveal.
