@@ -57,9 +57,8 @@ public class DropListUI : MonoBehaviour {
 		}
 		if(lootResult.heroLootResult.Length>0){
 			foreach(Hero hero in lootResult.heroLootResult){
-				// Hero icons are created but given no data, so they show whatever the prefab holds
-				// by default.
 				HeroIcon heroIcon = HeroIcon.CreateHeroIcon(dropItem.gameObject);
+				heroIcon.SetHeroIconData(hero);
 			}
 		}
 		if(lootResult.accLootResult.Length>0){
