@@ -66,9 +66,10 @@ public class AccessoryChoiceInfo : PopFVUI
 			AccessoryConfig config = localAcc.config;
 			BattleData battleData = localAcc.battleData;
 			accicon.SetAccessoryIconData(localAcc, null);
-			if (battleData.m_attr_attack != null)
+			if (battleData.m_attr_basic != null)
 			{
-				shengming.text = Convert.ToInt64(battleData.m_attr_attack._bvAttackRange).ToString();
+				shengming.text = Convert.ToInt64(battleData.m_attr_basic._hpMax).ToString();
+				fangyu.text = Convert.ToInt64(battleData.m_attr_basic._defend).ToString();
 			}
 		}
 	}
